@@ -8,7 +8,7 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraVerticalGrid;
 using memdb.controls;
-using memdb.main;
+using static memdb.main;
 using rental.General;
 using rental.Master;
 using rental.Report.Shipping;
