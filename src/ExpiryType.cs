@@ -3,15 +3,19 @@ using System.ComponentModel;
 namespace rental
 {
     /// <summary>
-    /// Unrent is 0, so an unset value reads as Unrent.
+    /// Unrent is 0, so an unset value reads as Unrent. The values are int constants because
+    /// exy_type is compared with them as an int and formatted into a DataColumn expression
+    /// (ExpiryEdit). eUser marks entries a user added; the others are system records.
     /// </summary>
-    public enum ExpiryType
+    public static class ExpiryType
     {
         [Description("Unrent")]
-        Unrent = 0,
+        public const int Unrent = 0;
         [Description("Rent")]
-        Rent =1,
+        public const int Rent =1;
         [Description("Expiry")]
-        Expiry = 2  
+        public const int Expiry = 2;
+        [Description("User")]
+        public const int eUser = 3;
     }
 }

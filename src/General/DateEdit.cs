@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Common;
 using CorpWSControl;
 using memdb;
 using EvlaVia.Common;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Common;
 
 namespace rental.General
 {
@@ -23,7 +22,7 @@ namespace rental.General
         {
             // Today comes from the database server's clock, not the local machine, with the time
             // dropped.
-            aDate.DateTime = DBController.GetSystemDateTime().Date;
+            aDate.DateTime = Common.DBController.GetSystemDateTime().Date;
             aDate.Focus();
         }
         private void aNext_Click(object sender, EventArgs e)

@@ -853,7 +853,7 @@ namespace rental.General
             }
             else
             {
-                Common.ShowMessage("資料尚未設定！");
+                Common.ShowMessage("資料尚未設定！", SeasonWorkshopCore.General.Message.MessageType.Exclamation);
             }
         }
 

@@ -299,7 +299,7 @@ namespace rental.General
                         _Export.WriteXml(_SaveDialog.FileName, XmlWriteMode.WriteSchema);
                         _Export.Tables.Remove(_MainData.Table);
 
-                        Common.ShowMessage("已匯出檔案。");
+                        Common.ShowMessage("已匯出檔案。", MessageType.Information);
                     }
                     catch (Exception _ex)
                     {
@@ -345,7 +345,7 @@ namespace rental.General
                             _MainData.Table.Rows.Clear();
                             _MainData.Table.Merge(_Import.Tables[0]);
 
-                            Common.ShowMessage("已匯入檔案。");
+                            Common.ShowMessage("已匯入檔案。", MessageType.Information);
                         }
                         else
                         {
@@ -662,7 +662,8 @@ namespace rental.General
 
         /// <summary>
         /// The keys do not include the table name passed to LoadMapping. Defaults are main group
-        /// group1, 3 columns, no frozen columns, font size 10, and down-to-left on.
+        /// group1, 3 columns, no frozen columns, font size 10, and down-to-left off, as the
+        /// shipping form lays out without a stored value.
         /// </summary>
         public void LoadSetting()
         {
@@ -671,7 +672,7 @@ namespace rental.General
             aColumnCount.Text = Common.GetSetting("mapping_columncount", "3");
             aFreezeColumnCount.Text = Common.GetSetting("mapping_freezecolumn", "0");
             aFontSize.Text = Common.GetSetting("mapping_fontsize", "10");
-            aDownToLeft.Checked = Common.GetSetting<int>("mapping_downtoleft", 1) == 1;
+            aDownToLeft.Checked = Common.GetSetting<int>("mapping_downtoleft", 0) == 1;
             aMappingListSetting.LoadData("mapping_group");
         }
 

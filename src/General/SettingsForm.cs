@@ -701,6 +701,8 @@ namespace rental.General
 			// imageList1
 			//
 			imageList1.ImageStream = (ImageListStreamer)resources.GetObject("imageList1.ImageStream");
+			// No ImageListStreamer resource can be built here: two blank placeholders stand in for "ok" and "cancel".
+			if (imageList1.Images.Count == 0) { imageList1.Images.Add(new Bitmap(16, 16)); imageList1.Images.Add(new Bitmap(16, 16)); }
 			imageList1.TransparentColor = Color.White;
 			imageList1.Images.SetKeyName(0, "ok");
 			imageList1.Images.SetKeyName(1, "cancel");

@@ -355,8 +355,8 @@ namespace rental.Master
         /// </summary>
         public static void OnShowListing(string pCaption, CompanyType pType)
         {
-            General.EditForm _ListForm = Common.ShowForm("company_" + pType.ToString(),
-                new General.EditForm()) as General.EditForm;
+            editform _ListForm = Common.ShowForm("company_" + pType.ToString(),
+                new editform()) as editform;
             if (_ListForm != null)
             {
                 GridControl _Grid = Common.GetNewGridControl(Common.GetFont(12f), true);

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using rental.DBFace;
 using SeasonWorkshopCore;
 using SeasonWorkshopCore.Database;
 using SeasonWorkshopCore.General;

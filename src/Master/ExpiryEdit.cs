@@ -70,7 +70,7 @@ namespace rental.Master
             bool result = true;
             if (string.IsNullOrEmpty(aName.Text))
             {
-                Common.ShowMessage("請輸入名稱！");
+                Common.ShowMessage("請輸入名稱！", SeasonWorkshopCore.General.Message.MessageType.Exclamation);
                 result = false;
             }
             return result;
@@ -243,7 +243,7 @@ namespace rental.Master
                     // Any exy_type other than eUser is refused before the confirmation is asked.
                     if (Convert.ToInt32(_DataRow["exy_type"]) != ExpiryType.eUser)
                     {
-                        Common.ShowMessage("這是系統記錄，不能刪除。");
+                        Common.ShowMessage("這是系統記錄，不能刪除。", SeasonWorkshopCore.General.Message.MessageType.Error);
                         return;
                     }
 

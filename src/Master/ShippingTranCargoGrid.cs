@@ -216,8 +216,8 @@ namespace rental.Master
             // changed and only copy those.
             lTable.Columns.Add("file_sign_old", typeof(string));
             lTable.Columns.Add("file_outstanding_old", typeof(string));
-            lTable.Columns["file_sign_old"].DefaultValue = false;
-            lTable.Columns["file_outstanding_old"].DefaultValue = false;
+            lTable.Columns["file_sign_old"].DefaultValue = "";
+            lTable.Columns["file_outstanding_old"].DefaultValue = "";
 
             foreach (DataRow lRow in lTable.Rows)
             {
@@ -248,6 +248,13 @@ namespace rental.Master
                 {
                     _StartIndex = Convert.ToInt32(lTable.Rows[0]["max_value"]) + 1;
                 }
+            }
+
+            // Batch entry with no lines adds nothing, and must not take the "no rows" path below,
+            // which would clear the transport fields of a shipment whose stored rows remain.
+            if (PartialData && (lDataView == null || lDataView.Count <= 0))
+            {
+                return false;
             }
 
             return SaveData(pShippingAutoID, lDataView, _DeletedList, _StartIndex);
@@ -294,7 +301,7 @@ namespace rental.Master
                                                         ,tran_car_type_auto_id = @3
                                                         ,tran_car_pobox = @4
                                                         ,tran_out_stock_status_auto_id = @5
-                                                        ,tran_rec_order = @6
+                                                        ,tran_china_owner = @6
                                                         ,tran_china_rec = @7
                                                         ,tran_car_sign = @8
                                                         ,tran_car_outstanding = @9
@@ -459,7 +466,7 @@ namespace rental.Master
                     // Returns the stored path of the copied file, or "" when the upload fails or
                     // the user declines to overwrite. An empty result clears the row's reference
                     // to the file.
-                    Func<string, string> CopyFile = _FileName =>
+                    Func<string, string, string> CopyFile = (_FileName, _OldFileName) =>
                     {
                         FileInfo _FileInfo = new FileInfo(_FileName);
                         if (FileUpload.UseFileServer)
@@ -505,11 +512,11 @@ namespace rental.Master
                             _FileManager.CopyFiles(new string[] { _FileName }, null);
 
                             // 刪除舊檔案
-                            if (!string.IsNullOrEmpty(_SignOld))
+                            if (!string.IsNullOrEmpty(_OldFileName))
                             {
                                 try
                                 {
-                                    File.Delete(_SignOld);
+                                    File.Delete(_OldFileName);
                                 }
                                 catch (Exception)
                                 {
@@ -527,7 +534,7 @@ namespace rental.Master
                     {
                         try
                         {
-                            lCarSign = CopyFile(lCarSign);
+                            lCarSign = CopyFile(lCarSign, _SignOld);
                         }
                         catch (Exception)
                         {
@@ -540,7 +547,7 @@ namespace rental.Master
                     {
                         try
                         {
-                            lCarOutstanding = CopyFile(lCarOutstanding);
+                            lCarOutstanding = CopyFile(lCarOutstanding, _OutstandingOld);
                         }
                         catch (Exception)
                         {
@@ -602,7 +609,7 @@ namespace rental.Master
                                                         ,tran_car_type_auto_id = @3
                                                         ,tran_car_pobox = @4
                                                         ,tran_out_stock_status_auto_id = @5
-                                                        ,tran_rec_order = @6
+                                                        ,tran_china_owner = @6
                                                         ,tran_china_rec = @7
                                                         ,tran_car_sign = @8
                                                         ,tran_car_outstanding = @9
@@ -960,7 +967,12 @@ namespace rental.Master
                 {
                     try
                     {
-                        FileManager.OpenFile(lFilePath);
+                        // Stored paths are "<key>\<name>" on the file server, so they are
+                        // downloaded first; only local files open directly.
+                        if (FileUpload.UseFileServer)
+                            Common.OpenFile(lFilePath);
+                        else
+                            FileManager.OpenFile(lFilePath);
                     }
                     catch (Exception ex)
                     {

@@ -181,7 +181,7 @@ namespace rental.Master {
             AddAutoID(
                 "tran_lading_kg_auto_id", //KeyField
                 "LadingKG_name", //DisplayField
-                String.Format("select *, lst_name as LadingKG_name from Listings where lst_type = {0}", (Int64)ListingType.LadingKG), //Sql
+                String.Format("select *, lst_name as LadingKG_name from Listings where lst_type = {0}", (Int64)ListingType.LadingKGUnit), //Sql
                 null, //Func
                 " left join Listings LadingKG on LadingKG._auto_id = ShippingTran.tran_lading_kg_auto_id ", //SelectJoinSql
                 " LadingKG.lst_name as LadingKG_name ", //SelectJoinField
@@ -1131,13 +1131,14 @@ namespace rental.Master {
                     }
                 };
 
-                GridRefresh += (sender2, e2) => {
+                EventHandler _GridRefreshHandler = (sender2, e2) => {
                     var _CustomerAutoID = _Search.CustomerAutoID;
                     _Search.LoadCustomerList();
                     _Search.CustomerAutoID = _CustomerAutoID;
                     _ReloadDataAll(false, true);
                     _ReloadRemark();
                 };
+                GridRefresh += _GridRefreshHandler;
 
                 _Search.OnSearch += (sender2, e2) => {
                     if (_Search.FindForm() != null) _Search.Cursor = Cursors.WaitCursor;
@@ -1398,7 +1399,7 @@ namespace rental.Master {
                     } else {
                         _ListForm.Cursor = Cursors.WaitCursor;
                         Boolean _UseSubNo = false;
-                        if (Common.ShowMessage("是否使用子單號？", Message.MessageType.YesNo) != DialogResult.OK) {
+                        if (Common.ShowMessage("是否使用子單號？", Message.MessageType.YesNo) == DialogResult.OK) {
                             _UseSubNo = true;
                         }
                         TransportReport.ShowReport(-1, _AutoIDList, null, null, true, true, _UseSubNo);
@@ -1496,7 +1497,7 @@ namespace rental.Master {
                                         }
                                     });
                                     _BatchUpdateForm.Cursor = Cursors.Default;
-                                    Common.ShowMessage(String.Format("{0} 個項目已更新。", _ResultList.Count()));
+                                    Common.ShowMessage(String.Format("{0} 個項目已更新。", _ResultList.Count()), Message.MessageType.Information);
                                     _NoAsk = true;
                                     _BatchUpdateForm.DialogResult = DialogResult.OK;
                                 }
@@ -1545,7 +1546,7 @@ namespace rental.Master {
                                         }
                                     });
                                     _BatchUpdateForm.Cursor = Cursors.Default;
-                                    Common.ShowMessage(String.Format("{0} 個項目已更新。", _ResultList.Count()));
+                                    Common.ShowMessage(String.Format("{0} 個項目已更新。", _ResultList.Count()), Message.MessageType.Information);
                                     _NoAsk = true;
                                     _BatchUpdateForm.DialogResult = DialogResult.OK;
                                 }
@@ -1582,7 +1583,7 @@ namespace rental.Master {
                                         }
                                     });
                                     _BatchUpdateForm.Cursor = Cursors.Default;
-                                    Common.ShowMessage(String.Format("{0} 個項目已更新。", _ResultList.Count()));
+                                    Common.ShowMessage(String.Format("{0} 個項目已更新。", _ResultList.Count()), Message.MessageType.Information);
                                     _BatchUpdateForm.DialogResult = DialogResult.OK;
                                 }
                             };
@@ -1611,6 +1612,7 @@ namespace rental.Master {
                     _ListForm.WindowState = FormWindowState.Maximized;
                 });
                 _ListForm.FormClosed += new FormClosedEventHandler((object sender, FormClosedEventArgs e) => {
+                    GridRefresh -= _GridRefreshHandler;
                     if (Common.LoginUser.IsSystem) Common.SaveColumnWidth(_GridView, "shipping");
                 });
 
@@ -1995,12 +1997,16 @@ namespace rental.Master {
                     Int32 _Index = _DataView.Find(e.AutoID);
                     if (_Index >= 0) {
                         _Edit.LoadData(_DataView[_Index].Row);
+                    } else {
+                        DataTable _OldDataTable = GetDataTable(String.Format(" where ShippingTran._auto_id = {0} ", e.AutoID));
+                        if (_OldDataTable.Rows.Count > 0) _Edit.LoadData(_OldDataTable.Rows[0]);
                     }
                 };
                 //GridRefresh
-                ProductEdit.GridRefresh += (sender, e) => {
+                EventHandler _ProductRefreshHandler = (sender, e) => {
                     _Edit.RefreshDetailsProductGrid();
                 };
+                ProductEdit.GridRefresh += _ProductRefreshHandler;
 
                 _ListForm.ButtonPanelDockStyle = DockStyle.Bottom;
                 _ListForm.FormBorderStyle = FormBorderStyle.Sizable;
@@ -2049,7 +2055,7 @@ namespace rental.Master {
                         if (_CurrentRow != null) {
                             _ListForm.Cursor = Cursors.WaitCursor;
                             Boolean _UseSubNo = false;
-                            if (Common.ShowMessage("是否使用子單號？", Message.MessageType.YesNo) != DialogResult.OK) {
+                            if (Common.ShowMessage("是否使用子單號？", Message.MessageType.YesNo) == DialogResult.OK) {
                                 _UseSubNo = true;
                             }
                             TransportReport.ShowReport(-1, _AutoID, null, null, true, true, _UseSubNo);
@@ -2125,7 +2131,7 @@ namespace rental.Master {
                         if (_Edit.IsValid()) {
                             Int64 _NewAutoID = -1;
                             if (_Edit.SaveData(ref _NewAutoID)) {
-                                Common.ShowMessage("資料已儲存。");
+                                Common.ShowMessage("資料已儲存。", Message.MessageType.Information);
                                 if (_Edit.CurrentDataRow == null) {
                                     _ListForm.DialogResult = DialogResult.OK;
                                     _ListForm.Close();
@@ -2192,6 +2198,7 @@ namespace rental.Master {
                 });
 
                 _ListForm.FormClosed += new FormClosedEventHandler((sender, e) => {
+                    ProductEdit.GridRefresh -= _ProductRefreshHandler;
                     if (_UpdateSqlList.Count > 0) {
                         if (Common.ShowMessage(String.Format("Total {0} sql statements. Do you want to update the sql statements?", _UpdateSqlList.Count), Message.MessageType.YesNo) == DialogResult.OK) {
                             Int32 _UpdateCount = 0;
@@ -2233,7 +2240,7 @@ namespace rental.Master {
                 if (_Edit.IsValid()) {
                     Int64 _NewAutoID = -1;
                     if (_Edit.SaveData(ref _NewAutoID)) {
-                        Common.ShowMessage("資料已儲存。");
+                        Common.ShowMessage("資料已儲存。", Message.MessageType.Information);
                         if (_Edit.CurrentDataRow == null) {
                             e.MainForm.DialogResult = DialogResult.OK;
                             e.MainForm.Close();
@@ -2386,7 +2393,7 @@ namespace rental.Master {
                         .OptionsColumn.FixedWidth = true;
 
                 _Grid.DataSource = _DataView;
-                using (EditForm _ListForm = new EditForm()) {
+                using (memdb.controls.editform _ListForm = new memdb.controls.editform()) {
                     _ListForm.ButtonPanelDockStyle = DockStyle.Bottom;
                     _ListForm.Width = 1000;
                     _ListForm.Height = 600;

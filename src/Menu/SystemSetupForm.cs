@@ -78,6 +78,13 @@ namespace rental.Menu
 
             #endregion
 
+            #region Expiry status
+
+            // ExpiryEdit.OnShowListing has a menu handler's signature, so it is the handler itself.
+            this.AddButton("過期狀態設定", "setup", Keys.None, 1, rental.Master.ExpiryEdit.OnShowListing, null, Common.CheckUserKey("setup-expiry"));
+
+            #endregion
+
             #region User management
 
             this.AddButton("員工管理", "key", Keys.None, 1, rental.Master.UserEdit.OnShowListing, null, Common.CheckUserKey("setup-user"));

@@ -1,5 +1,5 @@
 // Stand-in for SeasonWorkshopCore.General, .Language and .Security (the maker's core library, not to be had):
-// the message box, the DataRow value reader, the Language table texts and the signed-in user, from their callers.
+// the message box, the busy window, the DataRow value reader, the Language table texts and the signed-in user, from their callers.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -30,6 +30,19 @@ namespace SeasonWorkshopCore.General
             }
             DialogResult _Result = MessageBox.Show(pMessage, pCaption ?? "", _Buttons, _Icon);
             return _Result == DialogResult.Yes ? DialogResult.OK : _Result == DialogResult.No ? DialogResult.Cancel : _Result;
+        }
+    }
+
+    /// <summary>A small busy window shown while a long task runs; disposing it closes it.</summary>
+    public class WaitForm : Form
+    {
+        public static WaitForm ShowMessage(string pMessage, string pCaption)
+        {
+            WaitForm _Form = new WaitForm { Text = pCaption, Width = 360, Height = 110, StartPosition = FormStartPosition.CenterScreen, FormBorderStyle = FormBorderStyle.FixedDialog, ControlBox = false };
+            _Form.Controls.Add(new Label { Text = pMessage, Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter });
+            _Form.Show();
+            _Form.Refresh();
+            return _Form;
         }
     }
 

@@ -34,7 +34,7 @@ namespace rental.Master.Import
             MainMappingList["客戶"] = "tran_cus_auto_id"; //auto
             MainMappingList["船公司名稱"] = "tran_com_auto_id"; //auto
             MainMappingList["貨櫃號碼"] = "tran_tank_no";
-            MainMappingList["呎碼"] = "tran_tank_size"; //auto
+            MainMappingList["呎碼"] = "tran_tank_size_auto_id"; //auto
             MainMappingList["船公司提單號"] = "tran_lading_no";
             MainMappingList["船到日期"] = "tran_lading_date";
             MainMappingList["船到狀態"] = "tran_lading_status"; //auto
@@ -334,7 +334,7 @@ namespace rental.Master.Import
                         }
 
                         // 交單運輸資料
-                        ImportCargo(_NewInfo.ResultAutoID, pArgs);
+                        ImportCargo(_AutoID, pArgs);
                     }
                     else
                     {

@@ -42,7 +42,7 @@ namespace rental.Report.Shipping
         {
         }
 
-        public static void ShowReport(List<long> pShippingTranAutoIDList, bool pUseGroup, bool pPreview = true)
+        public static void ShowReport(List<long> pShippingTranAutoIDList, bool pUseGroup = true, bool pPreview = true)
         {
             List<DevExpress.XtraReports.IReport> aReportList = new List<DevExpress.XtraReports.IReport>();
 

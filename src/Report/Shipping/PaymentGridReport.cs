@@ -151,14 +151,15 @@ namespace rental.Report.Shipping
                 // signs.
                 int tranp_paysign = Convert.ToInt32(memdb.main.GetValue(dr1, "tranp_paysign", 1));
                 if (tranp_paysign >= 0)
-                    dr1["sign_name"] = "應收";
-                else
                     dr1["sign_name"] = "應付";
+                else
+                    dr1["sign_name"] = "應收";
 
             }
 
-            // These must stay the SELECT aliases except tranp_paid and tranp_paysign. Leaving
-            // those two out is what lets the pivot spread them across the amount columns.
+            // These must stay the SELECT aliases except tranp_paid and tranp_paysign, plus
+            // type_name (one per paycomp_type, kept so the grid can show it). Leaving tranp_paid
+            // and tranp_paysign out is what lets the pivot spread them across the amount columns.
             List<string> groupByColumn = new List<string>();
             groupByColumn.Add("_auto_id");
             groupByColumn.Add("tran_customer_order");
@@ -171,6 +172,7 @@ namespace rental.Report.Shipping
             groupByColumn.Add("paycomp_code");
             groupByColumn.Add("paycomp_name");
             groupByColumn.Add("paycomp_type");
+            groupByColumn.Add("type_name");
 
             // Each FieldName must match a column added in InitGrid and the summary lookups in
             // OnShowForm. Any tranp_paid of 0 or below counts as unpaid.

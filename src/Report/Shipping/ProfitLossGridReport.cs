@@ -167,7 +167,7 @@ namespace rental.Report.Shipping
 
                 string _DateField = _Search.DateField;
                 
-                _Grid.LoadData(string.Format("{0} - {1}", pCaption, _DateFrom.ToString("yyyy/MM/dd"), _DateTo.ToString("yyyy/MM/dd")), _DateFrom, _DateTo, _Search.PayStatus, "yyyy/MM", _DateField);
+                _Grid.LoadData(string.Format("{0} : {1} - {2}", pCaption, _DateFrom.ToString("yyyy/MM/dd"), _DateTo.ToString("yyyy/MM/dd")), _DateFrom, _DateTo, _Search.PayStatus, "yyyy/MM", _DateField);
                 // The pivot is flattened again after every load so the grid shows the new data.
                 _Grid.ConvertPivotToGrid();
             });
