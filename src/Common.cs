@@ -2088,7 +2088,7 @@ namespace rental
             List<string> _Result = new List<string>();
             if (!string.IsNullOrEmpty(pPath))
             {
-                string[] _Split = pPath.Split("\\".ToArray<char>(), StringSplitOptions.RemoveEmptyEntries);
+                string[] _Split = pPath.Split("\\/".ToArray<char>(), StringSplitOptions.RemoveEmptyEntries);
                 _Result.AddRange((IEnumerable<string>)_Split);
             }
             return _Result;

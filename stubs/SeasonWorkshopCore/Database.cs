@@ -148,6 +148,8 @@ namespace SeasonWorkshopCore.Database
                 Console.Error.WriteLine("Fill failed: " + ex.Message + "\n  " + pSql);
                 _Table = new DataTable();
             }
+            _Table.PrimaryKey = null;
+            _Table.Constraints.Clear();
             foreach (DataColumn _Column in _Table.Columns) { _Column.ReadOnly = false; _Column.AllowDBNull = true; _Column.AutoIncrement = false; _Column.MaxLength = -1; }
             return _Table;
         }

@@ -400,23 +400,28 @@ namespace DevExpress.XtraEditors
         // The control the drop-down shows; null when the editor has none.
         protected virtual Control CreatePopupControl() { return null; }
 
+        // The drop-down opens under the editor and closes when it loses focus.
         public void ShowPopup()
         {
             if (IsPopupOpen) return;
             Control _Content = CreatePopupControl();
             if (_Content == null) return;
-            fDropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
+            ToolStripDropDown _DropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true, AutoSize = false, Font = _Content.Font };
             ToolStripControlHost _Host = new ToolStripControlHost(_Content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = _Content.Size };
-            fDropDown.Items.Add(_Host);
-            fDropDown.Closed += (s, e) => { CloseUp?.Invoke(this, EventArgs.Empty); Properties.RaiseCloseUp(this); };
-            fDropDown.Show(this, new Point(0, Height));
+            _DropDown.Items.Add(_Host);
+            _DropDown.Size = new Size(_Content.Width + 2, _Content.Height + 2);
+            _DropDown.Closed += (s, e) => { if (fDropDown == _DropDown) fDropDown = null; CloseUp?.Invoke(this, EventArgs.Empty); Properties.RaiseCloseUp(this); };
+            fDropDown = _DropDown;
+            _DropDown.Show(this, new Point(0, Height));
             Popup?.Invoke(this, EventArgs.Empty);
             Properties.RaisePopup(this);
         }
 
         public void ClosePopup()
         {
-            if (fDropDown != null) { fDropDown.Close(); fDropDown = null; }
+            ToolStripDropDown _DropDown = fDropDown;
+            fDropDown = null;
+            if (_DropDown != null) _DropDown.Close();
         }
 
         public override void PerformButtonClick(EditorButton pButton)
@@ -467,16 +472,63 @@ namespace DevExpress.XtraEditors
 
         protected override Control CreatePopupControl()
         {
-            MonthCalendar _Calendar = new MonthCalendar { MaxSelectionCount = 1 };
-            if (EditValue is DateTime) _Calendar.SetDate(DateTime);
-            _Calendar.DateSelected += (s, e) =>
+            DateTime _Start = EditValue is DateTime ? DateTime.Date : DateTime.Today;
+            return new CalendarPanel(_Start, Font, pDate =>
             {
-                if (!Properties.ReadOnly) { IsModified = true; DateTime = e.Start.Date; }
+                if (!Properties.ReadOnly) { IsModified = true; DateTime = pDate; }
                 ClosePopup();
-            };
-            Size _Month = _Calendar.SingleMonthSize;
-            _Calendar.Size = new Size(Math.Max(_Month.Width, 240), Math.Max(_Month.Height, 190));
-            return _Calendar;
+            });
+        }
+
+        // A month of day buttons with previous/next month buttons.
+        private class CalendarPanel : Panel
+        {
+            private DateTime fMonth;
+            private readonly DateTime fSelected;
+            private readonly Label fTitle;
+            private readonly Button[] fDays = new Button[42];
+
+            public CalendarPanel(DateTime pSelected, Font pFont, Action<DateTime> pPicked)
+            {
+                fSelected = pSelected.Date;
+                fMonth = new DateTime(pSelected.Year, pSelected.Month, 1);
+                Font = pFont;
+                BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                int _Cell = Math.Max(26, TextRenderer.MeasureText("30", pFont).Width + 10), _Row = Math.Max(22, pFont.Height + 6);
+                Size = new Size(_Cell * 7 + 2, _Row * 8 + 2);
+                Button _Prev = new Button { Text = "<", Bounds = new Rectangle(0, 0, _Cell, _Row), FlatStyle = FlatStyle.Flat };
+                Button _Next = new Button { Text = ">", Bounds = new Rectangle(_Cell * 6, 0, _Cell, _Row), FlatStyle = FlatStyle.Flat };
+                fTitle = new Label { Bounds = new Rectangle(_Cell, 0, _Cell * 5, _Row), TextAlign = ContentAlignment.MiddleCenter };
+                _Prev.Click += (s, e) => { fMonth = fMonth.AddMonths(-1); ShowMonth(); };
+                _Next.Click += (s, e) => { fMonth = fMonth.AddMonths(1); ShowMonth(); };
+                Controls.AddRange(new Control[] { _Prev, fTitle, _Next });
+                string[] _Names = CultureInfo.CurrentCulture.DateTimeFormat.AbbreviatedDayNames;
+                for (int i = 0; i < 7; i++) Controls.Add(new Label { Text = _Names[i], Bounds = new Rectangle(i * _Cell, _Row, _Cell, _Row), TextAlign = ContentAlignment.MiddleCenter });
+                for (int i = 0; i < 42; i++)
+                {
+                    Button _Day = new Button { Bounds = new Rectangle((i % 7) * _Cell, (i / 7 + 2) * _Row, _Cell, _Row), FlatStyle = FlatStyle.Flat };
+                    _Day.FlatAppearance.BorderSize = 0;
+                    _Day.Click += (s, e) => pPicked((DateTime)((Button)s).Tag);
+                    fDays[i] = _Day;
+                    Controls.Add(_Day);
+                }
+                ShowMonth();
+            }
+
+            private void ShowMonth()
+            {
+                fTitle.Text = fMonth.ToString("yyyy/MM");
+                DateTime _First = fMonth.AddDays(-(int)fMonth.DayOfWeek);
+                for (int i = 0; i < 42; i++)
+                {
+                    DateTime _Date = _First.AddDays(i);
+                    fDays[i].Text = _Date.Day.ToString();
+                    fDays[i].Tag = _Date;
+                    fDays[i].ForeColor = _Date.Month == fMonth.Month ? SystemColors.ControlText : SystemColors.GrayText;
+                    fDays[i].BackColor = _Date == fSelected ? SystemColors.Highlight : (_Date == DateTime.Today ? SystemColors.ControlLight : SystemColors.Window);
+                    if (_Date == fSelected) fDays[i].ForeColor = SystemColors.HighlightText;
+                }
+            }
         }
     }
 

@@ -1,0 +1,97 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using SeasonWorkshopCore.Security;
+using Xunit;
+using Message = SeasonWorkshopCore.General.Message;
+
+namespace rental.Tests
+{
+    public class CommonTests
+    {
+        [Fact]
+        public void StartCreatesTheDatabaseWithTheAdminUserAndShippingFields()
+        {
+            var _Controller = TestDatabase.Create();
+            Assert.Equal("admin", _Controller.Fill("select usr_login from [User]").Rows[0][0]);
+            Assert.True(_Controller.ExecuteScalar<int>("select count(*) from ShippingMapping where map_table = 'ShippingTran'") > 0);
+            // Every mapped field is a column of ShippingTran.
+            DataTable _Tran = _Controller.Fill("select * from ShippingTran where 1=0");
+            foreach (DataRow _Row in _Controller.Fill("select map_field from ShippingMapping where map_table = 'ShippingTran'").Rows)
+                Assert.True(_Tran.Columns.Contains(_Row[0].ToString()), _Row[0].ToString());
+        }
+
+        [Fact]
+        public void CodeCountersIssueInTurnAndPeekLeavesThem()
+        {
+            TestDatabase.Create();
+            Assert.Equal("00001", Common.GetProductCode(true));
+            Assert.Equal("00001", Common.GetProductCode());
+            Assert.Equal("00002", Common.GetProductCode());
+            Assert.Equal("SH00000001", Common.GetCompanyCode(CompanyType.Shipping));
+            Assert.Equal("CA00000001", Common.GetCompanyCode(CompanyType.Cargo));
+            // Invoice numbers: one counter per month and sign, C for sign 1, wrapping after 9999.
+            DateTime _March = new DateTime(2024, 3, 5);
+            Assert.Equal("C202403-0001", Common.GetShippingInvoiceCode(_March, 1));
+            Assert.Equal("P202403-0001", Common.GetShippingInvoiceCode(_March, -1));
+            Assert.Equal("C202404-0001", Common.GetShippingInvoiceCode(_March.AddMonths(1), 1));
+            Common.SetShippingInvoiceCode(_March, 1, 9999);
+            Assert.Equal("C202403-9999", Common.GetShippingInvoiceCode(_March, 1));
+            Assert.Equal("C202403-0001", Common.GetShippingInvoiceCode(_March, 1));
+        }
+
+        [Fact]
+        public void DuplicateCodeExcludesTheRecordItself()
+        {
+            TestDatabase.Create();
+            long _ID = TestDatabase.Insert("insert into Product (pro_code, pro_name) values ('00007', 'Rice')");
+            Assert.True(Common.CheckProductCodeDuplicate("00007", -1, false));
+            Assert.False(Common.CheckProductCodeDuplicate("00007", _ID, false));
+            Assert.False(Common.CheckProductCodeDuplicate("00008", -1, false));
+        }
+
+        [Fact]
+        public void DeleteIsRefusedWhileInUseAndNeedsConfirmation()
+        {
+            var _Controller = TestDatabase.Create();
+            long _Company = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU1', 'Acme', 5)");
+            long _Tran = TestDatabase.Insert(string.Format("insert into ShippingTran (tran_code, tran_cus_auto_id) values ('T1', {0})", _Company));
+            string[] _Check = rental.Master.CompanyEdit.GetExistCheckSql(_Company);
+            Assert.False(Common.DeleteRecord("Company", _Company, _Check));
+            _Controller.ExecuteQuery("delete from ShippingTran where _auto_id = " + _Tran);
+            Message.Answer = (pText, pType) => DialogResult.Cancel;
+            Assert.False(Common.DeleteRecord("Company", _Company, _Check));
+            Message.Answer = (pText, pType) => DialogResult.OK;
+            Assert.True(Common.DeleteRecord("Company", _Company, _Check));
+            Assert.Equal(0, _Controller.ExecuteScalar<int>("select count(*) from Company"));
+        }
+
+        [Fact]
+        public void UserPassesOnlyTheKeysGivenToHim()
+        {
+            TestDatabase.Create();
+            long _User = TestDatabase.Insert("insert into [User] (usr_login, usr_password, usr_name) values ('amy', 'pw', 'Amy')");
+            TestDatabase.Insert(string.Format("insert into UserSecurity (uss_usr_auto_id, uss_key) values ({0}, 'setup-product')", _User));
+            Common.LoginUser = new User { ID = _User, Login = "amy", Name = "Amy" };
+            Common.RefreshUserSecurity();
+            Assert.True(Common.CheckUserKey("setup-product"));
+            Assert.False(Common.CheckUserKey("setup"));
+            Common.LoginUser = new User { ID = 1, Login = "Admin", Name = "admin" };
+            Common.RefreshUserSecurity();
+            Assert.True(Common.CheckUserKey("setup"));
+        }
+
+        [Fact]
+        public void SettingsAreStoredOnceAndReadBackTyped()
+        {
+            var _Controller = TestDatabase.Create();
+            Assert.Equal("x", Common.GetSetting("comp_name", "x"));
+            Common.SetSetting("comp_name", "O'Neil Ltd");
+            Common.SetSetting("comp_name", "O'Neil Shipping");
+            Assert.Equal("O'Neil Shipping", Common.GetSetting("comp_name", ""));
+            Assert.Equal(1, _Controller.ExecuteScalar<int>("select count(*) from [Settings] where SET_Key = 'comp_name'"));
+            Common.SetSetting("passyears", "abc");
+            Assert.Equal(3, Common.GetSetting<int>("passyears", 3));
+        }
+    }
+}
