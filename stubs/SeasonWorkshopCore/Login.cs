@@ -37,7 +37,7 @@ namespace SeasonWorkshopCore.Security
             CancelButton = _Cancel;
         }
 
-        /// <summary>The user whose login (case ignored) and password match, else null.</summary>
+        /// <summary>The user whose login (case ignored) and password match, else null. The seeded admin is the system user.</summary>
         public static User Check(DBController pController, string pLogin, string pPassword)
         {
             CommandInfo _Info = new CommandInfo("select * from [User] where lower(usr_login) = lower(@1)", Database.CommandType.Query, false);
@@ -45,7 +45,7 @@ namespace SeasonWorkshopCore.Security
             DataTable _Table = pController.Fill(_Info);
             foreach (DataRow _Row in _Table.Rows)
                 if (string.Equals(_Row["usr_password"].ToString(), pPassword ?? ""))
-                    return new User { ID = Convert.ToInt64(_Row["_auto_id"]), Login = _Row["usr_login"].ToString(), Name = _Row["usr_name"].ToString() };
+                    return new User { ID = Convert.ToInt64(_Row["_auto_id"]), Login = _Row["usr_login"].ToString(), Name = _Row["usr_name"].ToString(), IsSystem = string.Equals(_Row["usr_login"].ToString(), "admin", StringComparison.OrdinalIgnoreCase) };
             return null;
         }
     }

@@ -73,20 +73,23 @@ namespace rental.Report.Shipping
             return Common.DBController.Fill(_Sql);
         }
 
-        public static void ShowReport(long pTranAutoID, string pInvoiceCode, int pCopies, bool pPreview, bool pChinese = false, bool pChineseHeader = false)
+        public static void ShowReport(long pTranAutoID, string pInvoiceCode, int pPaySign, bool pPreview, bool pChinese = false, bool pChineseHeader = false)
         {
-            ShowReport(new List<long>() { pTranAutoID }, pInvoiceCode, pCopies, pPreview, pChinese, pChineseHeader);
+            ShowReport(new List<long>() { pTranAutoID }, pInvoiceCode, pPaySign, pPreview, pChinese, pChineseHeader);
         }
 
         /// <summary>
-        /// Prints (or previews) the invoices of the shipments, pCopies times each. pInvoiceCode,
+        /// Prints (or previews) the invoices of the shipments whose payment lines have pay sign
+        /// pPaySign (1 = receivable, the customer invoices; -1 = payable; 0 = both). pInvoiceCode,
         /// when not empty, keeps only that invoice. pChinese prints Chinese captions and names;
         /// pChineseHeader prints the sender in Chinese (tran_comp_name/tran_comp_address) instead
         /// of English (the _other settings).
         /// </summary>
-        public static void ShowReport(List<long> pTranAutoIDList, string pInvoiceCode, int pCopies, bool pPreview, bool pChinese = false, bool pChineseHeader = false)
+        public static void ShowReport(List<long> pTranAutoIDList, string pInvoiceCode, int pPaySign, bool pPreview, bool pChinese = false, bool pChineseHeader = false)
         {
-            DataTable _Payment = LoadPayment(" and ShippingTranPayment.tranp_tran_auto_id " + GetInList(pTranAutoIDList));
+            string _Where = " and ShippingTranPayment.tranp_tran_auto_id " + GetInList(pTranAutoIDList);
+            if (pPaySign != 0) _Where += string.Format(" and ShippingTranPayment.tranp_paysign = {0} ", pPaySign);
+            DataTable _Payment = LoadPayment(_Where);
             List<DevExpress.XtraReports.IReport> _ReportList = new List<DevExpress.XtraReports.IReport>();
             string[] _Sender = GetTranCompany(pChineseHeader);
             string _Footer = Common.GetSetting("comp_rec_footer", "");
@@ -94,10 +97,7 @@ namespace rental.Report.Shipping
             foreach (IGrouping<string, DataRow> _Invoice in _Payment.Rows.Cast<DataRow>().GroupBy(_Row => GetText(_Row, "inv_code")))
             {
                 if (!string.IsNullOrEmpty(pInvoiceCode) && string.Compare(_Invoice.Key, pInvoiceCode, true) != 0) continue;
-                for (int i = 0; i < Math.Max(1, pCopies); i++)
-                {
-                    _ReportList.Add(CreateInvoice(_Invoice.ToList(), _Sender, _Footer, pChinese));
-                }
+                _ReportList.Add(CreateInvoice(_Invoice.ToList(), _Sender, _Footer, pChinese));
             }
 
             if (_ReportList.Count <= 0)

@@ -28,13 +28,15 @@ namespace rental.Report.Shipping
 
         /// <summary>
         /// The invoices of the shipments in pTranAutoIDList (all shipments when it is empty),
-        /// narrowed to company pCompanyAutoID when it is above 0 and to invoice dates from
-        /// pDateFrom to pDateTo (both inclusive) when given; pCopies copies of each statement.
+        /// with pay sign pPaySign (1 = receivable, -1 = payable, 0 = both), narrowed to company
+        /// pCompanyAutoID when it is above 0 and to invoice dates from pDateFrom to pDateTo (both
+        /// inclusive) when given. pChinese prints Chinese captions and sender lines.
         /// </summary>
-        public static void ShowReport(List<long> pTranAutoIDList, int pCopies, long pCompanyAutoID = -1, DateTime? pDateFrom = null, DateTime? pDateTo = null, bool pPreview = true, bool pChinese = false)
+        public static void ShowReport(List<long> pTranAutoIDList, int pPaySign, long pCompanyAutoID = -1, DateTime? pDateFrom = null, DateTime? pDateTo = null, bool pPreview = true, bool pChinese = false)
         {
             string _Where = "";
             if (pTranAutoIDList != null && pTranAutoIDList.Count > 0) _Where += " and ShippingTranPayment.tranp_tran_auto_id " + GetInList(pTranAutoIDList);
+            if (pPaySign != 0) _Where += string.Format(" and ShippingTranPayment.tranp_paysign = {0} ", pPaySign);
             if (pCompanyAutoID > 0) _Where += string.Format(" and ShippingTranPayment.tranp_comp_auto_id = {0} ", pCompanyAutoID);
             if (pDateFrom.HasValue) _Where += string.Format(" and Invoice.inv_date >= '{0}' ", pDateFrom.Value.Date.ToString("yyyy/MM/dd"));
             if (pDateTo.HasValue) _Where += string.Format(" and Invoice.inv_date < '{0}' ", pDateTo.Value.Date.AddDays(1).ToString("yyyy/MM/dd"));
@@ -51,10 +53,7 @@ namespace rental.Report.Shipping
 
             foreach (IGrouping<long, DataRow> _Company in _Payment.Rows.Cast<DataRow>().GroupBy(_Row => Convert.ToInt64(memdb.main.GetValue(_Row, "tranp_comp_auto_id", -1L))))
             {
-                for (int i = 0; i < Math.Max(1, pCopies); i++)
-                {
-                    _ReportList.Add(CreateStatement(_Company.ToList(), _Sender, _Footer, _Period, pChinese));
-                }
+                _ReportList.Add(CreateStatement(_Company.ToList(), _Sender, _Footer, _Period, pChinese));
             }
 
             if (_ReportList.Count <= 0)

@@ -151,9 +151,9 @@ namespace rental.Report.Shipping
                 // signs.
                 int tranp_paysign = Convert.ToInt32(memdb.main.GetValue(dr1, "tranp_paysign", 1));
                 if (tranp_paysign >= 0)
-                    dr1["sign_name"] = "應付";
-                else
                     dr1["sign_name"] = "應收";
+                else
+                    dr1["sign_name"] = "應付";
 
             }
 
@@ -175,12 +175,13 @@ namespace rental.Report.Shipping
             groupByColumn.Add("type_name");
 
             // Each FieldName must match a column added in InitGrid and the summary lookups in
-            // OnShowForm. Any tranp_paid of 0 or below counts as unpaid.
+            // OnShowForm. Any tranp_paid of 0 or below counts as unpaid. A pay sign of 1 is
+            // receivable (應收) and -1 payable (應付), as in the search panel and sign_name.
             List<PivotOptions> listPivot = new List<PivotOptions>();
-            listPivot.Add(new PivotOptions { Caption = "應付", FieldName = "pay_all", ComputeFilter = "tranp_paysign = 1", ComputeExpression = "sum(abs_amount)" });
-            listPivot.Add(new PivotOptions { Caption = "應收", FieldName = "receive_all", ComputeFilter = "tranp_paysign = -1", ComputeExpression = "sum(abs_amount)" });
-            listPivot.Add(new PivotOptions { Caption = "未付", FieldName = "pay_non", ComputeFilter = "tranp_paid <= 0 and tranp_paysign = 1", ComputeExpression = "sum(abs_amount)" });
-            listPivot.Add(new PivotOptions { Caption = "未收", FieldName = "receive_non", ComputeFilter = "tranp_paid <= 0 and tranp_paysign = -1", ComputeExpression = "sum(abs_amount)" });
+            listPivot.Add(new PivotOptions { Caption = "應付", FieldName = "pay_all", ComputeFilter = "tranp_paysign = -1", ComputeExpression = "sum(abs_amount)" });
+            listPivot.Add(new PivotOptions { Caption = "應收", FieldName = "receive_all", ComputeFilter = "tranp_paysign = 1", ComputeExpression = "sum(abs_amount)" });
+            listPivot.Add(new PivotOptions { Caption = "未付", FieldName = "pay_non", ComputeFilter = "tranp_paid <= 0 and tranp_paysign = -1", ComputeExpression = "sum(abs_amount)" });
+            listPivot.Add(new PivotOptions { Caption = "未收", FieldName = "receive_non", ComputeFilter = "tranp_paid <= 0 and tranp_paysign = 1", ComputeExpression = "sum(abs_amount)" });
             DataTable dt2 = Common.MakePivotColumn(dt1, groupByColumn, listPivot);
 
             MainDataView = new DataView(dt2);

@@ -32,13 +32,13 @@ namespace rental.Report.Shipping
         }
 
         /// <summary>
-        /// tranp_paysign 1 is payable (應付) and -1 receivable (應收), as the company payment
-        /// report's columns count them.
+        /// tranp_paysign 1 is receivable (應收) and -1 payable (應付), as the company payment
+        /// report and its search panel count them.
         /// </summary>
         public static string GetPaySignCaption(int pPaySign)
         {
-            if (pPaySign > 0) return "應付";
-            if (pPaySign < 0) return "應收";
+            if (pPaySign > 0) return "應收";
+            if (pPaySign < 0) return "應付";
             return "";
         }
 
@@ -105,7 +105,7 @@ namespace rental.Report.Shipping
                     decimal _Price = GetDecimal(_Row, "tranp_amount");
                     _Report.aMainDataTable.Rows.Add(_Company.Key, GetText(_Row, "tran_code"), GetText(_Row, "tran_customer_order"), GetText(_Row, "tran_tank_no"),
                         GetText(_Row, "acc_name"), GetPaySignCaption(_Sign), _Qty, _Price, _Qty * _Price, _Paid ? "是" : "", GetText(_Row, "inv_code"));
-                    int _Index = _Sign > 0 ? 0 : (_Sign < 0 ? 1 : -1);
+                    int _Index = _Sign < 0 ? 0 : (_Sign > 0 ? 1 : -1);
                     if (_Index < 0) continue;
                     _Sum[_Index] += _Qty * _Price;
                     if (!_Paid) _Sum[_Index + 2] += _Qty * _Price;

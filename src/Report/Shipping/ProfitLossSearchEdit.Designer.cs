@@ -117,15 +117,15 @@ namespace rental.Report.Shipping
             // 
             // aPayInOut
             // 
-            this.aPayInOut.EditValue = 1;
+            this.aPayInOut.EditValue = -1;
             this.aPayInOut.Location = new System.Drawing.Point(76, 3);
             this.aPayInOut.Name = "aPayInOut";
             this.aPayInOut.Properties.Appearance.Font = new System.Drawing.Font("Microsoft JhengHei UI", 9F);
             this.aPayInOut.Properties.Appearance.Options.UseFont = true;
             this.aPayInOut.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
             new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "全部"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "應付"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(-1, "應收")});
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(-1, "應付"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "應收")});
             this.aPayInOut.Size = new System.Drawing.Size(187, 26);
             this.aPayInOut.TabIndex = 0;
             // 

@@ -116,7 +116,7 @@ namespace rental.Report.Shipping
         }
 
         /// <summary>
-        /// The values come from the radio items: 0 all, 1 payable, -1 receivable.
+        /// The values come from the radio items: 0 all, -1 payable, 1 receivable.
         /// </summary>
         public int PayInOut
         {
