@@ -208,7 +208,7 @@ create table ShippingTranDetails (
     trand_factory nvarchar
 );
 
--- Payables (tranp_paysign 1) and receivables (-1) of a shipment.
+-- Receivables (tranp_paysign 1) and payables (-1) of a shipment.
 create table ShippingTranPayment (
     _auto_id integer primary key autoincrement,
     tranp_tran_auto_id bigint default -1,

@@ -21,7 +21,7 @@ using Message = SeasonWorkshopCore.General.Message;
 namespace rental.Master
 {
     /// <summary>
-    /// Payables (tranp_paysign 1, 應付) and receivables (-1, 應收) of one shipment (table
+    /// Receivables (tranp_paysign 1, 應收) and payables (-1, 應付) of one shipment (table
     /// ShippingTranPayment), edited in the cells. Deletions are only queued here and reach the
     /// database in SaveData. Rows with an _auto_id of -1 are inserted on every save, so the batch
     /// form can save the same lines into many shipments.
@@ -54,12 +54,12 @@ namespace rental.Master
             InitializeComponent();
             Common.SetApperance(aMainGridView, this.Font);
 
-            // 應付 = payable (1), 應收 = receivable (-1).
+            // 應收 = receivable (1), 應付 = payable (-1), as the reports' search and sign_name read them.
             DataTable lPaySignTable = new DataTable();
             lPaySignTable.Columns.Add("value", typeof(int));
             lPaySignTable.Columns.Add("name", typeof(string));
-            lPaySignTable.Rows.Add(1, "應付");
-            lPaySignTable.Rows.Add(-1, "應收");
+            lPaySignTable.Rows.Add(1, "應收");
+            lPaySignTable.Rows.Add(-1, "應付");
             aPaySignEdit.DataSource = new DataView(lPaySignTable);
         }
 
@@ -241,7 +241,7 @@ namespace rental.Master
                     continue;
                 }
 
-                // Anything but -1 (應收) counts as 1 (應付).
+                // Anything but -1 (應付) counts as 1 (應收).
                 int lPaySign = Convert.ToInt32(lRow.Row.GetValue("tranp_paysign", 1)) == -1 ? -1 : 1;
 
                 bool isInsert = lAutoID <= 0;

@@ -139,7 +139,16 @@ namespace SeasonWorkshopCore.Database
                 {
                     using (DbCommand _Command = CreateCommand(_Conn, pSql, pInfo.Parameters))
                     using (DbDataReader _Reader = _Command.ExecuteReader())
+                    {
+                        // Loaded with constraints off: joins repeat _auto_id and outer joins give nulls.
+                        DataSet _Set = new DataSet { EnforceConstraints = false };
+                        _Set.Tables.Add(_Table);
                         _Table.Load(_Reader);
+                        _Table.PrimaryKey = null;
+                        _Table.Constraints.Clear();
+                        foreach (DataColumn _Column in _Table.Columns) { _Column.ReadOnly = false; _Column.AllowDBNull = true; _Column.AutoIncrement = false; _Column.MaxLength = -1; }
+                        _Set.Tables.Remove(_Table);
+                    }
                     return 0;
                 });
             }
@@ -148,9 +157,6 @@ namespace SeasonWorkshopCore.Database
                 Console.Error.WriteLine("Fill failed: " + ex.Message + "\n  " + pSql);
                 _Table = new DataTable();
             }
-            _Table.PrimaryKey = null;
-            _Table.Constraints.Clear();
-            foreach (DataColumn _Column in _Table.Columns) { _Column.ReadOnly = false; _Column.AllowDBNull = true; _Column.AutoIncrement = false; _Column.MaxLength = -1; }
             return _Table;
         }
 

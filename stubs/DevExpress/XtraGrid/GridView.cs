@@ -97,7 +97,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToResizeRows = false, BackgroundColor = SystemColors.Window,
                 SelectionMode = DataGridViewSelectionMode.CellSelect, EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2,
                 ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText, RowHeadersWidth = 24,
-                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize
+                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.EnableResizing
             };
             fFooter = new FooterPanel(this) { Dock = DockStyle.Bottom, Visible = false };
             fFilterRow = new Panel { Dock = DockStyle.Top, Visible = false, Height = 24 };
@@ -455,6 +455,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (fGrid == null) return;
             Appearance.Row.ApplyTo(fGrid.DefaultCellStyle);
             Appearance.HeaderPanel.ApplyTo(fGrid.ColumnHeadersDefaultCellStyle);
+            // Mono leaves CJK header text undrawn under AutoSize, so the header height follows the header font.
+            fGrid.ColumnHeadersHeight = (fGrid.ColumnHeadersDefaultCellStyle.Font ?? fGrid.Font).Height + 10;
             if (Appearance.FocusedRow.Options.UseBackColor) fGrid.DefaultCellStyle.SelectionBackColor = Appearance.FocusedRow.BackColor;
             if (Appearance.FocusedRow.Options.UseForeColor) fGrid.DefaultCellStyle.SelectionForeColor = Appearance.FocusedRow.ForeColor;
             if (Appearance.Row.Options.UseFont) fGrid.RowTemplate.Height = Appearance.Row.Font.Height + 8;

@@ -1,0 +1,35 @@
+using System;
+using System.Data;
+using rental.Report.Shipping;
+using Xunit;
+
+namespace rental.Tests
+{
+    public class ReportTests
+    {
+        [Fact]
+        public void ProfitLossSumsEachCustomersMonthWithTheLastDayIncluded()
+        {
+            TestDatabase.Create();
+            long _Customer = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU1', 'Acme', 5)");
+            long _March = TestDatabase.Insert(string.Format("insert into ShippingTran (tran_code, tran_cus_auto_id, tran_date) values ('T1', {0}, '2024-03-31 00:00:00')", _Customer));
+            long _April = TestDatabase.Insert(string.Format("insert into ShippingTran (tran_code, tran_cus_auto_id, tran_date) values ('T2', {0}, '2024-04-01 00:00:00')", _Customer));
+            TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty) values ({0}, 1, 100, 2)", _March));
+            TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty) values ({0}, -1, 30, 3)", _March));
+            TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty, tranp_paid) values ({0}, 1, 50, 1, 1)", _April));
+            using (ProfitLossGridReport _Report = new ProfitLossGridReport())
+            {
+                _Report.InitGrid();
+                _Report.LoadData("損益", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), -1, "yyyy/MM", "ShippingTran.tran_date");
+                Assert.Single(_Report.MainDataView.Table.Rows);
+                DataRow _Row = _Report.MainDataView.Table.Rows[0];
+                Assert.Equal("2024/03", _Row["yearmonth"]);
+                Assert.Equal(110m, Convert.ToDecimal(_Row["balance"]));
+
+                _Report.LoadData("損益", new DateTime(2024, 3, 1), new DateTime(2024, 4, 30), 1, "yyyy/MM", "ShippingTran.tran_date");
+                Assert.Single(_Report.MainDataView.Table.Rows);
+                Assert.Equal("2024/04", _Report.MainDataView.Table.Rows[0]["yearmonth"]);
+            }
+        }
+    }
+}
