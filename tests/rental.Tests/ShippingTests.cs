@@ -62,5 +62,29 @@ namespace rental.Tests
             Assert.Equal("P2", _Row["tran_car_pobox"]);
             Assert.Equal("Alpha\r\nBeta", _Row["tran_car_details"]);
         }
+
+        [Fact]
+        public void InvoicesAreNumberedOncePerCompanyAndSign()
+        {
+            var _Controller = TestDatabase.Create();
+            long _Company = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('A', 'Alpha', 5)");
+            long _Account = TestDatabase.Insert("insert into Account (acc_name) values ('Freight')");
+            long _Tran = TestDatabase.Insert("insert into ShippingTran (tran_code) values ('T1')");
+            string _Payment = "insert into ShippingTranPayment (tranp_tran_auto_id, tranp_comp_auto_id, tranp_acc_auto_id, tranp_paysign, tranp_amount) values ({0}, {1}, {2}, {3}, 10)";
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Company, _Account, 1));
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Company, _Account, 1));
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Company, _Account, -1));
+            ShippingTranEdit.GeneratePaymentInvoiceNo(_Tran, -1, true, true);
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Company, _Account, 1));
+            ShippingTranEdit.GeneratePaymentInvoiceNo(_Tran, -1, true, true);
+            string _Month = _Controller.GetSystemDateTime().ToString("yyyyMM");
+            DataTable _Table = _Controller.Fill("select tranp_paysign, inv_code from ShippingTranPayment inner join Invoice on Invoice._auto_id = tranp_inv_auto_id order by ShippingTranPayment._auto_id");
+            Assert.Equal(4, _Table.Rows.Count);
+            Assert.Equal("C" + _Month + "-0001", _Table.Rows[0]["inv_code"]);
+            Assert.Equal("C" + _Month + "-0001", _Table.Rows[1]["inv_code"]);
+            Assert.Equal("P" + _Month + "-0001", _Table.Rows[2]["inv_code"]);
+            Assert.Equal("C" + _Month + "-0001", _Table.Rows[3]["inv_code"]);
+            Assert.Equal(2, _Controller.ExecuteScalar<int>("select count(*) from Invoice"));
+        }
     }
 }

@@ -351,7 +351,6 @@ namespace rental.Report.Shipping
             // 
             xrLabel25.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] { new DevExpress.XtraReports.UI.XRBinding("Text", aMainDataTable, "transport") });
             xrLabel25.LocationFloat = new DevExpress.Utils.PointFloat(977.5417F, 0F);
-            xrLabel25.Multiline = true;
             xrLabel25.Name = "xrLabel25";
             xrLabel25.Padding = new DevExpress.XtraPrinting.PaddingInfo(2, 2, 0, 0, 100F);
             xrLabel25.SizeF = new System.Drawing.SizeF(60.33344F, 23F);
