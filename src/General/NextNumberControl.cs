@@ -45,16 +45,16 @@ namespace rental.General
             // 
             // aCaption
             // 
-            this.aCaption.Location = new System.Drawing.Point(0, 7);
+            this.aCaption.Location = new System.Drawing.Point(0, 4);
             this.aCaption.Name = "aCaption";
-            this.aCaption.Size = new System.Drawing.Size(110, 22);
+            this.aCaption.Size = new System.Drawing.Size(110, 30);
             this.aCaption.Text = "Caption:";
             // 
             // aPrefix
             // 
-            this.aPrefix.Location = new System.Drawing.Point(110, 7);
+            this.aPrefix.Location = new System.Drawing.Point(110, 4);
             this.aPrefix.Name = "aPrefix";
-            this.aPrefix.Size = new System.Drawing.Size(50, 22);
+            this.aPrefix.Size = new System.Drawing.Size(50, 30);
             this.aPrefix.Text = "Prefix";
             this.aPrefix.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 

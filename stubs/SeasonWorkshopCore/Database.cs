@@ -228,7 +228,9 @@ namespace SeasonWorkshopCore.Database
             if (_Top.Success)
                 _Sql = "select " + _Top.Groups[1].Value + _Sql.Substring(_Top.Length).TrimEnd().TrimEnd(';') + " limit " + _Top.Groups[2].Value;
             _Sql = Regex.Replace(_Sql, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase);
-            _Sql = Regex.Replace(_Sql, @"^\s*truncate\s+table\b", "delete from", RegexOptions.IgnoreCase);
+            // truncate also restarts the table's identity, as on SQL Server.
+            _Sql = Regex.Replace(_Sql, @"^\s*truncate\s+table\s+\[?(\w+)\]?\s*;?\s*$",
+                m => string.Format("delete from [{0}]; delete from sqlite_sequence where name = '{0}'", m.Groups[1].Value), RegexOptions.IgnoreCase);
             _Sql = Regex.Replace(_Sql, @"(?<![\w'])N'", "'");
             // Dates are stored as 'yyyy-MM-dd HH:mm:ss'; 'yyyy/MM/dd' literals are written the same way to compare.
             _Sql = Regex.Replace(_Sql, @"'(\d{4})/(\d{1,2})/(\d{1,2})(?: (\d{1,2}):(\d{2})(?::(\d{2}))?)?'",
