@@ -336,9 +336,9 @@ namespace rental.General
         }
         public void SetComboBox(DataView pDataView, string pDisplayField, string pValueField, bool pAutoComplete = false)
         {
-            aComboBox.DataSource = pDataView;
             aComboBox.DisplayMember = pDisplayField;
             aComboBox.ValueMember = pValueField;
+            aComboBox.DataSource = pDataView;
             if (pAutoComplete)
             {
                 // Auto-complete applies only to the editable style, so Type must already be

@@ -1,7 +1,9 @@
 // Stand-in for DevExpress.XtraGrid.Views.Grid.GridView (DevExpress grid view) on a DataGridView.
 // Row handles are the indexes of the shown rows (the private DataView "fView" over the data source's table,
 // filtered by the data source's own RowFilter and the column filters); GridControl.NewItemRowHandle is the
-// row being added. Summaries, format rules and the CustomDrawCell appearance are applied while cells format.
+// row being added: Mono's own new row of a bound DataGridView adds rows twice, so the new-item row is a
+// one-row strip under the grid that adds a row to the data source when a value is typed or picked in it.
+// Lookup and combo cells are edited in a ComboBox laid over the cell. Summaries, format rules and the CustomDrawCell appearance are applied while cells format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,7 +32,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         readonly GridColumnCollection fColumns;
         readonly List<GridColumn> fVisibleOrder = new List<GridColumn>();
         Panel fHost;
-        DataGridView fGrid;
+        DataGridView fGrid, fNewRow;
+        bool fNewRowActive;
+        PopupBox fPopup;
         FooterPanel fFooter;
         object fDataSource;
         DataView fSource;      // the data source as a DataView (its own RowFilter/Sort are honoured)
@@ -92,8 +96,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (fGrid != null) return;
             fHost = new Panel();
-            fGrid = new DataGridView
+            fGrid = new GridBox
             {
+                Owner = this,
                 Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToResizeRows = false, BackgroundColor = SystemColors.Window,
                 SelectionMode = DataGridViewSelectionMode.CellSelect, EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2,
                 ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText, RowHeadersWidth = 24,
@@ -103,7 +108,43 @@ namespace DevExpress.XtraGrid.Views.Grid
             fFilterRow = new Panel { Dock = DockStyle.Top, Visible = false, Height = 24 };
             fHost.Controls.Add(fGrid);
             fHost.Controls.Add(fFilterRow);
+            fNewRow = new DataGridView
+            {
+                Dock = DockStyle.Bottom, Visible = false, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToResizeRows = false, ReadOnly = true,
+                ColumnHeadersVisible = false, ScrollBars = ScrollBars.None, RowHeadersWidth = 24, BackgroundColor = SystemColors.Window, MultiSelect = false
+            };
+            fHost.Controls.Add(fNewRow);
             fHost.Controls.Add(fFooter);
+            fNewRow.Enter += (s, e) => { fNewRowActive = true; CheckFocusedRow(); };
+            fGrid.Enter += (s, e) => { fNewRowActive = false; CheckFocusedRow(); };
+            fNewRow.MouseDown += (s, e) => fNewRow.Focus();
+            fNewRow.CellClick += (s, e) => { if (e.ColumnIndex >= 0 && CanEdit(e.ColumnIndex) && IsPopupColumn(e.ColumnIndex)) ShowPopup(fNewRow, 0, e.ColumnIndex, null); };
+            fNewRow.CellDoubleClick += (s, e) => { if (e.ColumnIndex >= 0 && CanEdit(e.ColumnIndex)) { if (!IsPopupColumn(e.ColumnIndex)) StartNewRow(e.ColumnIndex, ""); } else RaiseDoubleClick(EventArgs.Empty); };
+            fNewRow.KeyPress += (s, e) =>
+            {
+                DataGridViewCell _Cell = fNewRow.CurrentCell;
+                if (_Cell == null || char.IsControl(e.KeyChar) || !CanEdit(_Cell.ColumnIndex)) return;
+                e.Handled = true;
+                if (IsPopupColumn(_Cell.ColumnIndex)) ShowPopup(fNewRow, 0, _Cell.ColumnIndex, e.KeyChar.ToString());
+                else StartNewRow(_Cell.ColumnIndex, e.KeyChar.ToString());
+            };
+            fNewRow.KeyDown += (s, e) =>
+            {
+                RaiseKeyDown(e);
+                if (e.Handled || fNewRow.CurrentCell == null) return;
+                if (e.KeyCode == Keys.F2 && CanEdit(fNewRow.CurrentCell.ColumnIndex)) { e.Handled = true; if (IsPopupColumn(fNewRow.CurrentCell.ColumnIndex)) ShowPopup(fNewRow, 0, fNewRow.CurrentCell.ColumnIndex, null); else StartNewRow(fNewRow.CurrentCell.ColumnIndex, ""); }
+                else if (e.KeyCode == Keys.Up && RowCount > 0) { e.Handled = true; fGrid.Focus(); FocusedRowHandle = RowCount - 1; }
+            };
+            fGrid.ColumnWidthChanged += (s, e) => { if (e.Column.Index < fNewRow.Columns.Count) fNewRow.Columns[e.Column.Index].Width = e.Column.Width; };
+            fGrid.Scroll += (s, e) => { if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll) try { fNewRow.HorizontalScrollingOffset = fGrid.HorizontalScrollingOffset; } catch (Exception) { } };
+            fGrid.CellBeginEdit += (s, e) =>
+            {
+                if (!IsPopupColumn(e.ColumnIndex)) return;
+                e.Cancel = true;
+                int _Row = e.RowIndex, _Col = e.ColumnIndex;
+                fGrid.BeginInvoke(new Action(() => { if (fPopup == null) ShowPopup(fGrid, _Row, _Col, null); }));
+            };
+            fGrid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CanEdit(e.ColumnIndex) && IsPopupColumn(e.ColumnIndex)) ShowPopup(fGrid, e.RowIndex, e.ColumnIndex, null); };
             fGrid.Scroll += (s, e) => LayoutFilterRow();
             fGrid.ColumnWidthChanged += (s, e) => LayoutFilterRow();
             fGrid.ColumnDisplayIndexChanged += (s, e) => LayoutFilterRow();
@@ -124,12 +165,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             fGrid.Scroll += (s, e) => fFooter.Invalidate();
             fGrid.KeyDown += OnGridKeyDown;
             fGrid.KeyUp += (s, e) => RaiseKeyUp(e);
-            fGrid.KeyPress += (s, e) => RaiseKeyPress(e);
-            fGrid.MouseDown += (s, e) => RaiseMouseDown(e);
+            fGrid.KeyPress += (s, e) =>
+            {
+                RaiseKeyPress(e);
+                DataGridViewCell _Cell = fGrid.CurrentCell;
+                if (e.Handled || _Cell == null || char.IsControl(e.KeyChar) || fGrid.IsCurrentCellInEditMode || !CanEdit(_Cell.ColumnIndex) || !IsPopupColumn(_Cell.ColumnIndex)) return;
+                e.Handled = true;
+                ShowPopup(fGrid, _Cell.RowIndex, _Cell.ColumnIndex, e.KeyChar.ToString());
+            };
+            // Mono does not always give the grid the keyboard back after a popup or a dialog: a click takes it.
+            fGrid.MouseDown += (s, e) => { if (!fGrid.ContainsFocus) fGrid.Focus(); RaiseMouseDown(e); };
             fGrid.MouseUp += (s, e) => RaiseMouseUp(e);
             fGrid.Click += (s, e) => RaiseClick(e);
             fGrid.ColumnHeaderMouseClick += OnColumnHeaderMouseClick;
-            fGrid.DefaultValuesNeeded += (s, e) => InitNewRow?.Invoke(this, new InitNewRowEventArgs(GridControl.NewItemRowHandle));
             fGrid.DataBindingComplete += (s, e) => { fFooter.Invalidate(); };
             fGrid.HandleCreated += (s, e) => { if (fStoredFocused != 0) ApplyStoredFocus(); };
             ApplyOptions();
@@ -288,6 +336,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 int _FocusedRow = fGrid.CurrentCell != null ? fGrid.CurrentCell.RowIndex : -1;
                 GridColumn _FocusedColumn = FocusedColumn;
+                ClosePopup(false);
                 fGrid.Columns.Clear();
                 DataTable _Table = fView != null ? fView.Table : null;
                 foreach (GridColumn _Column in fVisibleOrder)
@@ -312,6 +361,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 for (int i = 0; i < fGrid.Columns.Count; i++)
                     if (((GridColumn)fGrid.Columns[i].Tag).Fixed == FixedStyle.Left) fGrid.Columns[i].Frozen = true;
                 fGrid.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
+                fNewRow.Columns.Clear();
+                foreach (DataGridViewColumn _GridColumn in fGrid.Columns)
+                    fNewRow.Columns.Add(new DataGridViewTextBoxColumn { Width = _GridColumn.Width, Frozen = _GridColumn.Frozen, Tag = _GridColumn.Tag, SortMode = DataGridViewColumnSortMode.NotSortable });
+                if (fNewRow.Columns.Count > 0) { fNewRow.Rows.Add(); fNewRow.Rows[0].HeaderCell.Value = "*"; }
                 fColumnsDirty = false;
                 ApplyOptions();
                 BuildFilterRow();
@@ -338,26 +391,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             return 0;
         }
 
-        // The DataGridView column that shows a column's editor: check box, combo (lookups by value/display
-        // member), button (button edits) or text.
+        // The DataGridView column that shows a column's editor: check box, button (button edits) or text
+        // (lookups show their display text, see OnCellFormatting, and are edited in ShowPopup).
         DataGridViewColumn CreateGridColumn(GridColumn pColumn, DataTable pTable)
         {
             RepositoryItem _Edit = pColumn.ColumnEdit;
             Type _Type = pTable != null && pTable.Columns.Contains(pColumn.FieldName) ? pTable.Columns[pColumn.FieldName].DataType : null;
             if (_Edit is RepositoryItemCheckEdit || (_Edit == null && _Type == typeof(bool)))
                 return new DataGridViewCheckBoxColumn { ThreeState = false };
-            RepositoryItemLookUpEditBase _LookUp = _Edit as RepositoryItemLookUpEditBase;
-            if (_LookUp != null && _LookUp.DataSource != null)
-            {
-                DataGridViewComboBoxColumn _Combo = new DataGridViewComboBoxColumn
-                {
-                    DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing, DisplayStyleForCurrentCellOnly = true, FlatStyle = FlatStyle.Flat,
-                    ValueMember = _LookUp.ValueMember, DisplayMember = string.IsNullOrEmpty(_LookUp.DisplayMember) ? _LookUp.ValueMember : _LookUp.DisplayMember
-                };
-                try { _Combo.DataSource = _LookUp.DataSource; } catch (Exception) { }
-                if (_Type != null) _Combo.ValueType = _Type;
-                return _Combo;
-            }
             if (_Edit != null && _Edit.GetType() == typeof(RepositoryItemButtonEdit))
             {
                 RepositoryItemButtonEdit _ButtonEdit = (RepositoryItemButtonEdit)_Edit;
@@ -436,7 +477,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (fGrid == null) return;
             bool _Editable = OptionsBehavior.Editable && !OptionsBehavior.ReadOnly;
             fGrid.ReadOnly = !_Editable;
-            fGrid.AllowUserToAddRows = _Editable && OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.AllowAddRows != DefaultBoolean.False && fView != null;
+            fGrid.AllowUserToAddRows = false;
+            fNewRow.Visible = _Editable && OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.AllowAddRows != DefaultBoolean.False && fView != null;
+            fNewRow.RowHeadersVisible = OptionsView.ShowIndicator;
+            fNewRow.Height = fGrid.RowTemplate.Height + 2;
             fGrid.AllowUserToDeleteRows = _Editable && OptionsBehavior.AllowDeleteRows == DefaultBoolean.True;
             fGrid.MultiSelect = OptionsSelection.MultiSelect;
             fGrid.SelectionMode = FocusRectStyle == DrawFocusRectStyle.RowFocus || FocusRectStyle == DrawFocusRectStyle.RowFullFocus || !_Editable
@@ -522,6 +566,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             get
             {
+                if (fNewRowActive && fNewRow.Visible) return GridControl.NewItemRowHandle;
                 if (fGrid != null && fGrid.CurrentCell != null)
                 {
                     int _Index = fGrid.CurrentCell.RowIndex;
@@ -541,7 +586,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         void ApplyStoredFocus()
         {
             if (fGrid == null || fGrid.Columns.Count == 0) return;
-            int _Index = fStoredFocused == GridControl.NewItemRowHandle ? fGrid.Rows.Count - 1 : fStoredFocused;
+            if (fStoredFocused == GridControl.NewItemRowHandle) { if (fNewRow.Visible) fNewRow.Focus(); return; }
+            int _Index = fStoredFocused;
             if (_Index < 0 || _Index >= fGrid.Rows.Count) return;
             int _ColumnIndex = fGrid.CurrentCell != null ? fGrid.CurrentCell.ColumnIndex : FirstFocusable(-1);
             try { fGrid.CurrentCell = fGrid.Rows[_Index].Cells[_ColumnIndex]; } catch (Exception) { }
@@ -677,6 +723,131 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ----- editing -----
+        bool CanEdit(int pColumn) { return !fGrid.ReadOnly && pColumn >= 0 && pColumn < fGrid.Columns.Count && !fGrid.Columns[pColumn].ReadOnly; }
+
+        bool IsPopupColumn(int pColumn)
+        {
+            GridColumn _Column = pColumn >= 0 && pColumn < fGrid.Columns.Count ? fGrid.Columns[pColumn].Tag as GridColumn : null;
+            RepositoryItem _Edit = _Column == null ? null : _Column.ColumnEdit;
+            return _Edit is RepositoryItemComboBox || (_Edit is RepositoryItemLookUpEditBase && ((RepositoryItemLookUpEditBase)_Edit).DataSource != null);
+        }
+
+        // The new-item row becomes a data row: added to the data source, focused, its cell in edit with pText.
+        int StartNewRow(int pColumn, string pText)
+        {
+            if (fView == null) return GridControl.InvalidRowHandle;
+            CloseEditor();
+            DataRow _Row = NewDataRow();
+            int _Handle = -1;
+            for (int i = 0; i < fView.Count; i++) if (fView[i].Row == _Row) _Handle = i;
+            fNewRowActive = false;
+            fGrid.Focus();
+            if (_Handle < 0 || _Handle >= fGrid.Rows.Count) return _Handle;
+            try { fGrid.CurrentCell = fGrid.Rows[_Handle].Cells[pColumn]; } catch (Exception) { }
+            CheckFocusedRow();
+            InitNewRow?.Invoke(this, new InitNewRowEventArgs(_Handle));
+            if (pText != null && fGrid.BeginEdit(false))
+            {
+                TextBox _Box = fGrid.EditingControl as TextBox;
+                if (_Box != null) { _Box.Text = pText; _Box.SelectionStart = pText.Length; }
+            }
+            return _Handle;
+        }
+
+        // Mono's DataView raises ItemAdded twice for AddNew + EndEdit (the grid then shows two rows), so rows go to the table.
+        DataRow NewDataRow() { DataRow _Row = fView.Table.NewRow(); fView.Table.Rows.Add(_Row); return _Row; }
+
+        // Mono's ComboBox does not raise KeyDown for Enter/Escape/Tab: they are taken here before the form sees them.
+        class PopupBox : ComboBox
+        {
+            public Func<Keys, bool> KeyHandler;
+            protected override bool ProcessCmdKey(ref System.Windows.Forms.Message m, Keys k) { return (KeyHandler != null && KeyHandler(k)) || base.ProcessCmdKey(ref m, k); }
+        }
+
+        // Enter in a cell editor commits it and, with EnterMoveNextColumn, moves on (Mono gives the grid no KeyDown then).
+        class GridBox : DataGridView
+        {
+            public GridView Owner;
+            protected override bool ProcessCmdKey(ref System.Windows.Forms.Message m, Keys k)
+            {
+                if (k != Keys.Enter || !IsCurrentCellInEditMode || CurrentCell == null || !Owner.OptionsNavigation.EnterMoveNextColumn) return base.ProcessCmdKey(ref m, k);
+                EndEdit();
+                int _Next = CurrentCell.ColumnIndex + 1;
+                if (_Next < ColumnCount) CurrentCell = Rows[CurrentCell.RowIndex].Cells[_Next];
+                return true;
+            }
+        }
+
+        class PopupItem { public object Value; public string Text; public override string ToString() { return Text; } }
+
+        // A lookup or combo cell is edited in a ComboBox over the cell; the picked item's value, converted
+        // to the type of the data column, is set on Enter, on a pick in the list or when the box loses focus.
+        void ShowPopup(DataGridView pGrid, int pRow, int pColumn, string pText)
+        {
+            ClosePopup(false);
+            GridColumn _Column = (GridColumn)fGrid.Columns[pColumn].Tag;
+            RepositoryItemLookUpEditBase _LookUp = _Column.ColumnEdit as RepositoryItemLookUpEditBase;
+            PopupBox _Box = new PopupBox { DropDownStyle = ComboBoxStyle.DropDown, Font = pGrid.Font, Tag = _Column, MaxDropDownItems = 15 };
+            if (_LookUp != null)
+            {
+                GridView _PopupView = _LookUp is RepositoryItemGridLookUpEdit ? ((RepositoryItemGridLookUpEdit)_LookUp).View : null;
+                List<string> _Fields = _PopupView != null && _PopupView.Columns.Count > 0 ? _PopupView.Columns.Select(c => c.FieldName).ToList() : new List<string> { string.IsNullOrEmpty(_LookUp.DisplayMember) ? _LookUp.ValueMember : _LookUp.DisplayMember };
+                foreach (object _Row in _LookUp.GetListSourceRows())
+                    _Box.Items.Add(new PopupItem { Value = RepositoryItemLookUpEditBase.GetRowValue(_Row, _LookUp.ValueMember), Text = string.Join("  ", _Fields.Select(f => Convert.ToString(RepositoryItemLookUpEditBase.GetRowValue(_Row, f)))) });
+            }
+            else foreach (object _Item in ((RepositoryItemComboBox)_Column.ColumnEdit).Items) _Box.Items.Add(new PopupItem { Value = _Item, Text = Convert.ToString(_Item) });
+            object _Current = pGrid == fGrid ? GetRowCellValue(pRow, _Column) : null;
+            for (int i = 0; i < _Box.Items.Count; i++) if (RepositoryItemLookUpEditBase.ValuesEqual(((PopupItem)_Box.Items[i]).Value, _Current)) _Box.SelectedIndex = i;
+            if (_LookUp == null && _Box.SelectedIndex < 0) _Box.Text = Convert.ToString(_Current);
+            Rectangle _Rect = pGrid.GetCellDisplayRectangle(pColumn, pRow, false);
+            _Box.SetBounds(_Rect.X, _Rect.Y, Math.Max(_Rect.Width, 60), _Rect.Height);
+            _Box.DropDownWidth = Math.Max(_Rect.Width, _LookUp != null ? 360 : 120);
+            fPopup = _Box;
+            fPopupGrid = pGrid; fPopupRow = pRow; fPopupColumn = pColumn;
+            pGrid.Controls.Add(_Box);
+            _Box.SelectionChangeCommitted += (s, e) => { if (fPopup == _Box) _Box.BeginInvoke(new Action(() => ClosePopup(true))); };
+            _Box.KeyHandler = k =>
+            {
+                if (k == Keys.Enter || k == Keys.Tab) ClosePopup(true);
+                else if (k == Keys.Escape) ClosePopup(false);
+                return k == Keys.Enter || k == Keys.Tab || k == Keys.Escape;
+            };
+            _Box.Leave += (s, e) => { if (fPopup == _Box && !_Box.DroppedDown) ClosePopup(true); };
+            _Box.Focus();
+            if (pText != null) { _Box.SelectedIndex = -1; _Box.Text = pText; _Box.BeginInvoke(new Action(() => { _Box.SelectionLength = 0; _Box.SelectionStart = pText.Length; })); }
+            else _Box.DroppedDown = true;
+        }
+        DataGridView fPopupGrid;
+        int fPopupRow, fPopupColumn;
+
+        void ClosePopup(bool pSave)
+        {
+            PopupBox _Box = fPopup;
+            if (_Box == null) return;
+            fPopup = null;
+            GridColumn _Column = (GridColumn)_Box.Tag;
+            PopupItem _Item = _Box.SelectedItem as PopupItem;
+            string _Text = _Box.Text.Trim();
+            if (_Item == null || _Item.Text != _Box.Text)
+                _Item = _Box.Items.Cast<PopupItem>().FirstOrDefault(i => string.Equals(i.Text, _Text, StringComparison.OrdinalIgnoreCase))
+                    ?? (_Text == "" ? null : _Box.Items.Cast<PopupItem>().FirstOrDefault(i => i.Text.StartsWith(_Text, StringComparison.OrdinalIgnoreCase)));
+            bool _IsLookUp = _Column.ColumnEdit is RepositoryItemLookUpEditBase;
+            object _Value = _IsLookUp ? (_Item == null ? null : _Item.Value) : (object)_Box.Text;
+            DataGridView _Grid = fPopupGrid;
+            _Box.Visible = false;
+            _Grid.BeginInvoke(new Action(() => { _Grid.Controls.Remove(_Box); _Box.Dispose(); }));
+            fGrid.Focus();
+            if (!pSave || (_IsLookUp && _Item == null && _Text != "") || fView == null) return;
+            int _Handle = _Grid == fNewRow ? (_Value == null || "".Equals(_Value) ? GridControl.InvalidRowHandle : StartNewRow(fPopupColumn, null)) : fPopupRow;
+            if (_Handle < 0) return;
+            DataColumn _DataColumn = fView.Table.Columns[_Column.FieldName];
+            if (_DataColumn != null && _Value != null && _Value.GetType() != _DataColumn.DataType)
+                try { _Value = Convert.ChangeType(_Value, _DataColumn.DataType, CultureInfo.CurrentCulture); } catch (Exception) { return; }
+            if (RepositoryItemLookUpEditBase.ValuesEqual(GetRowCellValue(_Handle, _Column), _Value)) return;
+            SetRowCellValue(_Handle, _Column, _Value);
+            _Column.ColumnEdit.RaiseEditValueChanged(this, EventArgs.Empty);
+        }
+
         public void ShowEditor() { if (fGrid != null) fGrid.BeginEdit(true); }
         public void HideEditor() { if (fGrid != null) fGrid.CancelEdit(); }
         public bool PostEditor() { return fGrid == null || fGrid.EndEdit(); }
@@ -701,8 +872,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void AddNewRow()
         {
             if (fView == null) return;
-            DataRowView _RowView = fView.AddNew();
-            _RowView.EndEdit();
+            NewDataRow();
             FocusedRowHandle = fView.Count - 1;
             InitNewRow?.Invoke(this, new InitNewRowEventArgs(FocusedRowHandle));
         }
@@ -876,11 +1046,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!(_GridColumn is DataGridViewCheckBoxColumn) && !(_GridColumn is DataGridViewComboBoxColumn)
                 && !(_GridColumn is DataGridViewButtonColumn && ((DataGridViewButtonColumn)_GridColumn).UseColumnTextForButtonValue))
             {
-                if (_Column.ColumnEdit is RepositoryItemLookUpEditBase && ((RepositoryItemLookUpEditBase)_Column.ColumnEdit).DataSource != null && fGrid.IsHandleCreated && !fColumnsDirty)
-                {
-                    fColumnsDirty = true;
-                    fGrid.BeginInvoke(new Action(BuildColumns));
-                }
                 bool _Editing = fGrid.IsCurrentCellInEditMode && fGrid.CurrentCell != null && fGrid.CurrentCell.RowIndex == e.RowIndex && fGrid.CurrentCell.ColumnIndex == e.ColumnIndex;
                 if (!_Editing && e.Value != null)
                 {
