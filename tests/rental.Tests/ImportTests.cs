@@ -48,5 +48,30 @@ namespace rental.Tests
             Assert.Equal("", _Table.Rows[1]["pro_code"]);
             Assert.Equal("00013", Common.GetProductCode(true));
         }
+
+        [Fact]
+        public void ShipmentSheetRowMapsFieldsCodesAndItsCargoRow()
+        {
+            var _Controller = TestDatabase.Create();
+            string _File = MakeSheet(new object[] { "公司單號", "客戶", "貨櫃號碼", "總件數", "交單運輸", "運輸信箱(公司,號碼,牌頭)", "入倉編號", "衛生証號1", "衛生証號2", "衛生証號3", "完成操作" },
+                new object[] { "TR24050012", "Acme Foods", "TANK-9", 12.0, "Swift Trucks", "PO 88", "A1/A2", "H1", "", "H3", "TRUE" });
+            var _Errors = new System.Collections.Generic.List<string>();
+            ImportTransaction _Import = new ImportTransaction();
+            _Import.ImportErrorEvent += (s, e) => _Errors.Add(e.Error);
+            _Import.LoadExcel(_File, true);
+            Assert.Empty(_Errors);
+            DataRow _Tran = _Controller.Fill("select * from ShippingTran").Rows[0];
+            Assert.Equal("TANK-9", _Tran["tran_tank_no"]);
+            Assert.Equal(12m, Convert.ToDecimal(_Tran["tran_qty"]));
+            Assert.Equal(1, Convert.ToInt32(_Tran["tran_done"]));
+            Assert.Equal("H1\r\nH3", _Tran["tran_clean_text"]);
+            Assert.Equal("A1\r\nA2", _Tran["tran_fehd_in_no_text"]);
+            long _Customer = Convert.ToInt64(_Tran["tran_cus_auto_id"]);
+            Assert.Equal((int)CompanyType.Customer, _Controller.ExecuteScalar<int>("select comp_type from Company where _auto_id = " + _Customer));
+            DataRow _Cargo = _Controller.Fill("select * from ShippingTranCargo").Rows[0];
+            Assert.Equal(Convert.ToInt64(_Tran["_auto_id"]), Convert.ToInt64(_Cargo["tranc_tran_auto_id"]));
+            Assert.Equal(Convert.ToInt64(_Tran["tran_car_auto_id"]), Convert.ToInt64(_Cargo["tranc_comp_auto_id"]));
+            Assert.Equal("TR24050013", Common.GetTranFieldCode("tran_code", "TR2405", "0000", true));
+        }
     }
 }
