@@ -213,7 +213,11 @@ namespace DevExpress.XtraEditors
                 _Fill.Dock = DockStyle.Fill;
                 fSplitter.Dock = _Side;
                 _Fixed.Dock = _Side;
-                if (fHorizontal) _Fixed.Width = fSplitterPosition; else _Fixed.Height = fSplitterPosition;
+                // The fixed panel leaves the other one its MinSize, as far as its own MinSize allows.
+                int _Size = fSplitterPosition;
+                int _Room = (fHorizontal ? ClientSize.Width : ClientSize.Height) - 5 - _Fill.MinSize;
+                if (fPanelVisibility == SplitPanelVisibility.Both && _Size > _Room) _Size = Math.Max(_Room, _Fixed.MinSize);
+                if (fHorizontal) _Fixed.Width = _Size; else _Fixed.Height = _Size;
                 fSplitter.MinSize = Math.Max(1, _Fixed.MinSize);
                 fSplitter.MinExtra = Math.Max(1, _Fill.MinSize);
                 Panel1.Visible = fPanelVisibility != SplitPanelVisibility.Panel2;
@@ -232,6 +236,7 @@ namespace DevExpress.XtraEditors
 
         public void BeginInit() { }
         public void EndInit() { LayoutPanels(); AppearanceHelper.Apply(Appearance, this); }
+        protected override void OnResize(EventArgs e) { base.OnResize(e); if (!fLayingOut) LayoutPanels(); }
     }
 
     public class SimpleButton : Button
