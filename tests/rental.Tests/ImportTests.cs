@@ -73,5 +73,33 @@ namespace rental.Tests
             Assert.Equal(Convert.ToInt64(_Tran["tran_car_auto_id"]), Convert.ToInt64(_Cargo["tranc_comp_auto_id"]));
             Assert.Equal("TR24050013", Common.GetTranFieldCode("tran_code", "TR2405", "0000", true));
         }
+
+        [Fact]
+        public void ConverterCopiesTheSingleDatabaseIntoTheMainOne()
+        {
+            // The single database is the file beside the running program (tests run in the test host's domain).
+            SeasonWorkshopCore.Database.DatabaseInfo _Single = Common.GetSingleDatabaseInfo();
+            if (File.Exists(_Single.Server)) File.Delete(_Single.Server);
+            try
+            {
+                Program.CreateDatabase(_Single);
+                var _Source = new SeasonWorkshopCore.Database.DBController();
+                _Source.Init(_Single);
+                _Source.ExecuteQuery("insert into Product (pro_code, pro_name, pro_price) values ('00005', 'Tea', 3.5)");
+                var _Target = TestDatabase.Create();
+                _Target.ExecuteQuery("insert into Product (pro_code, pro_name) values ('GONE', 'Gone')");
+                _Target.ExecuteQuery("insert into Product (pro_code, pro_name) values ('GONE2', 'Gone')");
+                new rental.Master.DB.Converter().ImportDataTable();
+                DataTable _Table = _Target.Fill("select * from Product");
+                Assert.Single(_Table.Rows);
+                Assert.Equal("Tea", _Table.Rows[0]["pro_name"]);
+                Assert.Equal(1L, Convert.ToInt64(_Table.Rows[0]["_auto_id"]));
+                Assert.Equal("admin", _Target.ExecuteScalar<string>("select usr_login from [User]"));
+            }
+            finally
+            {
+                File.Delete(_Single.Server);
+            }
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace rental.Tests
         {
             DatabaseInfo _Info = new DatabaseInfo { Type = DatabaseType.VistaDB.ToString(), Server = Path.Combine(Path.GetTempPath(), "rental-" + Guid.NewGuid().ToString("N") + ".vdb3"), Database = "memdb_feeshipping", User = "", Password = "" };
             Program.CreateDatabase(_Info);
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(_Info.Server);
             DBController _Controller = new DBController();
             _Controller.Init(_Info);
             Common.DBController = _Controller;
