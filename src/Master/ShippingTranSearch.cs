@@ -421,7 +421,7 @@ namespace rental.Master
             // Ctrl+Enter searches from the multi-line boxes.
             if (e.Control && e.KeyCode == Keys.Enter)
             {
-                e.Handled = true;
+                e.SuppressKeyPress = true;
                 OnSearch(this, e);
             }
         }
