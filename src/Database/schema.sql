@@ -349,7 +349,8 @@ create table Account (
 -- Chart of accounts offered on the settings form.
 create table ChartOfAccount (
     _auto_id integer primary key autoincrement,
-    coa_name nvarchar
+    coa_name nvarchar,
+    coa_othername nvarchar
 );
 
 -- Account groups edited on the settings form.
@@ -393,6 +394,37 @@ create table [Expiry] (
 create table [Flat] (
     _auto_id integer primary key autoincrement,
     flat_source_auto_id bigint default -1
+);
+
+-- Instalments of a flat's mortgage (Mortgage) and the payments summed by name (Common.GetPaymentByName).
+create table FlatPayment (
+    _auto_id integer primary key autoincrement,
+    flp_flat_auto_id bigint default -1,
+    flp_coa_auto_id bigint default -1,
+    flp_date datetime,
+    flp_amount decimal default 0,
+    flp_interest decimal default 0,
+    flp_total decimal default 0,
+    flp_pay_auto_id bigint default -1,
+    flp_remark nvarchar,
+    flp_eve_auto_id bigint default -1,
+    flp_bank_auto_id bigint default -1
+);
+
+-- Payment lots that settle flat payments.
+create table PaymentLot (
+    _auto_id integer primary key autoincrement,
+    plot_date datetime
+);
+
+-- Expenses of a flat (Common.GetExpenseByName, GetExpenseDateByName, UpdateExpenseAmount).
+create table FlatExpense (
+    _auto_id integer primary key autoincrement,
+    exp_flat_auto_id bigint default -1,
+    exp_acc_auto_id bigint default -1,
+    exp_inv_auto_id bigint default -1,
+    exp_date datetime,
+    exp_amount decimal default 0
 );
 
 -- The sign-in user.

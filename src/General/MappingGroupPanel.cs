@@ -1020,6 +1020,18 @@ namespace rental.General
 
         public bool IsValid() { 
             bool _OK = true;
+            // The first required field left empty stops the save: no text, no date, or no chosen
+            // id (-1). A DateTime field reads its shown text, as GetData has no value for it.
+            foreach (var _Edit in this.MappingList.Values.Where((_Item) => _Item.Required))
+            {
+                var _Value = _Edit.GetData(_Edit.GetChangedValue());
+                if (_Value == null || (_Value is long && (long)_Value < 0) || _Value.ToString() == "")
+                {
+                    Common.ShowMessage(string.Format("請輸入{0}！", _Edit.Caption), EvlaViaCore.General.Message.MessageType.Exclamation);
+                    _OK = false;
+                    break;
+                }
+            }
             return _OK;
         }
 
@@ -1387,6 +1399,7 @@ namespace rental.General
                     if (_Edit != null)
                     {
                         _Edit.CheckDuplicate = _CheckDupliate;
+                        _Edit.Required = _Required == 1;
                         _Edit.AutoPrefix = _AutoPrefix;
                         _Edit.AutoFormat = _AutoFormat;
                         _Edit.AttachNextEdit = _AttachNext;

@@ -801,9 +801,10 @@ namespace rental.Master {
             return _Result;
         }
         public Boolean IsValid() {
-            Boolean _Result = true;
+            // Required fields are checked before SaveData inserts a new shipment's row.
+            Boolean _Result = aMappingGeneral.IsValid() && _PanelList.All((_Panel) => _Panel.IsValid());
 
-            if (IsCheckDuplication) {
+            if (_Result && IsCheckDuplication) {
                 var _Editor = aMappingGeneral.MappingList.Where((_Edit) => {
                     return _Edit.Value.CheckDuplicate;
                 }).Select((_Edit) => {
@@ -2111,7 +2112,7 @@ namespace rental.Master {
                                     }
                                     Object _Value = _Edit2.GetData(DBNull.Value);
                                     if (_Edit2.Type == MappingType.AutoID) _Value = _Edit2.Text;
-                                    if (_Value == DBNull.Value) _DataRow[_GridFieldName] = "";
+                                    if (_Value == null || _Value == DBNull.Value) _DataRow[_GridFieldName] = DBNull.Value;
                                     else _DataRow[_GridFieldName] = _Value;
                                 }
                             };

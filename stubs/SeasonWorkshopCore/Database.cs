@@ -21,6 +21,12 @@ namespace SeasonWorkshopCore.Database
         public string Type, Server, Database, User, Password;
     }
 
+    // Fills a table from a reader as a data adapter does, adding columns but no primary key.
+    class ReaderAdapter : DataAdapter
+    {
+        public int FillFrom(DataTable pTable, IDataReader pReader) { return Fill(new[] { pTable }, pReader, 0, 0); }
+    }
+
     public class CommandInfo
     {
         public string CommandText;
@@ -140,10 +146,11 @@ namespace SeasonWorkshopCore.Database
                     using (DbCommand _Command = CreateCommand(_Conn, pSql, pInfo.Parameters))
                     using (DbDataReader _Reader = _Command.ExecuteReader())
                     {
-                        // Loaded with constraints off: joins repeat _auto_id and outer joins give nulls.
+                        // Loaded with constraints off and without the source's key (DataTable.Load would merge rows
+                        // that repeat a key): joins and groupings repeat _auto_id and outer joins give nulls.
                         DataSet _Set = new DataSet { EnforceConstraints = false };
                         _Set.Tables.Add(_Table);
-                        _Table.Load(_Reader);
+                        new ReaderAdapter().FillFrom(_Table, _Reader);
                         _Table.PrimaryKey = null;
                         _Table.Constraints.Clear();
                         foreach (DataColumn _Column in _Table.Columns) { _Column.ReadOnly = false; _Column.AllowDBNull = true; _Column.AutoIncrement = false; _Column.MaxLength = -1; }

@@ -189,6 +189,14 @@ namespace memdb.controls
             if (pFitForm) ClientSize = new Size(Math.Max(_Size.Width, 400), _Size.Height + aButtonPanel.Height);
         }
 
+        // The caller owns the content (a panel may be shown again in another window): it is taken out
+        // before the window disposes its children.
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _Content != null) Controls.Remove(_Content);
+            base.Dispose(disposing);
+        }
+
         // A search panel beside the content: at the left, or at the top when it is wider than high.
         public void AddSearch(Control pControl)
         {

@@ -93,5 +93,22 @@ namespace rental.Tests
             Common.SetSetting("passyears", "abc");
             Assert.Equal(3, Common.GetSetting<int>("passyears", 3));
         }
+
+        [Fact]
+        public void MortgageInstalmentsArePaidUpToADayAndSummedByState()
+        {
+            TestDatabase.Create();
+            Common.SetSetting("coa_mortgage", "7");
+            Mortgage _Mortgage = new Mortgage(0.12, 3, 1200, 2);
+            DataTable _Schedule = _Mortgage.GenerateMortgageDataTable(5, new DateTime(2024, 1, 31));
+            Assert.Equal(new DateTime(2024, 2, 29), _Schedule.Rows[1]["flp_date"]);
+            foreach (DataRow _Row in _Schedule.Rows)
+                Assert.True(Mortgage.InsertMortgage(5, _Mortgage.COAAutoID, -1, -1, (DateTime)_Row["flp_date"], Convert.ToDecimal(_Row["flp_amount"]), Convert.ToDecimal(_Row["flp_interest"]), Convert.ToDecimal(_Row["flp_total"])));
+            Assert.Equal(2, _Mortgage.UpdateMortgage(new DateTime(2024, 2, 29)));
+            DataTable _Summary = _Mortgage.GetMortgageSummary(5);
+            Assert.Equal(1, Convert.ToInt32(_Summary.Select("sumtype = 0")[0]["totalcount"]));
+            Assert.Equal(Math.Round((decimal)_Mortgage.Amount * 2, 2), Convert.ToDecimal(_Summary.Select("sumtype = 1")[0]["total"]));
+            Assert.Equal(new DateTime(2024, 3, 31), Convert.ToDateTime(_Mortgage.GetMortgageLastDate(5, Mortgage.MortgageDateType.FirstOutstanding)["flp_date"]));
+        }
     }
 }

@@ -75,6 +75,25 @@ namespace rental.Tests
         }
 
         [Fact]
+        public void GoodsRowFillsEachColumnFromItsSheetColumn()
+        {
+            var _Controller = TestDatabase.Create();
+            long _Tran = TestDatabase.Insert("insert into ShippingTran (tran_code) values ('S100')");
+            TestDatabase.Insert("insert into Product (pro_code, pro_name, pro_percent) values ('00012', '白米', 2)");
+            string _File = MakeSheet(new object[] { "公司單號", "編號", "名稱", "英文名稱", "件數", "單位", "條碼", "件重", "重量單位", "", "新", "總凈重", "廠" },
+                new object[] { "S100", 12.0, "白米", "Rice", 10.0, "包", "BC1", 25.0, "KG", "", "TRUE", 250.0, "F1" });
+            new ImportTransactionDetails().LoadExcel(_File, true);
+            DataRow _Row = _Controller.Fill("select * from ShippingTranDetails").Rows[0];
+            Assert.Equal(_Tran, Convert.ToInt64(_Row["trand_tran_auto_id"]));
+            Assert.Equal(10m, Convert.ToDecimal(_Row["trand_qty"]));
+            Assert.Equal(25m, Convert.ToDecimal(_Row["trand_weight"]));
+            Assert.Equal(250m, Convert.ToDecimal(_Row["trand_total_weight"]));
+            Assert.Equal(2m, Convert.ToDecimal(_Row["trand_amount"]));
+            Assert.Equal(1, Convert.ToInt32(_Row["trand_new"]));
+            Assert.Equal("F1", _Row["trand_factory"]);
+        }
+
+        [Fact]
         public void ConverterCopiesTheSingleDatabaseIntoTheMainOne()
         {
             // The single database is the file beside the running program (tests run in the test host's domain).

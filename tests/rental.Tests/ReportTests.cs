@@ -31,5 +31,35 @@ namespace rental.Tests
                 Assert.Equal("2024/04", _Report.MainDataView.Table.Rows[0]["yearmonth"]);
             }
         }
+
+        [Fact]
+        public void CompanyReportSumsPayablesAndReceivablesWithTheirUnpaidParts()
+        {
+            TestDatabase.Create();
+            long _Agent = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('AG1', 'Agent', 4)");
+            long _Customer = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU1', 'Acme', 5)");
+            long _Tran = TestDatabase.Insert("insert into ShippingTran (tran_code, tran_date) values ('T1', '2024-03-31 00:00:00')");
+            string _Payment = "insert into ShippingTranPayment (tranp_tran_auto_id, tranp_comp_auto_id, tranp_paysign, tranp_amount, tranp_qty, tranp_paid) values ({0}, {1}, {2}, {3}, {4}, {5})";
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Agent, -1, 100, 2, 0));
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Agent, -1, 50, 1, 1));
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Customer, 1, 300, 1, 0));
+            TestDatabase.Insert(string.Format(_Payment, _Tran, _Customer, 1, 40, 1, 1));
+            using (PaymentGridReport _Report = new PaymentGridReport())
+            {
+                _Report.InitGrid();
+                _Report.LoadData("應收應付", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), -1, CompanyType.All, 0, "ShippingTran.tran_date");
+                DataView _View = _Report.MainDataView;
+                _View.Sort = "paycomp_code";
+                Assert.Equal(2, _View.Count);
+                Assert.Equal(250m, Convert.ToDecimal(_View[0]["pay_all"]));
+                Assert.Equal(200m, Convert.ToDecimal(_View[0]["pay_non"]));
+                Assert.Equal(340m, Convert.ToDecimal(_View[1]["receive_all"]));
+                Assert.Equal(300m, Convert.ToDecimal(_View[1]["receive_non"]));
+
+                _Report.LoadData("應付", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), 0, CompanyType.All, -1, "ShippingTran.tran_date");
+                Assert.Single(_Report.MainDataView.Table.Rows);
+                Assert.Equal(200m, Convert.ToDecimal(_Report.MainDataView[0]["pay_all"]));
+            }
+        }
     }
 }

@@ -1,9 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
 using rental.Master;
 using rental.Master.DB;
+using rental.Report.Shipping;
 using Xunit;
+using Message = SeasonWorkshopCore.General.Message;
 
 namespace rental.Tests
 {
@@ -85,6 +91,162 @@ namespace rental.Tests
             Assert.Equal("P" + _Month + "-0001", _Table.Rows[2]["inv_code"]);
             Assert.Equal("C" + _Month + "-0001", _Table.Rows[3]["inv_code"]);
             Assert.Equal(2, _Controller.ExecuteScalar<int>("select count(*) from Invoice"));
+        }
+
+        [Fact]
+        public void ARequiredFieldLeftEmptyRefusesTheSaveNamingIt()
+        {
+            var _Controller = TestDatabase.Create();
+            _Controller.ExecuteQuery("update ShippingMapping set map_required = 1 where map_field = 'tran_cus_auto_id'");
+            long _Customer = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU1', 'Acme', 5)");
+            var _Messages = new List<string>();
+            Message.Answer = (pText, pType) => { _Messages.Add(pText); return DialogResult.OK; };
+            using (ShippingTranEdit _Edit = new ShippingTranEdit())
+            {
+                _Edit.InitMapping();
+                _Edit.InitValue();
+                _Edit.GetMainPanel().SetValue("tran_tank_no", "TANK-1");
+                Assert.False(_Edit.IsValid());
+                Assert.Equal("請輸入客戶！", _Messages.Single());
+                _Edit.GetMainPanel().SetValue("tran_cus_auto_id", _Customer);
+                Assert.True(_Edit.IsValid());
+            }
+            Assert.Equal(0, _Controller.ExecuteScalar<int>("select count(*) from ShippingTran"));
+        }
+
+        // The listing as the main menu opens it (here as a new window), with its search panel and rows.
+        private static Form OpenListing()
+        {
+            ShippingTranEdit.OnShowListing("主頁", true);
+            return Application.OpenForms.OfType<memdb.controls.editform>().Last();
+        }
+
+        private static DataView ListingRows(Form pListing)
+        {
+            return (DataView)pListing.Controls.OfType<GridControl>().Single().DataSource;
+        }
+
+        private static void Tick(Form pListing, params string[] pCodes)
+        {
+            foreach (DataRowView _Row in ListingRows(pListing)) _Row["is_checked"] = pCodes.Contains(_Row["tran_code"].ToString());
+        }
+
+        private static void Click(Control pParent, string pCaption)
+        {
+            foreach (Control _Control in pParent.Controls)
+            {
+                memdb.controls.button _Button = _Control as memdb.controls.button;
+                if (_Control is Button && (_Control.Text == pCaption || (_Button != null && _Button.Caption == pCaption))) { ((Button)_Control).PerformClick(); return; }
+                Click(_Control, pCaption);
+            }
+        }
+
+        // Runs pAction on the modal window the next click opens (the click returns when it closes).
+        private static Timer WhenShown(Func<Form, bool> pWhich, Action<Form> pAction)
+        {
+            Timer _Timer = new Timer { Interval = 100 };
+            _Timer.Tick += (s, e) =>
+            {
+                Form _Form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && pWhich(f));
+                if (_Form == null) return;
+                _Timer.Stop();
+                pAction(_Form);
+            };
+            _Timer.Start();
+            return _Timer;
+        }
+
+        private static long AddShipment(string pCode, long pCustomer, string pRemark)
+        {
+            return TestDatabase.Insert(string.Format("insert into ShippingTran (tran_code, tran_cus_auto_id, tran_remark, tran_tank_no) values ('{0}', {1}, '{2}', 'TK-{0}')", pCode, pCustomer, pRemark));
+        }
+
+        [Fact]
+        public void ListingSearchFiltersByRemarkWordsAndCustomer()
+        {
+            TestDatabase.Create();
+            long _Acme = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU1', 'Acme', 5)");
+            long _Beta = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU2', 'Beta', 5)");
+            AddShipment("T1", _Acme, "urgent reefer");
+            AddShipment("T2", _Acme, "dry");
+            AddShipment("T3", _Beta, "URGENT");
+            using (Form _Listing = OpenListing())
+            {
+                ShippingTranSearch _Search = _Listing.Controls.OfType<ShippingTranSearch>().Single();
+                ((TextBox)typeof(ShippingTranSearch).GetField("aRemark", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Search)).Text = "reefer\r\nurgent";
+                Click(_Search, "搜尋");
+                Assert.Equal(new[] { "T1", "T3" }, ListingRows(_Listing).Cast<DataRowView>().Select(r => r["tran_code"].ToString()).OrderBy(c => c));
+                _Search.CustomerAutoID = _Acme;
+                Click(_Search, "搜尋");
+                Assert.Equal("T1", ListingRows(_Listing).Cast<DataRowView>().Single()["tran_code"]);
+            }
+        }
+
+        [Fact]
+        public void BatchCargoRowAndGroupUpdateReachOnlyTheTickedShipments()
+        {
+            var _Controller = TestDatabase.Create();
+            Common.SetSetting("mapping_group_1_caption", "船期");
+            Common.SetSetting("mapping_group_1_content", "tran_lading_date");
+            long _T1 = AddShipment("T1", -1, ""), _T2 = AddShipment("T2", -1, ""), _T3 = AddShipment("T3", -1, "");
+            using (Form _Listing = OpenListing())
+            {
+                ShippingTranSearch _Search = _Listing.Controls.OfType<ShippingTranSearch>().Single();
+                Tick(_Listing, "T1", "T3");
+                using (WhenShown(f => f is ShippingBatchGridCargoForm, f =>
+                {
+                    ShippingTranCargoGrid _Grid = (ShippingTranCargoGrid)f.Controls.Find("aCargoGrid", true)[0];
+                    rental.General.MappingGroupPanel _Panel = _Grid.GetGroupPanel();
+                    _Panel.SetValue("tranc_pobox", "PO-9");
+                    _Grid.SaveRow(_Panel, null);
+                    ((Button)f.Controls.Find("aSave", true)[0]).PerformClick();
+                }))
+                    Click(_Search, "輸入運輸");
+                // The listing reloads after a batch save, so the shipments are ticked again.
+                Tick(_Listing, "T1", "T3");
+                using (WhenShown(f => f is ShippingBatchUpdateForm, f =>
+                {
+                    ((ShippingBatchUpdateForm)f).SetValue("tran_lading_date", new DateTime(2024, 5, 6));
+                    ((Button)f.Controls.Find("aSave", true)[0]).PerformClick();
+                }))
+                    Click(_Search, "船期");
+            }
+            DataTable _Cargo = _Controller.Fill("select tranc_tran_auto_id, tranc_pobox from ShippingTranCargo order by tranc_tran_auto_id");
+            Assert.Equal(new[] { _T1, _T3 }, _Cargo.Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[0])));
+            Assert.All(_Cargo.Rows.Cast<DataRow>(), r => Assert.Equal("PO-9", r[1]));
+            DataTable _Tran = _Controller.Fill("select tran_code, tran_lading_date, tran_car_pobox from ShippingTran order by tran_code");
+            Assert.Equal(new DateTime(2024, 5, 6), Convert.ToDateTime(_Tran.Rows[0]["tran_lading_date"]));
+            Assert.True(_Tran.Rows[1].IsNull("tran_lading_date"));
+            Assert.Equal(new DateTime(2024, 5, 6), Convert.ToDateTime(_Tran.Rows[2]["tran_lading_date"]));
+            Assert.Equal("PO-9", _Tran.Rows[2]["tran_car_pobox"]);
+        }
+
+        [Fact]
+        public void CustomerReportHoldsTheTickedShipmentsWithTheirGoodsMerged()
+        {
+            TestDatabase.Create();
+            long _T1 = AddShipment("T1", -1, ""), _T2 = AddShipment("T2", -1, "");
+            string _Goods = "insert into ShippingTranDetails (trand_tran_auto_id, trand_pro_name, trand_qty, trand_total_weight, trand_weight_text, trand_factory, trand_subno) values ({0}, '{1}', {2}, {3}, '25KG', 'F1', '')";
+            TestDatabase.Insert(string.Format(_Goods, _T1, "白米", 10, 250));
+            TestDatabase.Insert(string.Format(_Goods, _T1, "白米", 5, 125));
+            TestDatabase.Insert(string.Format(_Goods, _T2, "麵粉", 1, 25));
+            DataTable _Orders = null, _Lines = null;
+            using (Form _Listing = OpenListing())
+            {
+                Tick(_Listing, "T1");
+                using (WhenShown(f => f.GetType().Name == "ReportPreviewForm", f =>
+                {
+                    CustomerOrderReport _Report = (CustomerOrderReport)f.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    _Orders = _Report.GetDataSet().Tables["MainDataTable"];
+                    _Lines = _Report.GetDataSet().Tables["DetailDataTable"];
+                    f.Close();
+                }))
+                    Click(_Listing, "客戶報表");
+            }
+            Assert.Equal("TK-T1", _Orders.Rows.Cast<DataRow>().Single()["container"]);
+            DataRow _Line = _Lines.Rows.Cast<DataRow>().Single();
+            Assert.Equal(15m, Convert.ToDecimal(_Line["qty"]));
+            Assert.Equal(375m, Convert.ToDecimal(_Line["weight_total"]));
         }
     }
 }

@@ -180,9 +180,9 @@ namespace rental.Master.Import {
                 _Info.AddParameter("@4", DbType.String, name);
                 _Info.AddParameter("@5", DbType.String, name2);
                 _Info.AddParameter("@6", DbType.Decimal, qty);
-                _Info.AddParameter("@7", DbType.Decimal, amount);
-                _Info.AddParameter("@8", DbType.Decimal, weight);
-                _Info.AddParameter("@9", DbType.Decimal, total_weight);
+                _Info.AddParameter("@7", DbType.Decimal, weight);
+                _Info.AddParameter("@8", DbType.Decimal, total_weight);
+                _Info.AddParameter("@9", DbType.Decimal, amount);
                 _Info.AddParameter("@10", DbType.Int64, unit);
                 _Info.AddParameter("@11", DbType.Int64, weight_unit);
                 _Info.AddParameter("@12", DbType.Int32, _IsNew);

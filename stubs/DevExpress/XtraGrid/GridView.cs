@@ -45,6 +45,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         int fPrevFocused = GridControl.InvalidRowHandle, fStoredFocused = 0;
         CriteriaOperator fExtraFilter;
         bool fActiveFilterEnabled = true;
+        Action fPendingSortedEdit;
 
         public GridView()
         {
@@ -136,13 +137,32 @@ namespace DevExpress.XtraGrid.Views.Grid
                 else if (e.KeyCode == Keys.Up && RowCount > 0) { e.Handled = true; fGrid.Focus(); FocusedRowHandle = RowCount - 1; }
             };
             fGrid.ColumnWidthChanged += (s, e) => { if (e.Column.Index < fNewRow.Columns.Count) fNewRow.Columns[e.Column.Index].Width = e.Column.Width; };
-            fGrid.Scroll += (s, e) => { if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll) try { fNewRow.HorizontalScrollingOffset = fGrid.HorizontalScrollingOffset; } catch (Exception) { } };
+            // Mono's grid scrolls by whole columns and does not apply HorizontalScrollingOffset: the strip hides the columns
+            // scrolled out of the grid's view, so its cells stay under their headers.
+            fGrid.Scroll += (s, e) =>
+            {
+                if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll)
+                    for (int i = 0; i < fNewRow.Columns.Count && i < fGrid.Columns.Count; i++) fNewRow.Columns[i].Visible = fGrid.Columns[i].Visible && fGrid.GetColumnDisplayRectangle(i, false).Width > 0;
+            };
             fGrid.CellBeginEdit += (s, e) =>
             {
                 if (!IsPopupColumn(e.ColumnIndex)) return;
                 e.Cancel = true;
                 int _Row = e.RowIndex, _Col = e.ColumnIndex;
                 fGrid.BeginInvoke(new Action(() => { if (fPopup == null) ShowPopup(fGrid, _Row, _Col, null); }));
+            };
+            // An edit of a sorted column is held in the row's edit buffer while the grid commits and moves on, then
+            // written once the grid is idle (Mono's grid throws when the row moves under it mid-commit); the row re-sorts then.
+            fGrid.CellBeginEdit += (s, e) => { if (!e.Cancel && ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).SortOrder != ColumnSortOrder.None) (fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView)?.BeginEdit(); };
+            fGrid.CellEndEdit += (s, e) =>
+            {
+                DataRowView _RowView = e.RowIndex < fGrid.Rows.Count ? fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView : null;
+                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew) return;
+                string _Field = ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).FieldName;
+                object _Value = _RowView[_Field];
+                _RowView.CancelEdit();
+                fPendingSortedEdit = () => { fPendingSortedEdit = null; _RowView[_Field] = _Value; };
+                fGrid.BeginInvoke(new Action(WritePendingSortedEdit));
             };
             fGrid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CanEdit(e.ColumnIndex) && IsPopupColumn(e.ColumnIndex)) ShowPopup(fGrid, e.RowIndex, e.ColumnIndex, null); };
             fGrid.Scroll += (s, e) => LayoutFilterRow();
@@ -398,7 +418,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             RepositoryItem _Edit = pColumn.ColumnEdit;
             Type _Type = pTable != null && pTable.Columns.Contains(pColumn.FieldName) ? pTable.Columns[pColumn.FieldName].DataType : null;
             if (_Edit is RepositoryItemCheckEdit || (_Edit == null && _Type == typeof(bool)))
-                return new DataGridViewCheckBoxColumn { ThreeState = false };
+            {
+                RepositoryItemCheckEdit _Check = _Edit as RepositoryItemCheckEdit;
+                return new DataGridViewCheckBoxColumn { ThreeState = false, CellTemplate = new CheckCell { TrueValue = _Check != null ? _Check.ValueChecked : true, FalseValue = _Check != null ? _Check.ValueUnchecked : false } };
+            }
             if (_Edit != null && _Edit.GetType() == typeof(RepositoryItemButtonEdit))
             {
                 RepositoryItemButtonEdit _ButtonEdit = (RepositoryItemButtonEdit)_Edit;
@@ -778,6 +801,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        // Mono's check box cell draws a tick only for a bool value: this one shows the repository item's ValueChecked
+        // (TrueValue, e.g. 1) as ticked and writes a tick back as TrueValue or FalseValue.
+        class CheckCell : DataGridViewCheckBoxCell
+        {
+            protected override object GetValue(int rowIndex)
+            {
+                object _Value = base.GetValue(rowIndex);
+                return _Value == null || _Value is DBNull || _Value is bool ? _Value : RepositoryItemLookUpEditBase.ValuesEqual(_Value, TrueValue);
+            }
+            protected override bool SetValue(int rowIndex, object value) { return base.SetValue(rowIndex, value is bool ? ((bool)value ? TrueValue : FalseValue) : value); }
+        }
+
         class PopupItem { public object Value; public string Text; public override string ToString() { return Text; } }
 
         // A lookup or combo cell is edited in a ComboBox over the cell; the picked item's value, converted
@@ -851,7 +886,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void ShowEditor() { if (fGrid != null) fGrid.BeginEdit(true); }
         public void HideEditor() { if (fGrid != null) fGrid.CancelEdit(); }
         public bool PostEditor() { return fGrid == null || fGrid.EndEdit(); }
-        public void CloseEditor() { if (fGrid != null && fGrid.IsCurrentCellInEditMode) fGrid.EndEdit(); }
+        public void CloseEditor() { if (fGrid != null && fGrid.IsCurrentCellInEditMode) fGrid.EndEdit(); WritePendingSortedEdit(); }
+        void WritePendingSortedEdit() { if (fPendingSortedEdit != null) fPendingSortedEdit(); }
 
         public bool UpdateCurrentRow()
         {
