@@ -14,8 +14,9 @@ namespace memdb.controls
         public Form MainForm { get; set; }
     }
 
-    // A button whose ShortcutKey presses it anywhere on its form.
-    public class button : Button
+    // A button whose ShortcutKey presses it anywhere on its form. Mono gives the form no KeyDown for keys typed into
+    // a grid's cell editor: those are taken from the message loop, and the button is focused first, as a click does.
+    public class button : Button, IMessageFilter
     {
         string _Caption = "";
         Form _KeyForm = null;
@@ -64,6 +65,23 @@ namespace memdb.controls
                 e2.Handled = true;
                 PerformClick();
             };
+            Application.AddMessageFilter(this);
+        }
+
+        public bool PreFilterMessage(ref System.Windows.Forms.Message m)
+        {
+            if (m.Msg != 0x100 || ShortcutKey == Keys.None || ((Keys)m.WParam.ToInt32() | ModifierKeys) != ShortcutKey) return false;
+            Control _Target = FromHandle(m.HWnd);
+            if (!(_Target is IDataGridViewEditingControl || _Target?.Parent is IDataGridViewEditingControl) || _Target.FindForm() != FindForm() || !Visible || !Enabled) return false;
+            Focus();
+            PerformClick();
+            return true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Application.RemoveMessageFilter(this);
+            base.Dispose(disposing);
         }
     }
 

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
+using rental.General;
 using rental.Master;
 using rental.Master.DB;
 using rental.Report.Shipping;
@@ -247,6 +251,90 @@ namespace rental.Tests
             DataRow _Line = _Lines.Rows.Cast<DataRow>().Single();
             Assert.Equal(15m, Convert.ToDecimal(_Line["qty"]));
             Assert.Equal(375m, Convert.ToDecimal(_Line["weight_total"]));
+        }
+
+        [Fact]
+        public void AttachmentUploadedToTheFileServerIsFoundAndDownloadsBackTheSame()
+        {
+            TestDatabase.Create();
+            System.Net.Sockets.TcpListener _Free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            _Free.Start();
+            int _Port = ((System.Net.IPEndPoint)_Free.LocalEndpoint).Port;
+            _Free.Stop();
+            string _Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            string _Old = Common.GetRegisterValue("Server", "fileserver", "http://localhost/fileupload/");
+            ProcessStartInfo _Start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", typeof(FileServer.Program).Assembly.Location, _Port, _Folder)) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process _Server = Process.Start(_Start))
+            {
+                try
+                {
+                    while (!_Server.StandardOutput.ReadLine().StartsWith("File server on")) { }
+                    Common.SetRegisterValue("Server", "fileserver", string.Format("http://localhost:{0}/", _Port));
+                    string _File = Path.Combine(_Folder, "bill.pdf");
+                    File.WriteAllBytes(_File, new byte[] { 0, 1, 2, 255, 13, 10 });
+                    Assert.False(FileUpload.IsFileExist("T1_5", "bill.pdf"));
+                    Assert.Equal("1", FileUpload.UploadFile("T1_5", _File));
+                    Assert.True(FileUpload.IsFileExist("T1_5", "bill.pdf"));
+                    string _Copy = Path.Combine(_Folder, "copy.pdf");
+                    Assert.True(FileUpload.DownloadFile("T1_5", "bill.pdf", _Copy));
+                    Assert.Equal(File.ReadAllBytes(_File), File.ReadAllBytes(_Copy));
+                }
+                finally
+                {
+                    _Server.Kill();
+                    Common.SetRegisterValue("Server", "fileserver", _Old);
+                    Directory.Delete(_Folder, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void CtrlPInTheListingPreviewsTheScreen()
+        {
+            TestDatabase.Create();
+            Image _Image = null;
+            using (Form _Listing = OpenListing())
+            using (WhenShown(f => f.GetType().Name == "ReportPreviewForm", f =>
+            {
+                object _Report = f.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                _Image = ((DevExpress.XtraReports.UI.XRPictureBox)typeof(PrintImageReport).GetField("aImage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Report)).Image;
+                f.Close();
+            }))
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_Listing, new object[] { new KeyEventArgs(Keys.Control | Keys.P) });
+            Assert.Equal(Screen.PrimaryScreen.Bounds.Size, _Image.Size);
+        }
+
+        // Answers the file dialog the next click opens with pFile.
+        private static Timer AnswerFileDialog(string pFile)
+        {
+            return WhenShown(f => f.GetType().Name == "DialogForm", f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = pFile;
+                ((Button)f.AcceptButton).PerformClick();
+                if (f.DialogResult != DialogResult.OK) f.DialogResult = DialogResult.Cancel;
+            });
+        }
+
+        [Fact]
+        public void DesignerImportBringsBackTheExportedCaption()
+        {
+            var _Controller = TestDatabase.Create();
+            string _File = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".map");
+            List<object> _Imported = null;
+            using (WhenShown(f => f is memdb.controls.editform, f =>
+            {
+                DataView _Rows = (DataView)((GridControl)f.Controls.Find("aMainGrid", true)[0]).DataSource;
+                using (AnswerFileDialog(_File)) Click(f, "匯出");
+                _Rows.Cast<DataRowView>().Single(r => r["map_field"].ToString() == "tran_tank_no")["map_caption"] = "Changed";
+                using (AnswerFileDialog(_File)) Click(f, "匯入");
+                _Imported = _Rows.Cast<DataRowView>().Where(r => r["map_field"].ToString() == "tran_tank_no").Select(r => r["map_caption"]).ToList();
+                Click(f, "儲存");
+                f.Close();
+            }))
+                Assert.True(MappingEditor.ShowEditForm("物流 -設計", "ShippingTran"));
+            File.Delete(_File);
+            Assert.Equal(new object[] { "貨櫃號碼" }, _Imported);
+            Assert.Equal("貨櫃號碼", _Controller.ExecuteScalar<string>("select map_caption from ShippingMapping where map_table = 'ShippingTran' and map_field = 'tran_tank_no'"));
         }
     }
 }
