@@ -194,6 +194,7 @@ namespace rental
             if (_RegistryKey != null)
             {
                 _RegistryKey.SetValue(pKey, (object)pValue);
+                _RegistryKey.Close();
                 _Result = true;
             }
             return _Result;
@@ -204,11 +205,13 @@ namespace rental
         /// </summary>
         public static string GetRegisterValue(string pGroup, string pKey, string pDefault)
         {
-            RegistryKey _RegistryKey = Registry.CurrentUser.OpenSubKey(Common.RegisterKey + pGroup);
-            if (_RegistryKey != null)
-                return _RegistryKey.GetValue(pKey, (object)pDefault).ToString();
-            else
-                return pDefault;
+            using (RegistryKey _RegistryKey = Registry.CurrentUser.OpenSubKey(Common.RegisterKey + pGroup))
+            {
+                if (_RegistryKey != null)
+                    return _RegistryKey.GetValue(pKey, (object)pDefault).ToString();
+                else
+                    return pDefault;
+            }
         }
 
         /// <summary>
@@ -503,9 +506,11 @@ namespace rental
         {
             try
             {
-                Bitmap _Bitmap = new Bitmap(pImage.Clone() as Image);
+                Image _Clone = pImage.Clone() as Image;
+                Bitmap _Bitmap = new Bitmap(_Clone);
                 Icon _Result = Icon.FromHandle(_Bitmap.GetHicon());
                 _Bitmap.Dispose();
+                _Clone.Dispose();
                 return _Result;
             }
             catch (Exception ex)
@@ -1567,8 +1572,9 @@ namespace rental
             string _GridKey = pSaveKey;
             if (_GridKey.Length > 10)
                 _GridKey = _GridKey.Substring(0, 10);
-            string _SearchKey = string.Format("colwidth_{0}_%", (object)_GridKey);
-            bool _Result = Common.DBController.ExecuteQuery(string.Format("delete from Settings where SET_Key like '{0}'", Common.ReplaceSqlQuote(new object[] { _SearchKey })));
+            // Underscores are escaped, so they match only themselves and not any character.
+            string _SearchKey = string.Format("colwidth_{0}_%", (object)_GridKey).Replace("_", "\\_");
+            bool _Result = Common.DBController.ExecuteQuery(string.Format("delete from Settings where SET_Key like '{0}' escape '\\'", Common.ReplaceSqlQuote(new object[] { _SearchKey })));
             return _Result;
         }
 
@@ -1968,7 +1974,7 @@ namespace rental
                         // The copy is shown minimized, off the taskbar, so the grid gets a handle
                         // before export.
                         _Form.Show();
-                        gridView.ExportExcel();
+                        gridView.ExportExcel(pType);
                     }
                     catch (Exception ex)
                     {
@@ -2098,7 +2104,8 @@ namespace rental
         {
             // Captures only the primary screen.
             Bitmap bmp = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-            Graphics.FromImage((Image)bmp).CopyFromScreen(0, 0, 0, 0, bmp.Size);
+            using (Graphics _Graphics = Graphics.FromImage((Image)bmp))
+                _Graphics.CopyFromScreen(0, 0, 0, 0, bmp.Size);
             PrintImageReport.ShowReport(bmp, true);
         }
 

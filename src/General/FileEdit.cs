@@ -28,7 +28,8 @@ namespace rental.General
 
 		public bool IsDirty = false;
 		/// <summary>
-		/// Set only while empty, so it keeps the file shown before the first browse or clear.
+		/// Set only while empty, so it keeps the file shown before the first browse or clear since
+		/// the last save.
 		/// </summary>
 		private string OriginalFile = "";
 
@@ -67,6 +68,8 @@ namespace rental.General
 								if (!vResult) Common.ShowMessage(string.Format("上載檔案「{0}」發生錯誤！", vFI.FullName), SeasonWorkshopCore.General.Message.MessageType.Error);
 							}
 						}
+						// A cleared file has nothing to upload.
+						else vResult = true;
 					}
 					else
 					{
@@ -78,9 +81,9 @@ namespace rental.General
 
 						if (!string.IsNullOrEmpty(OriginalFile))
 						{
-							// The comparison ignores case, so re-picking the same path in another
-							// case does not delete the file just copied.
-							if (string.Compare(OriginalFile, FileName, true) != 0)
+							// The comparison is with the copy's path and ignores case, so a file of
+							// the same name does not delete the file just copied over it.
+							if (string.Compare(OriginalFile, Path.Combine(FileManager.FilePath, Path.GetFileName(FileName)), true) != 0)
 							{
 								// Runs only after the copy, so the replaced file is removed only
 								// once the new one is in place.
@@ -101,7 +104,7 @@ namespace rental.General
 			}
 
 			// A failed save leaves IsDirty set, so a later call tries again.
-			if (vResult) IsDirty = false;
+			if (vResult) { IsDirty = false; OriginalFile = ""; }
 
 			return vResult;
 		}

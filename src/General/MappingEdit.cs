@@ -1,4 +1,4 @@
-using DevExpress.XtraEditors.Repository;
+﻿using DevExpress.XtraEditors.Repository;
 using memdb;
 using System;
 using System.Collections.Generic;
@@ -957,8 +957,8 @@ namespace rental.General
 
         private void aButtonDelete_Click(object sender, EventArgs e)
         {
-            IsChanged = true;
             ClearData();
+            IsChanged = true;
         }
     }
 }

@@ -229,8 +229,9 @@ namespace rental.General
                                  WHERE _auto_id = @0";
 
                 // Each row gets its own UPDATE, matched by _auto_id, and every row is written
-                // whether it changed or not. _Result keeps only the value returned for the last
-                // row. An empty view leaves it false, so the options are not saved.
+                // whether it changed or not. Any failed row makes _Result false. An empty view
+                // leaves it false, so the options are not saved.
+                _Result = _MainData.Count > 0;
                 foreach (DataRowView _Row in _MainData)
                 {
                     long _AutoID = Convert.ToInt64(_Row["_auto_id"]);
@@ -265,7 +266,7 @@ namespace rental.General
                     _Info.AddParameter("@24", DbType.Int32, _Row["map_fixedwidth"]);
                     _Info.AddParameter("@25", DbType.String, _Row["map_buttontext"]);
                     _Info.AddParameter("@26", DbType.Int32, _Row["map_showeng"]);
-                    _Result = Common.DBController.Execute(_Info);
+                    if (!Common.DBController.Execute(_Info)) _Result = false;
                 }
             }
 
@@ -296,8 +297,14 @@ namespace rental.General
                         _Export.Tables.Add(_MainData.Table);
                         // WriteSchema stores the column definitions with the rows, so Import can
                         // rebuild the table with its types.
-                        _Export.WriteXml(_SaveDialog.FileName, XmlWriteMode.WriteSchema);
-                        _Export.Tables.Remove(_MainData.Table);
+                        try
+                        {
+                            _Export.WriteXml(_SaveDialog.FileName, XmlWriteMode.WriteSchema);
+                        }
+                        finally
+                        {
+                            _Export.Tables.Remove(_MainData.Table);
+                        }
 
                         Common.ShowMessage("已匯出檔案。", MessageType.Information);
                     }

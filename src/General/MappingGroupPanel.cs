@@ -559,7 +559,7 @@ namespace rental.General
                                 if (!_Next.NewRow)
                                 {
                                     _Left = _Margin;
-                                    _Top += _OriginalHeight;
+                                    _Top += _Height;
                                 }
                             }
                         }
@@ -637,8 +637,9 @@ namespace rental.General
                             }
 
                             // In top-to-bottom order this cancels the 28-pixel step the attached
-                            // edit added, since it shares the previous edit's row.
-                            _Top -= _Height;
+                            // edit added, since it shares the previous edit's row. Left to right
+                            // added no step to cancel.
+                            if (!this.LeftToDown) _Top -= _Height;
                         }
                     }
                     if (_Item.AttachNextEdit)
@@ -908,6 +909,7 @@ namespace rental.General
             this.MappingList.Values.ToList().ForEach(delegate(MappingEdit _Item) 
             {
                 this.Controls.Remove(_Item);
+                _Item.Dispose();
             });
 
             this.MappingList.Clear();

@@ -135,6 +135,12 @@ namespace rental.General
 
         private void aAdd_Click(object sender, EventArgs e)
         {
+            // LoadData and SaveData keep 20 slots, so a 21st item would not come back.
+            if (aMainList.Items.Count >= 20)
+            {
+                Common.ShowMessage("最多只可設定 20 個項目！", EvlaViaCore.General.Message.MessageType.Exclamation);
+                return;
+            }
             AddListing("新項目", "");
             aMainList.SelectedIndex = aMainList.Items.Count - 1;
         }

@@ -168,7 +168,7 @@ namespace rental.Master
             aAddress.ReadOnly = pReadOnly;
             aAddress2.ReadOnly = pReadOnly;
             aRemark.ReadOnly = pReadOnly;
-            aCreditLimit.SelectedValue = -1;
+            aCreditLimit.Enabled = !pReadOnly;
         }
 
         public void ClearData()
@@ -433,8 +433,9 @@ namespace rental.Master
                     _EditAction.Invoke();
                 });
                 // Each open listing reloads only when the sender is a CompanyEdit of its own
-                // company type. Saves of other types leave it alone.
-                GridRefresh += new EventHandler((sender, e) =>
+                // company type. Saves of other types leave it alone. Closing the listing removes
+                // the handler.
+                EventHandler _GridRefreshHandler = new EventHandler((sender, e) =>
                 {
                     CompanyEdit _SendEdit = sender as CompanyEdit;
                     if (_SendEdit != null)
@@ -445,6 +446,7 @@ namespace rental.Master
                         }
                     }
                 });
+                GridRefresh += _GridRefreshHandler;
 
                 _ListForm.ButtonPanelDockStyle = DockStyle.Top;
                 _ListForm.Width = 960;
@@ -506,6 +508,7 @@ namespace rental.Master
                         if (_Form.ShowDialog() == DialogResult.OK)
                         {
                         }
+                        _Form.Dispose();
                     }, null, Common.CheckUserKey("company-design"));
                 }
                 _ListForm.AddButton("說明", "help", Keys.F1, true);
@@ -516,6 +519,7 @@ namespace rental.Master
                 _ListForm.RefreshButton();
                 _ListForm.FormClosed += new FormClosedEventHandler((sender, e) =>
                 {
+                    GridRefresh -= _GridRefreshHandler;
                     Common.SaveColumnWidth(_GridView, "complist", true);
                 });
                 _ListForm.AddContent(_Grid, false);
@@ -595,7 +599,7 @@ namespace rental.Master
                     }
                 }
             });
-            GridRefresh += new EventHandler((sender, e) =>
+            EventHandler _GridRefreshHandler = new EventHandler((sender, e) =>
             {
                 CompanyEdit _SendEdit = sender as CompanyEdit;
                 if (_SendEdit != null)
@@ -606,6 +610,7 @@ namespace rental.Master
                     }
                 }
             });
+            GridRefresh += _GridRefreshHandler;
             using (editform _ListForm = new editform())
             {
                 _ListForm.ButtonPanelDockStyle = DockStyle.Top;
@@ -647,6 +652,7 @@ namespace rental.Master
                 _ListForm.FormBorderStyle = FormBorderStyle.Sizable;
                 _ListForm.ShowDialog();
             }
+            GridRefresh -= _GridRefreshHandler;
             // Stays null when the window is closed without choosing. A chosen row belongs to the
             // table loaded most recently.
             return _Result;

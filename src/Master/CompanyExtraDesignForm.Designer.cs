@@ -176,7 +176,7 @@ namespace rental.Master
             this.aPriceEdit.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.aPriceEdit.EditFormat.FormatString = "n3";
             this.aPriceEdit.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.aPriceEdit.Mask.EditMask = "n2";
+            this.aPriceEdit.Mask.EditMask = "n3";
             this.aPriceEdit.Name = "aPriceEdit";
             // 
             // aWeightEdit

@@ -57,7 +57,10 @@ namespace rental.Master
             bool Result = false;
             // The old list for this type is deleted before any insert, so saving replaces the
             // whole list rather than merging. If the delete fails, nothing is inserted and false
-            // is returned without a message.
+            // is returned without a message. Delete and inserts share one connection and one
+            // transaction, so a failed insert brings the old list back.
+            IDisposable aConnection = Common.DBController.Open();
+            Common.DBController.ExecuteQuery("begin transaction");
             Result = Common.DBController.ExecuteQuery(string.Format("delete from CompanyExtraList where cel_comp_type = {0}", (int)Type));
             if (Result)
             {
@@ -101,6 +104,8 @@ namespace rental.Master
                     }
                 }
             }
+            Common.DBController.ExecuteQuery(Result ? "commit transaction" : "rollback transaction");
+            aConnection.Dispose();
             return Result;
         }
         /// <summary>

@@ -109,13 +109,23 @@ namespace rental.Master
 
         /// <summary>
         /// Needs InitExtra first, since _MainDataView is null until then. Fields with no stored row
-        /// keep the value and cex_auto_id they already held.
+        /// start empty with a cex_auto_id of -1, whatever company was loaded before.
         /// </summary>
         public void LoadData(long pCompanyAutoID)
         {
             this.aMainGridView.BeginDataUpdate();
 
             this.CompanyAutoID = pCompanyAutoID;
+            // As in ClearData, with the ids reset too.
+            System.Data.DataView tDataView = this.aMainGrid.DataSource as System.Data.DataView;
+            if (tDataView != null)
+            {
+                foreach (DataRowView tRow in tDataView)
+                {
+                    tRow["cex_auto_id"] = -1;
+                    tRow["value"] = "";
+                }
+            }
 
 
 
@@ -183,8 +193,10 @@ namespace rental.Master
                     tCommandInfo.AddParameter("@3", DbType.String, tValue);
 
                     // Only the last statement's result is kept, so the return value reflects the
-                    // last field. It is false when there is no data source or no rows.
+                    // last field. It is false when there is no data source or no rows. An inserted
+                    // row keeps its new id, so the next save updates it.
                     rValue = Common.DBController.Execute(tCommandInfo);
+                    if (rValue && tAutoID == -1) tRow["cex_auto_id"] = tCommandInfo.ResultAutoID;
                 }
 
             }

@@ -536,11 +536,12 @@ namespace rental.Master
                         {
                             lCarSign = CopyFile(lCarSign, _SignOld);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-                            // Any failure while copying stores an empty path, not the user's
-                            // original path.
-                            lCarSign = "";
+                            // A failure while copying is shown, and the row keeps the path it had
+                            // before, not the user's original path.
+                            Common.ShowMessage(string.Format("發生錯誤！{0}", ex.Message), Message.MessageType.Error);
+                            lCarSign = _SignOld;
                         }
                     }
                     if (string.Compare(_OutstandingOld, lCarOutstanding, true) != 0)
@@ -549,9 +550,10 @@ namespace rental.Master
                         {
                             lCarOutstanding = CopyFile(lCarOutstanding, _OutstandingOld);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-                            lCarOutstanding = "";
+                            Common.ShowMessage(string.Format("發生錯誤！{0}", ex.Message), Message.MessageType.Error);
+                            lCarOutstanding = _OutstandingOld;
                         }
                     }
 
@@ -597,11 +599,10 @@ namespace rental.Master
                             lCompanyOtherNameList.Add(lDataViewCar[lIndex]["comp_othername"].ToString());
                         }
 
-                        // After the increment, this is true only for a row stored with tranc_index
-                        // 0. With the default pStartIndex of 0 that is the first row. With a start
-                        // of 1 or more it never matches, and the header transport fields are left
-                        // as they were. The copy also runs only if the row's own write succeeded.
-                        if (lIndex2 == 1)
+                        // After the increment, this is true only for the row stored with
+                        // tranc_index pStartIndex, the first row of the view. The copy also runs
+                        // only if the row's own write succeeded.
+                        if (lIndex2 == pStartIndex + 1)
                         {
                             string lUpdateHeader = @"update ShippingTran 
                                                     set tran_car_auto_id = @1

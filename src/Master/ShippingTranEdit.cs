@@ -851,6 +851,9 @@ namespace rental.Master {
                 if (_Result) {
                     pNewAutoID = _Cmd.ResultAutoID;
                     _AutoID = pNewAutoID;
+                } else {
+                    // Without the new row there is nothing to save the fields and grids against.
+                    return false;
                 }
             }
 

@@ -105,7 +105,11 @@ namespace rental.Tests
                 var _Source = new SeasonWorkshopCore.Database.DBController();
                 _Source.Init(_Single);
                 _Source.ExecuteQuery("insert into Product (pro_code, pro_name, pro_price) values ('00005', 'Tea', 3.5)");
+                // A table with a double column.
+                _Source.ExecuteQuery("create table Gauge (_auto_id integer primary key autoincrement, gau_value real)");
+                _Source.ExecuteQuery("insert into Gauge (gau_value) values (2.5)");
                 var _Target = TestDatabase.Create();
+                _Target.ExecuteQuery("create table Gauge (_auto_id integer primary key autoincrement, gau_value real)");
                 _Target.ExecuteQuery("insert into Product (pro_code, pro_name) values ('GONE', 'Gone')");
                 _Target.ExecuteQuery("insert into Product (pro_code, pro_name) values ('GONE2', 'Gone')");
                 new rental.Master.DB.Converter().ImportDataTable();
@@ -114,6 +118,7 @@ namespace rental.Tests
                 Assert.Equal("Tea", _Table.Rows[0]["pro_name"]);
                 Assert.Equal(1L, Convert.ToInt64(_Table.Rows[0]["_auto_id"]));
                 Assert.Equal("admin", _Target.ExecuteScalar<string>("select usr_login from [User]"));
+                Assert.Equal(2.5, _Target.ExecuteScalar<double>("select gau_value from Gauge"));
             }
             finally
             {

@@ -63,5 +63,36 @@ namespace rental.Tests
                 Assert.False(_Edit.IsValid());
             }
         }
+
+        [Fact]
+        public void ExtraFieldsAreSavedOncePerCompanyAndAFailedDesignSaveKeepsTheOldList()
+        {
+            var _Controller = TestDatabase.Create();
+            TestDatabase.Insert("insert into CompanyExtraList (cel_comp_type, cel_key, cel_index, cel_caption, cel_type) values (1, 'k1', 1, 'One', 0)");
+            TestDatabase.Insert("insert into CompanyExtraList (cel_comp_type, cel_key, cel_index, cel_caption, cel_type) values (1, 'k2', 2, 'Two', 0)");
+            long _A = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CA1', 'Alpha', 1)");
+            long _B = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CA2', 'Beta', 1)");
+            TestDatabase.Insert(string.Format("insert into CompanyExtra (cex_comp_auto_id, cex_cel_key, cex_cel_value) values ({0}, 'k2', 'a2')", _A));
+            using (CompanyExtraGrid _Grid = new CompanyExtraGrid())
+            {
+                _Grid.InitExtra(CompanyType.Cargo);
+                _Grid.LoadData(_A);
+                _Grid.LoadData(_B);
+                Assert.True(_Grid.SaveData());
+                Assert.True(_Grid.SaveData());
+            }
+            Assert.Equal(1, _Controller.ExecuteScalar<int>("select count(*) from CompanyExtra where cex_comp_auto_id = " + _A));
+            DataTable _Extra = _Controller.Fill("select cex_cel_key, cex_cel_value from CompanyExtra where cex_comp_auto_id = " + _B + " order by cex_cel_key");
+            Assert.Equal(2, _Extra.Rows.Count);
+            Assert.Equal("", _Extra.Rows[1]["cex_cel_value"]);
+            _Controller.ExecuteQuery("create trigger refused before insert on CompanyExtraList when new.cel_key = 'bad' begin select raise(abort, 'refused'); end");
+            using (CompanyExtraDesignForm _Form = new CompanyExtraDesignForm())
+            {
+                _Form.LoadData(CompanyType.Cargo);
+                ((DataView)((DevExpress.XtraGrid.GridControl)_Form.Controls.Find("aMainGrid", true)[0]).DataSource)[0]["cel_key"] = "bad";
+                Assert.False(_Form.SaveData());
+            }
+            Assert.Equal(2, _Controller.ExecuteScalar<int>("select count(*) from CompanyExtraList where cel_comp_type = 1"));
+        }
     }
 }

@@ -31,6 +31,8 @@ namespace rental.Tests
                 _Edit.GetMainPanel().SetValue("tran_tank_no", "TANK-1");
                 Assert.True(_Edit.SaveData(ref _ID));
             }
+            long _Customer = TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU1', 'Acme', 5)");
+            _Controller.ExecuteQuery(string.Format("update ShippingTran set tran_cus_auto_id = {0}, tran_attachment = 'T1_1/bill.pdf' where _auto_id = {1}", _Customer, _ID));
             DataTable _Table = _Controller.Fill("select * from ShippingTran where _auto_id = " + _ID);
             Assert.Equal("TANK-1", _Table.Rows[0]["tran_tank_no"]);
             using (ShippingTranEdit _Edit = new ShippingTranEdit())
@@ -38,12 +40,45 @@ namespace rental.Tests
                 _Edit.InitMapping();
                 _Edit.LoadData(_Table.Rows[0]);
                 _Edit.GetMainPanel().SetValue("tran_tank_no", "TANK-2");
+                // The customer's x button and the attachment's clear button.
+                Press(_Edit.GetMainPanel().MappingList["tran_cus_auto_id"], "aButtonDelete");
+                MappingEdit _Attachment = _Edit.GetMainPanel().MappingList["tran_attachment"];
+                Press(_Attachment, "aDelete");
                 long _Same = -1;
                 Assert.True(_Edit.SaveData(ref _Same));
+                Assert.False(_Attachment.GetFileEdit().IsDirty);
             }
-            Assert.Equal("TANK-2", _Controller.ExecuteScalar<string>("select tran_tank_no from ShippingTran where _auto_id = " + _ID));
+            DataRow _Saved = _Controller.Fill("select * from ShippingTran where _auto_id = " + _ID).Rows[0];
+            Assert.Equal("TANK-2", _Saved["tran_tank_no"]);
+            Assert.Equal(-1L, Convert.ToInt64(_Saved["tran_cus_auto_id"]));
+            Assert.Equal("", _Saved["tran_attachment"]);
             Assert.Equal(1, _Controller.ExecuteScalar<int>("select count(*) from ShippingTran"));
-            Assert.True(_Controller.ExecuteScalar<int>("select count(*) from ShippingFieldLog where slog_tran_auto_id = " + _ID) > 0);
+            Assert.Equal(1, _Controller.ExecuteScalar<int>("select count(*) from ShippingFieldLog where slog_tran_auto_id = " + _ID + " and slog_field = 'tran_tank_no'"));
+            Assert.Equal(1, _Controller.ExecuteScalar<int>("select count(*) from ShippingFieldLog where slog_tran_auto_id = " + _ID + " and slog_field = 'tran_cus_auto_id'"));
+        }
+
+        private static void Press(Control pParent, string pName)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pParent.Controls.Find(pName, true)[0], new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void AttachedAndTallFieldsLeaveRoomForTheFieldsAfterThem()
+        {
+            var _Controller = TestDatabase.Create();
+            // 3 columns: tran_cus_auto_id attaches to tran_code and ends the first row; the text area
+            // tran_clean_no1 ends the fifth row.
+            _Controller.ExecuteQuery("update ShippingMapping set map_attach_next = 1 where map_field = 'tran_code'");
+            _Controller.ExecuteQuery("update ShippingMapping set map_multiline = 1 where map_field = 'tran_clean_no1'");
+            using (ShippingTranEdit _Edit = new ShippingTranEdit())
+            {
+                _Edit.InitMapping();
+                _Edit.RefreshMappingLocation();
+                List<MappingEdit> _Edits = _Edit.GetMainPanel().MappingList.Values.ToList();
+                foreach (MappingEdit _A in _Edits)
+                    foreach (MappingEdit _B in _Edits)
+                        Assert.False(_A != _B && _A.Bounds.IntersectsWith(_B.Bounds), _A.FieldName + " overlaps " + _B.FieldName);
+            }
         }
 
         [Fact]
@@ -66,6 +101,13 @@ namespace rental.Tests
             long _Tran = TestDatabase.Insert("insert into ShippingTran (tran_code) values ('T1')");
             TestDatabase.Insert(string.Format("insert into ShippingTranCargo (tranc_tran_auto_id, tranc_index, tranc_comp_auto_id, tranc_is_checked, tranc_pobox) values ({0}, 1, {1}, 0, 'P1')", _Tran, _A));
             TestDatabase.Insert(string.Format("insert into ShippingTranCargo (tranc_tran_auto_id, tranc_index, tranc_comp_auto_id, tranc_is_checked, tranc_pobox) values ({0}, 2, {1}, 1, 'P2')", _Tran, _B));
+            // Saving the cargo grid copies its first row to the shipment; the status then takes the ticked one.
+            using (ShippingTranCargoGrid _Grid = new ShippingTranCargoGrid())
+            {
+                _Grid.LoadData(_Tran);
+                Assert.True(_Grid.SaveData(_Tran));
+            }
+            Assert.Equal("P1", _Controller.ExecuteScalar<string>("select tran_car_pobox from ShippingTran where _auto_id = " + _Tran));
             Assert.True(Helper.UpdateCargoStatus(_Tran));
             DataRow _Row = _Controller.Fill("select * from ShippingTran where _auto_id = " + _Tran).Rows[0];
             Assert.Equal(_B, Convert.ToInt64(_Row["tran_car_auto_id"]));
@@ -335,6 +377,24 @@ namespace rental.Tests
             File.Delete(_File);
             Assert.Equal(new object[] { "貨櫃號碼" }, _Imported);
             Assert.Equal("貨櫃號碼", _Controller.ExecuteScalar<string>("select map_caption from ShippingMapping where map_table = 'ShippingTran' and map_field = 'tran_tank_no'"));
+        }
+
+        [Fact]
+        public void DesignerSaveFailsOnARowNotStoredAndKeepsAtMostTwentyGroups()
+        {
+            var _Controller = TestDatabase.Create();
+            using (MappingEditor _Editor = new MappingEditor())
+            {
+                _Editor.LoadMapping("ShippingTran");
+                _Controller.ExecuteQuery("create trigger locked before update on ShippingMapping when old.map_field = 'tran_code' begin select raise(abort, 'locked'); end");
+                Assert.False(_Editor.SaveData());
+            }
+            FieldInfo _Items = typeof(MappingListSetting).GetField("aMainList", BindingFlags.NonPublic | BindingFlags.Instance);
+            MappingListSetting _Groups = new MappingListSetting(), _Loaded = new MappingListSetting();
+            for (int i = 0; i < 21; i++) Press(_Groups, "aAdd");
+            _Groups.SaveData("mapping_group");
+            _Loaded.LoadData("mapping_group");
+            Assert.Equal(((ListBox)_Items.GetValue(_Groups)).Items.Count, ((ListBox)_Items.GetValue(_Loaded)).Items.Count);
         }
     }
 }

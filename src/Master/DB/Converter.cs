@@ -33,7 +33,7 @@ namespace rental.Master.DB {
 
         /// <summary>
         /// Opens and closes the single database once as a connection test. Returns null when
-        /// opening throws, and the controller otherwise.
+        /// opening throws, after raising UpdateError with the reason, and the controller otherwise.
         /// </summary>
         public DBController OpenSingleDatabase() {
             DatabaseInfo _Info = Common.GetSingleDatabaseInfo();
@@ -43,7 +43,8 @@ namespace rental.Master.DB {
                 using (_Controller.Open()) {
 
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                UpdateError.Invoke(this, new ErrorArgs() { ErrorMessage = ex.ToString() });
                 return null;
             }
             return _Controller;
@@ -135,6 +136,14 @@ namespace rental.Master.DB {
                                         _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Decimal, (object)_Value);
                                     } else if (_ValueType == typeof(byte[])) {
                                         _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Binary, (object)_Value);
+                                    } else if (_ValueType == typeof(double)) {
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Double, (object)_Value);
+                                    } else if (_ValueType == typeof(float)) {
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Single, (object)_Value);
+                                    } else if (_ValueType == typeof(byte)) {
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Byte, (object)_Value);
+                                    } else if (_ValueType == typeof(Guid)) {
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Guid, (object)_Value);
                                     }
                                 }
                                 _SqlList.Add(_Info);

@@ -163,6 +163,7 @@ namespace rental.Master.Import
             {
                 aPath.Text = iDialog.SelectedPath;
             }
+            iDialog.Dispose();
         }
     }
 }
