@@ -1,4 +1,4 @@
-﻿using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.Repository;
 using memdb;
 using System;
 using System.Collections.Generic;
