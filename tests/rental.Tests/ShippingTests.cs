@@ -296,6 +296,29 @@ namespace rental.Tests
         }
 
         [Fact]
+        public void NoticeAnsweredYesToSubNumbersListsOnlyThatSubNumbersGoods()
+        {
+            TestDatabase.Create();
+            long _T1 = AddShipment("T1", -1, "");
+            TestDatabase.Insert(string.Format("insert into ShippingTranCargo (tranc_tran_auto_id, tranc_index, tranc_comp_auto_id, tranc_subno) values ({0}, 1, -1, 'A')", _T1));
+            string _Goods = "insert into ShippingTranDetails (trand_tran_auto_id, trand_pro_name, trand_qty, trand_total_weight, trand_subno) values ({0}, '{1}', {2}, 0, '{3}')";
+            TestDatabase.Insert(string.Format(_Goods, _T1, "白米", 10, "A"));
+            TestDatabase.Insert(string.Format(_Goods, _T1, "麵粉", 5, "B"));
+            DataTable _Rows = null;
+            using (Form _Listing = OpenListing())
+            {
+                Tick(_Listing, "T1");
+                using (WhenShown(f => f.GetType().Name == "ReportPreviewForm", f =>
+                {
+                    _Rows = ((TransportReport)f.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).GetDataTable();
+                    f.Close();
+                }))
+                    Click(_Listing, "交單通知");
+            }
+            Assert.Equal(10m, Convert.ToDecimal(_Rows.Rows.Cast<DataRow>().Single()["qty"]));
+        }
+
+        [Fact]
         public void AttachmentUploadedToTheFileServerIsFoundAndDownloadsBackTheSame()
         {
             TestDatabase.Create();
