@@ -202,6 +202,12 @@ namespace rental.Tests
             return _Timer;
         }
 
+        // The report a preview window shows.
+        private static object PreviewedReport(Form pPreview)
+        {
+            return pPreview.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pPreview);
+        }
+
         private static long AddShipment(string pCode, long pCustomer, string pRemark)
         {
             return TestDatabase.Insert(string.Format("insert into ShippingTran (tran_code, tran_cus_auto_id, tran_remark, tran_tank_no) values ('{0}', {1}, '{2}', 'TK-{0}')", pCode, pCustomer, pRemark));
@@ -282,7 +288,7 @@ namespace rental.Tests
                 Tick(_Listing, "T1");
                 using (WhenShown(f => f.GetType().Name == "ReportPreviewForm", f =>
                 {
-                    CustomerOrderReport _Report = (CustomerOrderReport)f.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    CustomerOrderReport _Report = (CustomerOrderReport)PreviewedReport(f);
                     _Orders = _Report.GetDataSet().Tables["MainDataTable"];
                     _Lines = _Report.GetDataSet().Tables["DetailDataTable"];
                     f.Close();
@@ -310,7 +316,7 @@ namespace rental.Tests
                 Tick(_Listing, "T1");
                 using (WhenShown(f => f.GetType().Name == "ReportPreviewForm", f =>
                 {
-                    _Rows = ((TransportReport)f.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).GetDataTable();
+                    _Rows = ((TransportReport)PreviewedReport(f)).GetDataTable();
                     f.Close();
                 }))
                     Click(_Listing, "交單通知");
@@ -361,7 +367,7 @@ namespace rental.Tests
             using (Form _Listing = OpenListing())
             using (WhenShown(f => f.GetType().Name == "ReportPreviewForm", f =>
             {
-                object _Report = f.GetType().GetField("_Report", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                object _Report = PreviewedReport(f);
                 _Image = ((DevExpress.XtraReports.UI.XRPictureBox)typeof(PrintImageReport).GetField("aImage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_Report)).Image;
                 f.Close();
             }))
