@@ -81,20 +81,20 @@ namespace rental
                     // Each successful call adds another handler. Calling this more than once makes
                     // missing keys get handled more than once, although the ContainsKey check
                     // stops duplicate rows once the first insert succeeds.
-                    MultiLanguage.OnMissingLanguage += (Action<KeyValuePair<string, string>>)(_Item =>
+                    MultiLanguage.OnMissingLanguage += _Item =>
                     {
                         // Text is collected only while English is the current language, and only
                         // for keys not already loaded.
                         if (Common.DBController == null
-                            || !(MultiLanguage.GetCurrentCode() == "en")
+                            || MultiLanguage.GetCurrentCode() != "en"
                             || MultiLanguage.LanguageCollection.ContainsKey(_Item.Key))
                             return;
                         // Quotes in the values are doubled by ReplaceSqlQuote before they are
                         // formatted into the insert.
-                        string _SQL = string.Format("insert into Language (LNG_Key, LNG_Code, LNG_String1, LNG_String2, LNG_String3) values ('{0}','{1}','{2}','{3}','{4}')", Common.ReplaceSqlQuote((object)_Item.Key, (object)MultiLanguage.GetCurrentCode(), (object)_Item.Value, (object)"", (object)""));
+                        string _SQL = string.Format("insert into Language (LNG_Key, LNG_Code, LNG_String1, LNG_String2, LNG_String3) values ('{0}','{1}','{2}','{3}','{4}')", Common.ReplaceSqlQuote(_Item.Key, MultiLanguage.GetCurrentCode(), _Item.Value, "", ""));
                         if (Common.DBController.ExecuteQuery(_SQL))
                             MultiLanguage.LanguageCollection[_Item.Key] = _Item.Value;
-                    });
+                    };
                     _Result = true;
                 }
                 catch (Exception ex)
@@ -193,7 +193,7 @@ namespace rental
             RegistryKey _RegistryKey = Registry.CurrentUser.CreateSubKey(Common.RegisterKey + pGroup);
             if (_RegistryKey != null)
             {
-                _RegistryKey.SetValue(pKey, (object)pValue);
+                _RegistryKey.SetValue(pKey, pValue);
                 _RegistryKey.Close();
                 _Result = true;
             }
@@ -208,7 +208,7 @@ namespace rental
             using (RegistryKey _RegistryKey = Registry.CurrentUser.OpenSubKey(Common.RegisterKey + pGroup))
             {
                 if (_RegistryKey != null)
-                    return _RegistryKey.GetValue(pKey, (object)pDefault).ToString();
+                    return _RegistryKey.GetValue(pKey, pDefault).ToString();
                 else
                     return pDefault;
             }
@@ -220,7 +220,7 @@ namespace rental
         /// </summary>
         public static string GetSetting(string pKey, string pDefault)
         {
-            string _Result = Common.DBController.ExecuteScalar<string>(string.Format("select top 1 SET_Value from [Settings] where SET_Key = '{0}'", (object)pKey.Replace("'", "''")));
+            string _Result = Common.DBController.ExecuteScalar<string>(string.Format("select top 1 SET_Value from [Settings] where SET_Key = '{0}'", pKey.Replace("'", "''")));
             if (string.IsNullOrEmpty(_Result))
                 _Result = pDefault;
             return _Result;
@@ -232,12 +232,12 @@ namespace rental
         /// </summary>
         public static T GetSetting<T>(string pKey, T pDefault)
         {
-            string _Value = Common.DBController.ExecuteScalar<string>(string.Format("select top 1 SET_Value from [Settings] where SET_Key = '{0}'", (object)pKey.Replace("'", "''")));
+            string _Value = Common.DBController.ExecuteScalar<string>(string.Format("select top 1 SET_Value from [Settings] where SET_Key = '{0}'", pKey.Replace("'", "''")));
             if (string.IsNullOrEmpty(_Value))
                 return pDefault;
             try
             {
-                return (T)Convert.ChangeType((object)_Value, typeof(T));
+                return (T)Convert.ChangeType(_Value, typeof(T));
             }
             catch (Exception ex)
             {
@@ -252,10 +252,10 @@ namespace rental
         public static bool SetSetting(string pKey, string pValue)
         {
             bool _Result = false;
-            if (Common.DBController.ExecuteScalar<int>(string.Format("select count(*) from [Settings] where SET_Key = '{0}'", (object)pKey.Replace("'", "''"))) <= 0)
-                _Result = Common.DBController.ExecuteQuery(string.Format("insert into [Settings] (SET_Key, SET_Value) values ('{0}','{1}')", Common.ReplaceSqlQuote((object)pKey, (object)pValue)));
+            if (Common.DBController.ExecuteScalar<int>(string.Format("select count(*) from [Settings] where SET_Key = '{0}'", pKey.Replace("'", "''"))) <= 0)
+                _Result = Common.DBController.ExecuteQuery(string.Format("insert into [Settings] (SET_Key, SET_Value) values ('{0}','{1}')", Common.ReplaceSqlQuote(pKey, pValue)));
             else
-                _Result = Common.DBController.ExecuteQuery(string.Format("update [Settings] set SET_Value='{1}' where SET_Key='{0}'", Common.ReplaceSqlQuote((object)pKey, (object)pValue)));
+                _Result = Common.DBController.ExecuteQuery(string.Format("update [Settings] set SET_Value='{1}' where SET_Key='{0}'", Common.ReplaceSqlQuote(pKey, pValue)));
             return _Result;
         }
 
@@ -274,7 +274,7 @@ namespace rental
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000000}", (object)_Code, (object)"CO");
+                return string.Format("{1}{0:00000000}", _Code, "CO");
         }
 
         public static void SetCustomerCode(int pNumber)
@@ -288,7 +288,7 @@ namespace rental
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000000}", (object)_Code, (object)"CU");
+                return string.Format("{1}{0:00000000}", _Code, "CU");
         }
 
         public static void SetProductCode(int pNumber)
@@ -306,7 +306,7 @@ namespace rental
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000}", (object)_Code, (object)"");
+                return string.Format("{1}{0:00000}", _Code, "");
         }
 
         public static void SetCompanyCode(int pNumber, CompanyType pType)
@@ -324,7 +324,7 @@ namespace rental
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000000}", (object)_Code, (object)Common.GetCompanyPrefix(pType));
+                return string.Format("{1}{0:00000000}", _Code, Common.GetCompanyPrefix(pType));
         }
 
         public static string GetCompanyPrefix(CompanyType pType)
@@ -344,21 +344,21 @@ namespace rental
                 return;
             // The key is spelled NextInvoie, and existing counters are stored under that exact
             // spelling. Correcting it would restart every invoice sequence.
-            Common.SetSetting("NextInvoie" + (object)pGroupAutoID, _Number.ToString("f0"));
+            Common.SetSetting("NextInvoie" + pGroupAutoID, _Number.ToString("f0"));
         }
 
         public static void SetInvoiceCode(long pGroupAutoID, int pNumber)
         {
-            Common.SetSetting("NextInvoie" + (object)pGroupAutoID, pNumber.ToString("f0"));
+            Common.SetSetting("NextInvoie" + pGroupAutoID, pNumber.ToString("f0"));
         }
 
         public static string GetInvoiceCode(long pGroupAutoID, bool pPeek = false, bool pNoFormat = false)
         {
-            int _Code = Common.GetNextNo("NextInvoie" + (object)pGroupAutoID, pPeek, 10000001, 99999999);
+            int _Code = Common.GetNextNo("NextInvoie" + pGroupAutoID, pPeek, 10000001, 99999999);
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000000}", (object)_Code, (object)Common.GetGroupPrefix(pGroupAutoID));
+                return string.Format("{1}{0:00000000}", _Code, Common.GetGroupPrefix(pGroupAutoID));
         }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace rental
         /// </summary>
         public static void SetShippingInvoiceCode(DateTime pDate, int pSign, int pNumber)
         {
-            Common.SetSetting("NextInvoie" + pDate.ToString("yyyyMM") + "_" + (object)pSign, pNumber.ToString("f0"));
+            Common.SetSetting("NextInvoie" + pDate.ToString("yyyyMM") + "_" + pSign, pNumber.ToString("f0"));
         }
 
         /// <summary>
@@ -379,11 +379,11 @@ namespace rental
         {
             // These keys share the NextInvoie prefix with GetInvoiceCode. A group id such as
             // 202403 still can't collide, because these keys carry an underscore.
-            int _Code = Common.GetNextNo("NextInvoie" + pDate.ToString("yyyyMM") + "_" + (object)pSign, pPeek, 1, 9999);
+            int _Code = Common.GetNextNo("NextInvoie" + pDate.ToString("yyyyMM") + "_" + pSign, pPeek, 1, 9999);
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{2}{1}-{0:0000}", (object)_Code, (object)pDate.ToString("yyyyMM"), pSign == 1 ? (object)"C" : (object)"P");
+                return string.Format("{2}{1}-{0:0000}", _Code, pDate.ToString("yyyyMM"), pSign == 1 ? "C" : "P");
         }
 
         public static string GetPaymentCode(bool pPeek = false, bool pNoFormat = false)
@@ -392,22 +392,22 @@ namespace rental
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000000}", (object)_Code, (object)"PA");
+                return string.Format("{1}{0:00000000}", _Code, "PA");
         }
 
         public static void SetAccountCode(long pAccountGroupAutoID, int pNumber)
         {
-            Common.SetSetting("NextAccount" + (object)pAccountGroupAutoID, pNumber.ToString("f0"));
+            Common.SetSetting("NextAccount" + pAccountGroupAutoID, pNumber.ToString("f0"));
         }
 
         public static string GetAccountCode(long pAccountGroupAutoID, bool pPeek = false, bool pNoFormat = false)
         {
             // Account numbers per group run from 1 to 999 and then wrap to 1. Group 1 gives P001.
-            int _Code = Common.GetNextNo("NextAccount" + (object)pAccountGroupAutoID, pPeek, 1, 999);
+            int _Code = Common.GetNextNo("NextAccount" + pAccountGroupAutoID, pPeek, 1, 999);
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:000}", (object)_Code, (object)Common.GetAccountItemPrefix(pAccountGroupAutoID));
+                return string.Format("{1}{0:000}", _Code, Common.GetAccountItemPrefix(pAccountGroupAutoID));
         }
 
         public static string GetGLCode(bool pPeek = false, bool pNoFormat = false)
@@ -416,7 +416,7 @@ namespace rental
             if (pNoFormat)
                 return _Code.ToString();
             else
-                return string.Format("{1}{0:00000000}", (object)_Code, (object)"GL");
+                return string.Format("{1}{0:00000000}", _Code, "GL");
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace rental
         /// </summary>
         public static void SetTranFieldCode(string pFieldName, string pPrefix, int pValue)
         {
-            string _Key = string.Format("code_{0}_{1}", (object)pFieldName, (object)pPrefix);
+            string _Key = string.Format("code_{0}_{1}", pFieldName, pPrefix);
             Common.SetSetting(_Key, pValue.ToString());
         }
 
@@ -439,14 +439,14 @@ namespace rental
         {
             DateTime _Date = Common.DBController.GetSystemDateTime();
             string _Header = pPrefix.Replace("{date}", _Date.ToString("yyyy/MM/dd")).Replace("{time}", _Date.ToString("HH:mm")).Replace("{year}", _Date.ToString("yyyy")).Replace("{month}", _Date.ToString("MM")).Replace("{day}", _Date.ToString("dd")).Replace("{hour}", _Date.ToString("HH")).Replace("{minute}", _Date.ToString("mm")).Replace("{second}", _Date.ToString("ss"));
-            string _Key = string.Format("code_{0}_{1}", (object)pFieldName, (object)_Header);
+            string _Key = string.Format("code_{0}_{1}", pFieldName, _Header);
             int _AutoNumber = Common.GetNextNo(_Key, pPeek, 1, 99999999);
             if (pNoFormat)
                 return _AutoNumber.ToString();
             else if (!string.IsNullOrEmpty(pFormat))
-                return string.Format("{1}{0:" + pFormat + "}", (object)_AutoNumber, (object)_Header);
+                return string.Format("{1}{0:" + pFormat + "}", _AutoNumber, _Header);
             else
-                return string.Format("{1}{0:00000000}", (object)_AutoNumber, (object)_Header);
+                return string.Format("{1}{0:00000000}", _AutoNumber, _Header);
         }
 
         /// <summary>
@@ -488,7 +488,7 @@ namespace rental
             for (int I = 0; I < pObjectList.Length; ++I)
             {
                 if (pObjectList[I] is string)
-                    pObjectList[I] = (object)((pObjectList[I] as string).Replace("'", "''"));
+                    pObjectList[I] = (pObjectList[I] as string).Replace("'", "''");
             }
             return pObjectList;
         }
@@ -499,7 +499,7 @@ namespace rental
 
         public static bool CheckSystemParameter(string pKey)
         {
-            return Environment.GetCommandLineArgs().Where<string>((Func<string, bool>)(_Args => string.Compare(pKey, _Args, true) == 0)).Count<string>() > 0;
+            return Environment.GetCommandLineArgs().Where(_Args => string.Compare(pKey, _Args, true) == 0).Count() > 0;
         }
 
         public static Icon ConvertImageToIcon(Image pImage)
@@ -571,7 +571,7 @@ namespace rental
             bool _CanCheck = true;
             foreach (string _Statement in pCheckStatementList)
             {
-                string _CheckSQL = string.Format(_Statement, (object)pAutoID);
+                string _CheckSQL = string.Format(_Statement, pAutoID);
                 if (Common.DBController.ExecuteScalar<int>(_CheckSQL) > 0)
                 {
                     Common.ShowMessage("資料正在使用中，不能刪除！", Message.MessageType.Error);
@@ -580,14 +580,14 @@ namespace rental
                 }
             }
             if (_CanCheck && Common.ShowMessage("是否確定刪除記錄？", Message.MessageType.Question) == DialogResult.OK)
-                _Result = Common.DBController.ExecuteQuery(string.Format("delete from [{0}] where _auto_id = {1}", (object)pTable, (object)pAutoID));
+                _Result = Common.DBController.ExecuteQuery(string.Format("delete from [{0}] where _auto_id = {1}", pTable, pAutoID));
             return _Result;
         }
 
         public static string GetVersion()
         {
             Version version = Assembly.GetEntryAssembly().GetName().Version;
-            return string.Format("{0}.{1}.{2}", (object)version.Major, (object)version.Minor, (object)version.Build);
+            return string.Format("{0}.{1}.{2}", version.Major, version.Minor, version.Build);
         }
 
         public static FileVersionInfo GetCurrentFileInfo()
@@ -686,11 +686,11 @@ namespace rental
 
         public static string GetGroupCaption(long pGroupAutoID, EventType pType = EventType.Flat)
         {
-            DataTable _Table = Common.DBController.Fill(string.Format("select * from AccountGroup where _auto_id = {0}", (object)pGroupAutoID));
+            DataTable _Table = Common.DBController.Fill(string.Format("select * from AccountGroup where _auto_id = {0}", pGroupAutoID));
             if (_Table.Rows.Count > 0)
             {
                 if (pType == EventType.Car && pGroupAutoID == 1L)
-                    _Table.Rows[0]["grp_name"] = (object)"保證金";
+                    _Table.Rows[0]["grp_name"] = "保證金";
                 return _Table.Rows[0]["grp_name"].ToString();
             }
             else
@@ -917,7 +917,7 @@ namespace rental
             foreach (string name in Enum.GetNames(typeof(ChartOfAccountKind)))
             {
                 ChartOfAccountKind chartOfAccountKind = (ChartOfAccountKind)Enum.Parse(typeof(ChartOfAccountKind), name);
-                dataTable.Rows.Add((object)(long)(int)chartOfAccountKind, (object)chartOfAccountKind.ToString());
+                dataTable.Rows.Add((long)chartOfAccountKind, chartOfAccountKind.ToString());
             }
             return dataTable;
         }
@@ -1028,8 +1028,8 @@ namespace rental
             Common.LoginUserSecurity.Clear();
             if (Common.LoginUser == null || Common.LoginUser.ID <= 0L)
                 return;
-            DataTable _Table = Common.DBController.Fill(string.Format("select * from UserSecurity \r\n                                                                                where uss_usr_auto_id = {0}", (object)Common.LoginUser.ID));
-            foreach (DataRow dataRow in (InternalDataCollectionBase)_Table.Rows)
+            DataTable _Table = Common.DBController.Fill(string.Format("select * from UserSecurity \r\n                                                                                where uss_usr_auto_id = {0}", Common.LoginUser.ID));
+            foreach (DataRow dataRow in _Table.Rows)
                 Common.LoginUserSecurity.Add(dataRow["uss_key"].ToString());
         }
 
@@ -1075,7 +1075,7 @@ namespace rental
             pControl.AppearancePage.HeaderHotTracked.Options.UseFont = true;
             pControl.AppearancePage.PageClient.Font = pFont;
             pControl.AppearancePage.PageClient.Options.UseFont = true;
-            foreach (DevExpress.XtraTab.XtraTabPage _Page in (CollectionBase)((DevExpress.XtraTab.XtraTabControl)pControl).TabPages)
+            foreach (DevExpress.XtraTab.XtraTabPage _Page in pControl.TabPages)
                 _Page.SetApperance(pFont);
         }
 
@@ -1183,7 +1183,7 @@ namespace rental
             _GridColumn.AppearanceHeader.TextOptions.HAlignment = pAlignment;
             _GridColumn.AppearanceHeader.Options.UseTextOptions = true;
             if (pUseCustomFormat)
-                _GridColumn.Tag = (object)pUseCustomFormat;
+                _GridColumn.Tag = pUseCustomFormat;
             _GridColumn.OptionsFilter.AutoFilterCondition = AutoFilterCondition.Contains;
             _GridColumn.OptionsColumn.AllowShowHide = false;
             _GridColumn.OptionsFilter.ShowEmptyDateFilter = true;
@@ -1242,34 +1242,34 @@ namespace rental
         public static void SetApperance(this PropertyGridControl pControl, Font pFont)
         {
             Font font = new Font(pFont.FontFamily, pFont.Size, FontStyle.Bold);
-            ((VGridControlBase)pControl).Appearance.Category.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.Category.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.DisabledRow.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.DisabledRow.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.DisabledRecordValue.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.DisabledRecordValue.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.Empty.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.Empty.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.FocusedCell.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.FocusedCell.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.FocusedRecord.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.FocusedRecord.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.FocusedRow.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.FocusedRow.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.HideSelectionRow.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.HideSelectionRow.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.ModifiedRecordValue.Font = font;
-            ((VGridControlBase)pControl).Appearance.ModifiedRecordValue.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.ModifiedRow.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.ModifiedRow.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.PressedRow.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.PressedRow.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.ReadOnlyRecordValue.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.ReadOnlyRecordValue.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.ReadOnlyRow.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.ReadOnlyRow.Options.UseFont = true;
-            ((VGridControlBase)pControl).Appearance.RecordValue.Font = pFont;
-            ((VGridControlBase)pControl).Appearance.RecordValue.Options.UseFont = true;
+            pControl.Appearance.Category.Font = pFont;
+            pControl.Appearance.Category.Options.UseFont = true;
+            pControl.Appearance.DisabledRow.Font = pFont;
+            pControl.Appearance.DisabledRow.Options.UseFont = true;
+            pControl.Appearance.DisabledRecordValue.Font = pFont;
+            pControl.Appearance.DisabledRecordValue.Options.UseFont = true;
+            pControl.Appearance.Empty.Font = pFont;
+            pControl.Appearance.Empty.Options.UseFont = true;
+            pControl.Appearance.FocusedCell.Font = pFont;
+            pControl.Appearance.FocusedCell.Options.UseFont = true;
+            pControl.Appearance.FocusedRecord.Font = pFont;
+            pControl.Appearance.FocusedRecord.Options.UseFont = true;
+            pControl.Appearance.FocusedRow.Font = pFont;
+            pControl.Appearance.FocusedRow.Options.UseFont = true;
+            pControl.Appearance.HideSelectionRow.Font = pFont;
+            pControl.Appearance.HideSelectionRow.Options.UseFont = true;
+            pControl.Appearance.ModifiedRecordValue.Font = font;
+            pControl.Appearance.ModifiedRecordValue.Options.UseFont = true;
+            pControl.Appearance.ModifiedRow.Font = pFont;
+            pControl.Appearance.ModifiedRow.Options.UseFont = true;
+            pControl.Appearance.PressedRow.Font = pFont;
+            pControl.Appearance.PressedRow.Options.UseFont = true;
+            pControl.Appearance.ReadOnlyRecordValue.Font = pFont;
+            pControl.Appearance.ReadOnlyRecordValue.Options.UseFont = true;
+            pControl.Appearance.ReadOnlyRow.Font = pFont;
+            pControl.Appearance.ReadOnlyRow.Options.UseFont = true;
+            pControl.Appearance.RecordValue.Font = pFont;
+            pControl.Appearance.RecordValue.Options.UseFont = true;
         }
 
         /// <summary>
@@ -1313,13 +1313,13 @@ namespace rental
           MemoryStream pStream,
           Font pFont)
         {
-            pPivotGrid.RestoreLayoutFromStream((Stream)pStream);
+            pPivotGrid.RestoreLayoutFromStream(pStream);
             pPivotGrid.SetApperance(pFont);
             pPivotGrid.FieldValueDisplayText += new EventHandler<DevExpress.XtraReports.UI.PivotGrid.PivotFieldDisplayTextEventArgs>(OnPivotFieldValueDisplayText);
             pPivotGrid.PrintCell += new EventHandler<DevExpress.XtraReports.UI.PivotGrid.CustomExportCellEventArgs>(OnPivotaPrintCell);
             // Fields from the on-screen footer pivot are added after the saved layout, so their
             // captions, widths and formats apply on top of it.
-            foreach (PivotGridField pivotGridField in (CollectionBase)pGridFooter.GetPivotGrid().Fields)
+            foreach (PivotGridField pivotGridField in pGridFooter.GetPivotGrid().Fields)
             {
                 pPivotGrid.Fields.Add(pivotGridField.FieldName, pivotGridField.Area);
                 pPivotGrid.Fields[pivotGridField.FieldName].Caption = pivotGridField.Caption;
@@ -1340,24 +1340,24 @@ namespace rental
           List<string> pFieldList,
           List<PivotOptions> pOptions)
         {
-            DataTable _Result = (DataTable)null;
+            DataTable _Result = null;
             DataView _MainDataView = new DataView(pSourceDataTable);
             _Result = _MainDataView.ToTable(true, pFieldList.ToArray());
             DataView _DataView = new DataView(_Result);
-            _DataView.Sort = string.Join(",", (IEnumerable<string>)pFieldList);
-            pOptions.ForEach((Action<PivotOptions>)(_Option => _Result.Columns.Add(_Option.FieldName, typeof(decimal))));
+            _DataView.Sort = string.Join(",", pFieldList);
+            pOptions.ForEach(_Option => _Result.Columns.Add(_Option.FieldName, typeof(decimal)));
             foreach (DataRowView _DataRowView in _DataView)
             {
                 List<object> _List = new List<object>();
-                pFieldList.ForEach((Action<string>)(_Field => _List.Add(_DataRowView[_Field])));
+                pFieldList.ForEach(_Field => _List.Add(_DataRowView[_Field]));
                 // FindRows needs the view sorted on the same fields, in the same order, as the key
                 // values.
-                _MainDataView.Sort = string.Join(",", (IEnumerable<string>)pFieldList);
+                _MainDataView.Sort = string.Join(",", pFieldList);
                 DataRowView[] _FindRows = _MainDataView.FindRows(_List.ToArray());
                 DataTable _ComputeDataTable = pSourceDataTable.Clone();
                 foreach (DataRowView dataRowView in _FindRows)
                     _ComputeDataTable.Rows.Add(dataRowView.Row.ItemArray);
-                pOptions.ForEach((Action<PivotOptions>)(_Option => _DataRowView[_Option.FieldName] = (object)_ComputeDataTable.Compute<decimal>(_Option.ComputeExpression, _Option.ComputeFilter, Decimal.Zero)));
+                pOptions.ForEach(_Option => _DataRowView[_Option.FieldName] = _ComputeDataTable.Compute<decimal>(_Option.ComputeExpression, _Option.ComputeFilter, Decimal.Zero));
             }
             return _Result;
         }
@@ -1366,11 +1366,8 @@ namespace rental
         {
             GridControl gridControl = new GridControl();
             GridView gridView = new GridView();
-            gridControl.MainView = (DevExpress.XtraGrid.Views.Base.BaseView)gridView;
-            gridControl.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1]
-            {
-        (DevExpress.XtraGrid.Views.Base.BaseView) gridView
-            });
+            gridControl.MainView = gridView;
+            gridControl.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { gridView });
             gridView.ActiveFilterEnabled = false;
             gridView.OptionsView.ColumnAutoWidth = false;
             gridView.OptionsBehavior.AutoPopulateColumns = false;
@@ -1415,33 +1412,33 @@ namespace rental
             System.DateTime? nullable = new System.DateTime?();
             string _SWhere = "";
             List<string> _Condition = new List<string>();
-            _Condition.Add(string.Format(" exp_flat_auto_id = {0} ", (object)pFlatAutoID));
-            _Condition.Add(string.Format(" (acc_name = '{0}' or acc_othername = '{0}') ", Common.ReplaceSqlQuote(new object[] { pName })));
+            _Condition.Add(string.Format(" exp_flat_auto_id = {0} ", pFlatAutoID));
+            _Condition.Add(string.Format(" (acc_name = '{0}' or acc_othername = '{0}') ", Common.ReplaceSqlQuote(pName)));
             if (!pPaid.HasValue)
             {
                 if (pStartDate.HasValue)
-                    _Condition.Add(string.Format(" exp_date >= '{0}' ", (object)pStartDate.Value.ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" exp_date >= '{0}' ", pStartDate.Value.ToString("yyyy/MM/dd")));
                 if (pEndDate.HasValue)
-                    _Condition.Add(string.Format(" exp_date < '{0}' ", (object)pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" exp_date < '{0}' ", pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
             }
             else if (pPaid.Value)
             {
                 if (pStartDate.HasValue)
-                    _Condition.Add(string.Format(" inv_paydate >= '{0}' ", (object)pStartDate.Value.ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" inv_paydate >= '{0}' ", pStartDate.Value.ToString("yyyy/MM/dd")));
                 if (pEndDate.HasValue)
-                    _Condition.Add(string.Format(" inv_paydate < '{0}' ", (object)pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" inv_paydate < '{0}' ", pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
                 _Condition.Add(" exp_inv_auto_id > 0 ");
             }
             else
             {
                 if (pStartDate.HasValue)
-                    _Condition.Add(string.Format(" exp_date >= '{0}' ", (object)pStartDate.Value.ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" exp_date >= '{0}' ", pStartDate.Value.ToString("yyyy/MM/dd")));
                 if (pEndDate.HasValue)
-                    _Condition.Add(string.Format(" exp_date < '{0}' ", (object)pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" exp_date < '{0}' ", pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
                 _Condition.Add(" exp_inv_auto_id <= 0 ");
             }
             _SWhere = " where " + string.Join(" and ", _Condition.ToArray());
-            string _SQL = string.Format("select top 1 exp_date\r\n                                from FlatExpense\r\n                                left join Invoice on Invoice._auto_id = FlatExpense.exp_inv_auto_id\r\n                                left join Account on Account._auto_id = FlatExpense.exp_acc_auto_id\r\n                                {0}\r\n                                order by exp_date desc\r\n                                ", (object)_SWhere);
+            string _SQL = string.Format("select top 1 exp_date\r\n                                from FlatExpense\r\n                                left join Invoice on Invoice._auto_id = FlatExpense.exp_inv_auto_id\r\n                                left join Account on Account._auto_id = FlatExpense.exp_acc_auto_id\r\n                                {0}\r\n                                order by exp_date desc\r\n                                ", _SWhere);
             nullable = Common.DBController.ExecuteScalar<System.DateTime?>(_SQL, new System.DateTime?());
             return nullable;
         }
@@ -1459,27 +1456,27 @@ namespace rental
         {
             string _SWhere = "";
             List<string> _Condition = new List<string>();
-            _Condition.Add(string.Format(" exp_flat_auto_id = {0} ", (object)pFlatAutoID));
-            _Condition.Add(string.Format(" (acc_name = '{0}' or acc_othername = '{0}') ", Common.ReplaceSqlQuote(new object[] { pName })));
+            _Condition.Add(string.Format(" exp_flat_auto_id = {0} ", pFlatAutoID));
+            _Condition.Add(string.Format(" (acc_name = '{0}' or acc_othername = '{0}') ", Common.ReplaceSqlQuote(pName)));
             decimal _Result;
             if (pPaid)
             {
                 if (pStartDate.HasValue)
-                    _Condition.Add(string.Format(" inv_paydate >= '{0}' ", (object)pStartDate.Value.ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" inv_paydate >= '{0}' ", pStartDate.Value.ToString("yyyy/MM/dd")));
                 if (pEndDate.HasValue)
-                    _Condition.Add(string.Format(" inv_paydate < '{0}' ", (object)pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" inv_paydate < '{0}' ", pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
                 _Condition.Add(" exp_inv_auto_id > 0 ");
             }
             else
             {
                 if (pStartDate.HasValue)
-                    _Condition.Add(string.Format(" exp_date >= '{0}' ", (object)pStartDate.Value.ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" exp_date >= '{0}' ", pStartDate.Value.ToString("yyyy/MM/dd")));
                 if (pEndDate.HasValue)
-                    _Condition.Add(string.Format(" exp_date < '{0}' ", (object)pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
+                    _Condition.Add(string.Format(" exp_date < '{0}' ", pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
                 _Condition.Add(" exp_inv_auto_id <= 0 ");
             }
             _SWhere = " where " + string.Join(" and ", _Condition.ToArray());
-            string _SQL = string.Format("select isnull(sum(exp_amount),0) as total\r\n                                from FlatExpense\r\n                                left join Invoice on Invoice._auto_id = FlatExpense.exp_inv_auto_id\r\n                                left join Account on Account._auto_id = FlatExpense.exp_acc_auto_id\r\n                                {0}", (object)_SWhere);
+            string _SQL = string.Format("select isnull(sum(exp_amount),0) as total\r\n                                from FlatExpense\r\n                                left join Invoice on Invoice._auto_id = FlatExpense.exp_inv_auto_id\r\n                                left join Account on Account._auto_id = FlatExpense.exp_acc_auto_id\r\n                                {0}", _SWhere);
             _Result = Common.DBController.ExecuteScalar<decimal>(_SQL, Decimal.Zero);
             return _Result;
         }
@@ -1496,14 +1493,14 @@ namespace rental
         {
             string _SWhere = "";
             List<string> _Condition = new List<string>();
-            _Condition.Add(string.Format(" flp_flat_auto_id = {0} ", (object)pFlatAutoID));
-            _Condition.Add(string.Format(" (coa_name = '{0}' or coa_othername = '{0}') ", Common.ReplaceSqlQuote(new object[] { pName })));
+            _Condition.Add(string.Format(" flp_flat_auto_id = {0} ", pFlatAutoID));
+            _Condition.Add(string.Format(" (coa_name = '{0}' or coa_othername = '{0}') ", Common.ReplaceSqlQuote(pName)));
             if (pStartDate.HasValue)
-                _Condition.Add(string.Format(" plot_date >= '{0}' ", (object)pStartDate.Value.ToString("yyyy/MM/dd")));
+                _Condition.Add(string.Format(" plot_date >= '{0}' ", pStartDate.Value.ToString("yyyy/MM/dd")));
             if (pEndDate.HasValue)
-                _Condition.Add(string.Format(" plot_date < '{0}' ", (object)pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
+                _Condition.Add(string.Format(" plot_date < '{0}' ", pEndDate.Value.AddDays(1.0).ToString("yyyy/MM/dd")));
             _SWhere = " where " + string.Join(" and ", _Condition.ToArray());
-            string _SQL = string.Format("select isnull(sum(flp_amount),0) as total\r\n                                from FlatPayment\r\n                                inner join PaymentLot on PaymentLot._auto_id = FlatPayment.flp_pay_auto_id\r\n                                left join ChartOfAccount on ChartOfAccount._auto_id = FlatPayment.flp_coa_auto_id\r\n                                {0}", (object)_SWhere);
+            string _SQL = string.Format("select isnull(sum(flp_amount),0) as total\r\n                                from FlatPayment\r\n                                inner join PaymentLot on PaymentLot._auto_id = FlatPayment.flp_pay_auto_id\r\n                                left join ChartOfAccount on ChartOfAccount._auto_id = FlatPayment.flp_coa_auto_id\r\n                                {0}", _SWhere);
             decimal _Result = Common.DBController.ExecuteScalar<decimal>(_SQL, Decimal.Zero);
             return _Result;
         }
@@ -1516,7 +1513,7 @@ namespace rental
             PointF _Result = pDefault;
             if (!string.IsNullOrEmpty(pString))
             {
-                string[] _Split = pString.Split(",".ToArray<char>());
+                string[] _Split = pString.Split(",".ToArray());
                 _Result.X = float.Parse(_Split[0]);
                 _Result.Y = float.Parse(_Split[1]);
             }
@@ -1525,7 +1522,7 @@ namespace rental
 
         public static string PointFToString(PointF pValue)
         {
-            return string.Format("{0},{1}", (object)pValue.X, (object)pValue.Y);
+            return string.Format("{0},{1}", pValue.X, pValue.Y);
         }
 
         public static SizeF SizeFFromString(string pString, SizeF pDefault)
@@ -1533,7 +1530,7 @@ namespace rental
             SizeF _Result = pDefault;
             if (!string.IsNullOrEmpty(pString))
             {
-                string[] _Split = pString.Split(",".ToArray<char>());
+                string[] _Split = pString.Split(",".ToArray());
                 _Result.Width = float.Parse(_Split[0]);
                 _Result.Height = float.Parse(_Split[1]);
             }
@@ -1542,7 +1539,7 @@ namespace rental
 
         public static string SizeFToString(SizeF pValue)
         {
-            return string.Format("{0},{1}", (object)pValue.Width, (object)pValue.Height);
+            return string.Format("{0},{1}", pValue.Width, pValue.Height);
         }
 
         public static Bitmap GetDefaultImage()
@@ -1573,8 +1570,8 @@ namespace rental
             if (_GridKey.Length > 10)
                 _GridKey = _GridKey.Substring(0, 10);
             // Underscores are escaped, so they match only themselves and not any character.
-            string _SearchKey = string.Format("colwidth_{0}_%", (object)_GridKey).Replace("_", "\\_");
-            bool _Result = Common.DBController.ExecuteQuery(string.Format("delete from Settings where SET_Key like '{0}' escape '\\'", Common.ReplaceSqlQuote(new object[] { _SearchKey })));
+            string _SearchKey = string.Format("colwidth_{0}_%", _GridKey).Replace("_", "\\_");
+            bool _Result = Common.DBController.ExecuteQuery(string.Format("delete from Settings where SET_Key like '{0}' escape '\\'", Common.ReplaceSqlQuote(_SearchKey)));
             return _Result;
         }
 
@@ -1593,9 +1590,9 @@ namespace rental
             {
                 _GridKey = pSaveKey;
             }
-            foreach (DataGridViewColumn column in (BaseCollection)((System.Windows.Forms.DataGridView)pGrid.GetDataGridView()).Columns)
+            foreach (DataGridViewColumn column in pGrid.GetDataGridView().Columns)
             {
-                string _Key = string.Format("colwidth_{1}_{0}", (object)column.DataPropertyName, (object)_GridKey);
+                string _Key = string.Format("colwidth_{1}_{0}", column.DataPropertyName, _GridKey);
                 Common.SetSetting(_Key, column.Width.ToString());
             }
         }
@@ -1610,15 +1607,15 @@ namespace rental
             {
                 _GridKey = pSaveKey;
             }
-            ((Control)pGrid.GetDataGridView()).SuspendLayout();
-            foreach (DataGridViewColumn column in (BaseCollection)((System.Windows.Forms.DataGridView)pGrid.GetDataGridView()).Columns)
+            pGrid.GetDataGridView().SuspendLayout();
+            foreach (DataGridViewColumn column in pGrid.GetDataGridView().Columns)
             {
-                string _Key = string.Format("colwidth_{1}_{0}", (object)column.DataPropertyName, (object)_GridKey);
+                string _Key = string.Format("colwidth_{1}_{0}", column.DataPropertyName, _GridKey);
                 int _Width = Common.GetSetting<int>(_Key, -1);
                 if (_Width > 0)
                     column.Width = _Width;
             }
-            ((Control)pGrid.GetDataGridView()).ResumeLayout();
+            pGrid.GetDataGridView().ResumeLayout();
         }
 
         public static void SaveColumnWidth(
@@ -1637,21 +1634,21 @@ namespace rental
                 _GridKey = pSaveKey;
             }
             List<string> _OrderList = new List<string>();
-            foreach (GridColumn gridColumn in (CollectionBase)((DevExpress.XtraGrid.Views.Base.ColumnView)pGrid).Columns)
+            foreach (GridColumn gridColumn in pGrid.Columns)
             {
-                string _Key = string.Format("colwidth_{1}_{0}", (object)gridColumn.FieldName, (object)_GridKey);
+                string _Key = string.Format("colwidth_{1}_{0}", gridColumn.FieldName, _GridKey);
                 Common.SetSetting(_Key, gridColumn.Width.ToString());
             }
             if (!pSaveColumnOrder)
                 return;
-            foreach (GridColumn gridColumn in (ReadOnlyCollectionBase)((DevExpress.XtraGrid.Views.Base.ColumnView)pGrid).VisibleColumns)
+            foreach (GridColumn gridColumn in pGrid.VisibleColumns)
             {
                 if (gridColumn.Visible)
                     _OrderList.Add(gridColumn.FieldName);
             }
             if (_OrderList.Count <= 0)
                 return;
-            Common.SetSetting(string.Format("colwidth_{0}_order", (object)_GridKey), string.Join(",", (IEnumerable<string>)_OrderList));
+            Common.SetSetting(string.Format("colwidth_{0}_order", _GridKey), string.Join(",", _OrderList));
         }
 
         /// <summary>
@@ -1684,15 +1681,15 @@ namespace rental
             }
             if (_DataView != null)
                 _DataView.Sort = "SET_Key";
-            ((DevExpress.XtraGrid.Views.Base.BaseView)pGrid).BeginUpdate();
-            foreach (GridColumn gridColumn in (CollectionBase)((DevExpress.XtraGrid.Views.Base.ColumnView)pGrid).Columns)
+            pGrid.BeginUpdate();
+            foreach (GridColumn gridColumn in pGrid.Columns)
             {
-                string key = string.Format("colwidth_{1}_{0}", (object)gridColumn.FieldName, (object)_GridKey);
+                string key = string.Format("colwidth_{1}_{0}", gridColumn.FieldName, _GridKey);
                 int _Width = -1;
-                int index = _DataView.Find((object)key);
+                int index = _DataView.Find(key);
                 if (index >= 0)
                 {
-                    if (!int.TryParse(((object)_DataView[index]["SET_Value"]).ToString(), out _Width))
+                    if (!int.TryParse(_DataView[index]["SET_Value"].ToString(), out _Width))
                         _Width = -1;
                 }
                 if (_Width > 0)
@@ -1700,20 +1697,20 @@ namespace rental
             }
             if (pLoadColumnOrder)
             {
-                string _Order = Common.GetSetting(string.Format("colwidth_{0}_order", (object)_GridKey), "");
+                string _Order = Common.GetSetting(string.Format("colwidth_{0}_order", _GridKey), "");
                 if (!string.IsNullOrEmpty(_Order))
                 {
                     // Positions go to fields in stored order. Fields that no longer exist are
                     // skipped without using up an index, so the remaining columns still get
                     // consecutive positions.
-                    string[] _Split = _Order.Split(",".ToArray<char>());
+                    string[] _Split = _Order.Split(",".ToArray());
                     int _Index = 0;
                     foreach (string _Field in _Split)
                     {
                         try
                         {
-                            if (((DevExpress.XtraGrid.Views.Base.ColumnView)pGrid).Columns[_Field] != null)
-                                ((DevExpress.XtraGrid.Views.Base.ColumnView)pGrid).Columns[_Field].VisibleIndex = _Index++;
+                            if (pGrid.Columns[_Field] != null)
+                                pGrid.Columns[_Field].VisibleIndex = _Index++;
                         }
                         catch (Exception ex)
                         {
@@ -1721,7 +1718,7 @@ namespace rental
                     }
                 }
             }
-            ((DevExpress.XtraGrid.Views.Base.BaseView)pGrid).EndUpdate();
+            pGrid.EndUpdate();
         }
 
         /// <summary>
@@ -1773,7 +1770,7 @@ namespace rental
             string _SQL = "";
             // An id of -1 or below means a new record with nothing to exclude. Otherwise the
             // record's own row is excluded, so saving it unchanged is not a duplicate.
-            _SQL = pAutoID <= -1L ? string.Format("select _auto_id from " + pTable + " where " + pField + " = '{0}'", Common.ReplaceSqlQuote(new object[] { pCode })) : string.Format("select _auto_id from " + pTable + " where " + pField + " = '{0}' and _auto_id != {1}", Common.ReplaceSqlQuote(new object[] { pCode, pAutoID }));
+            _SQL = pAutoID <= -1L ? string.Format("select _auto_id from " + pTable + " where " + pField + " = '{0}'", Common.ReplaceSqlQuote(pCode)) : string.Format("select _auto_id from " + pTable + " where " + pField + " = '{0}' and _auto_id != {1}", Common.ReplaceSqlQuote(pCode, pAutoID));
             if (Common.DBController.Fill(_SQL).Rows.Count > 0)
             {
                 if (pShowMessage)
@@ -1833,8 +1830,8 @@ namespace rental
         }
 
         /// <summary>
-        /// Sets the mapping type from each ShippingTran column's CLR type: long -1, DateTime 2, int
-        /// 5, decimal 1 with format n0. Other types and fields that aren't in the table are left
+        /// Sets the mapping type from each ShippingTran column's CLR type: long AutoID, DateTime Date,
+        /// int TrueFalse, decimal Number with format n0. Other types and fields that aren't in the table are left
         /// unchanged.
         /// </summary>
         public static void UpdateMappingType()
@@ -1843,30 +1840,30 @@ namespace rental
             DataTable _Table = Common.DBController.Fill("select * from ShippingTran where 1=0");
             foreach (DataRow row in _Mapping.Rows)
             {
-                string pField = row["map_field"].ToString();
+                string _Field = row["map_field"].ToString();
                 long _AutoID = Convert.ToInt64(row["_auto_id"]);
-                if (_Table.Columns.Contains(pField))
+                if (_Table.Columns.Contains(_Field))
                 {
-                    string pSQL = "";
-                    if (_Table.Columns[pField].DataType == typeof(long))
+                    string _SQL = "";
+                    if (_Table.Columns[_Field].DataType == typeof(long))
                     {
-                        pSQL = string.Format("update ShippingMapping set map_type = {1} where _auto_id = {0}", (object)_AutoID, (object)-1);
+                        _SQL = string.Format("update ShippingMapping set map_type = {1} where _auto_id = {0}", _AutoID, (int)MappingType.AutoID);
                     }
-                    else if (_Table.Columns[pField].DataType == typeof(DateTime))
+                    else if (_Table.Columns[_Field].DataType == typeof(DateTime))
                     {
-                        pSQL = string.Format("update ShippingMapping set map_type = {1} where _auto_id = {0}", (object)_AutoID, (object)2);
+                        _SQL = string.Format("update ShippingMapping set map_type = {1} where _auto_id = {0}", _AutoID, (int)MappingType.Date);
                     }
-                    else if (_Table.Columns[pField].DataType == typeof(int))
+                    else if (_Table.Columns[_Field].DataType == typeof(int))
                     {
-                        pSQL = string.Format("update ShippingMapping set map_type = {1} where _auto_id = {0}", (object)_AutoID, (object)5);
+                        _SQL = string.Format("update ShippingMapping set map_type = {1} where _auto_id = {0}", _AutoID, (int)MappingType.TrueFalse);
                     }
-                    else if (_Table.Columns[pField].DataType == typeof(decimal))
+                    else if (_Table.Columns[_Field].DataType == typeof(decimal))
                     {
-                        pSQL = string.Format("update ShippingMapping set map_type = {1}, map_format = '{2}' where _auto_id = {0}", (object)_AutoID, (object)1, (object)"n0");
+                        _SQL = string.Format("update ShippingMapping set map_type = {1}, map_format = '{2}' where _auto_id = {0}", _AutoID, (int)MappingType.Number, "n0");
                     }
-                    if (!string.IsNullOrEmpty(pSQL))
+                    if (!string.IsNullOrEmpty(_SQL))
                     {
-                        bool _Result = Common.DBController.ExecuteQuery(pSQL);
+                        bool _Result = Common.DBController.ExecuteQuery(_SQL);
                     }
                 }
             }
@@ -1892,7 +1889,7 @@ namespace rental
           string pSeparator,
           Func<string, string> pFormatAction)
         {
-            string[] _Split = pText.Split(pSeparator.ToArray<char>(), StringSplitOptions.RemoveEmptyEntries);
+            string[] _Split = pText.Split(pSeparator.ToArray(), StringSplitOptions.RemoveEmptyEntries);
             List<string> _Result = new List<string>();
             if (pFormatAction != null)
             {
@@ -1915,17 +1912,17 @@ namespace rental
                     Common.OpenFormList[pKey].WindowState = FormWindowState.Normal;
                 Common.OpenFormList[pKey].Focus();
                 Common.OpenFormList[pKey].Activate();
-                return (Form)null;
+                return null;
             }
             else
             {
                 Common.OpenFormList[pKey] = pForm;
-                pForm.FormClosed += (FormClosedEventHandler)((sender, e) =>
+                pForm.FormClosed += (sender, e) =>
                 {
                     if (!Common.OpenFormList.ContainsKey(pKey))
                         return;
                     Common.OpenFormList.Remove(pKey);
-                });
+                };
                 return pForm;
             }
         }
@@ -1940,28 +1937,27 @@ namespace rental
           Action<GridView, DataTable> pBeforeExportAction,
           DevExpress.Export.ExportType pType = DevExpress.Export.ExportType.Default)
         {
-            GridView view = pGridView;
-            DataView dataSource = ((DevExpress.XtraGrid.Views.Base.BaseView)view).GridControl.DataSource as DataView;
+            DataView dataSource = pGridView.GridControl.DataSource as DataView;
             if (dataSource != null)
             {
                 DataTable _Data = dataSource.ToTable();
                 GridControl newGridControl = Common.GetNewGridControl(Common.GetFont(12f, FontStyle.Regular), false);
                 GridView gridView = newGridControl.MainView as GridView;
-                ((DevExpress.XtraGrid.Views.Base.BaseView)gridView).BeginUpdate();
-                foreach (GridColumn gridColumn in (CollectionBase)((DevExpress.XtraGrid.Views.Base.ColumnView)view).Columns)
+                gridView.BeginUpdate();
+                foreach (GridColumn gridColumn in pGridView.Columns)
                     gridView.AddNewColumn(gridColumn.Caption, gridColumn.FieldName, gridColumn.Width, HorzAlignment.Near);
                 using (MemoryStream tempStream = new MemoryStream(1024))
                 {
                     OptionsLayoutBase olb = new OptionsLayoutBase();
-                    ((DevExpress.XtraGrid.Views.Base.BaseView)view).SaveLayoutToStream((Stream)tempStream, olb);
+                    pGridView.SaveLayoutToStream(tempStream, olb);
                     // The stream must be rewound before restoring, or the restore reads from the
                     // end and finds nothing.
                     tempStream.Position = 0L;
-                    ((DevExpress.XtraGrid.Views.Base.BaseView)gridView).RestoreLayoutFromStream((Stream)tempStream, olb);
+                    gridView.RestoreLayoutFromStream(tempStream, olb);
                     tempStream.Close();
                 }
-                ((DevExpress.XtraGrid.Views.Base.BaseView)gridView).EndUpdate();
-                newGridControl.DataSource = (object)new DataView(_Data);
+                gridView.EndUpdate();
+                newGridControl.DataSource = new DataView(_Data);
                 pBeforeExportAction(gridView, _Data);
                 using (Form _Form = new Form())
                 {
@@ -1970,7 +1966,7 @@ namespace rental
                         _Form.StartPosition = FormStartPosition.CenterScreen;
                         _Form.WindowState = FormWindowState.Minimized;
                         _Form.ShowInTaskbar = false;
-                        _Form.Controls.Add((Control)newGridControl);
+                        _Form.Controls.Add(newGridControl);
                         // The copy is shown minimized, off the taskbar, so the grid gets a handle
                         // before export.
                         _Form.Show();
@@ -2001,7 +1997,7 @@ namespace rental
                     // than reusing the old one.
                     if (File.Exists(saveFileDialog.FileName))
                         File.Delete(saveFileDialog.FileName);
-                    ((DevExpress.XtraGrid.Views.Base.BaseView)pGridView).ExportToXls(saveFileDialog.FileName, (XlsExportOptions)xlsExportOptionsEx);
+                    pGridView.ExportToXls(saveFileDialog.FileName, xlsExportOptionsEx);
                     if (Common.ShowMessage("檔案已儲存。是否開啟檔案？", Message.MessageType.Question) != DialogResult.OK)
                         return;
                     Process.Start(saveFileDialog.FileName);
@@ -2053,16 +2049,16 @@ namespace rental
         {
             if (pTranAutoIDList.Count <= 0)
                 return;
-            DataTable _MappingTable = Common.DBController.Fill(string.Format("select * from ShippingMapping where map_field = '{0}'", Common.ReplaceSqlQuote(new object[] { pFieldName })));
+            DataTable _MappingTable = Common.DBController.Fill(string.Format("select * from ShippingMapping where map_field = '{0}'", Common.ReplaceSqlQuote(pFieldName)));
             if (_MappingTable.Rows.Count <= 0)
                 return;
             string _Caption = _MappingTable.Rows[0]["map_caption"].ToString();
             if (!string.IsNullOrEmpty(_MappingTable.Rows[0]["map_caption2"].ToString()))
                 _Caption = _MappingTable.Rows[0]["map_caption2"].ToString();
-            DataTable dataTable = Common.DBController.Fill(string.Format("select [{0}] as filename, tran_code \r\n                                                                                            from ShippingTran \r\n                                                                                            where _auto_id in ({1}) \r\n                                                                                            and [{0}] <> ''\r\n                                                                                            order by tran_code ", (object)pFieldName, (object)string.Join<long>(",", (IEnumerable<long>)pTranAutoIDList)));
-            if (dataTable.Rows.Count <= 0 || pShowMessage && Common.ShowMessage(string.Format("是否列印 {0} 檔案？", (object)_Caption), Message.MessageType.Question) != DialogResult.OK)
+            DataTable dataTable = Common.DBController.Fill(string.Format("select [{0}] as filename, tran_code \r\n                                                                                            from ShippingTran \r\n                                                                                            where _auto_id in ({1}) \r\n                                                                                            and [{0}] <> ''\r\n                                                                                            order by tran_code ", pFieldName, string.Join(",", pTranAutoIDList)));
+            if (dataTable.Rows.Count <= 0 || pShowMessage && Common.ShowMessage(string.Format("是否列印 {0} 檔案？", _Caption), Message.MessageType.Question) != DialogResult.OK)
                 return;
-            foreach (DataRow row in (InternalDataCollectionBase)dataTable.Rows)
+            foreach (DataRow row in dataTable.Rows)
             {
                 string _Filename = row["filename"].ToString();
                 Common.OpenFile(_Filename, pDirectPrint);
@@ -2094,8 +2090,8 @@ namespace rental
             List<string> _Result = new List<string>();
             if (!string.IsNullOrEmpty(pPath))
             {
-                string[] _Split = pPath.Split("\\/".ToArray<char>(), StringSplitOptions.RemoveEmptyEntries);
-                _Result.AddRange((IEnumerable<string>)_Split);
+                string[] _Split = pPath.Split("\\/".ToArray(), StringSplitOptions.RemoveEmptyEntries);
+                _Result.AddRange(_Split);
             }
             return _Result;
         }
@@ -2104,7 +2100,7 @@ namespace rental
         {
             // Captures only the primary screen.
             Bitmap bmp = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-            using (Graphics _Graphics = Graphics.FromImage((Image)bmp))
+            using (Graphics _Graphics = Graphics.FromImage(bmp))
                 _Graphics.CopyFromScreen(0, 0, 0, 0, bmp.Size);
             PrintImageReport.ShowReport(bmp, true);
         }
@@ -2112,7 +2108,7 @@ namespace rental
         public static List<T> GetList<T>(params T[] pList)
         {
             List<T> _Result = new List<T>();
-            _Result.AddRange((IEnumerable<T>)pList);
+            _Result.AddRange(pList);
             return _Result;
         }
 
