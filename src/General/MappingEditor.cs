@@ -496,10 +496,10 @@ namespace rental.General
                 }
                 else if(e.Column.FieldName == "is_multiline")
                 {
-                    // This multiline flag, and the grid flag below, change only when map_type is 0
+                    // This multiline flag, and the grid flag below, change only when map_type is Text
                     // or TextArea.
                     MappingType _MappingType = (MappingType)_Row["map_type"];
-                    if (_MappingType == 0 || _MappingType == MappingType.TextArea)
+                    if (_MappingType == MappingType.Text || _MappingType == MappingType.TextArea)
                     {
                         _Row["map_multiline"] = !(Convert.ToBoolean(_Row["map_multiline"]));
                     }
@@ -507,7 +507,7 @@ namespace rental.General
                 else if (e.Column.FieldName == "is_grid")
                 {
                     MappingType _MappingType = (MappingType)_Row["map_type"];
-                    if (_MappingType == 0 || _MappingType == MappingType.TextArea)
+                    if (_MappingType == MappingType.Text || _MappingType == MappingType.TextArea)
                     {
                         _Row["map_grid"] = !(Convert.ToBoolean(_Row["map_grid"]));
                     }

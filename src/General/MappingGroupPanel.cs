@@ -302,17 +302,17 @@ namespace rental.General
                     var _KeyPair = _ComboBox.SelectedItem as KeyPair;
                     if (_KeyPair != null)
                     {
-                        // Option values 0 and 2 disable the edit, 1 enables it. Any other value
+                        // All and Empty disable the edit, Input enables it. Any other value
                         // leaves Enabled as it was.
                         switch (_KeyPair.AutoID)
                         { 
-                            case 0:
+                            case (int)EditorSearchOption.All:
                                 _Item.Enabled = false;
                                 break;
-                            case 1:
+                            case (int)EditorSearchOption.Input:
                                 _Item.Enabled = true;
                                 break;
-                            case 2:
+                            case (int)EditorSearchOption.Empty:
                                 _Item.Enabled = false;
                                 break;
                         }
