@@ -112,10 +112,10 @@ namespace rental.Master
 
         public void LoadListingData()
         {
-            // Listings of type 17 fill the credit limit combo. Rows are sorted by lst_index, and
+            // CreditLimit listings fill the credit limit combo. Rows are sorted by lst_index, and
             // _auto_id breaks ties so equal indexes keep a fixed order.
             DataTable table = Common.DBController.Fill(string.Format("select * from Listings where lst_type = {0} order by lst_index, _auto_id",
-                17));
+                (int)ListingType.CreditLimit));
             aCreditLimit.DataSource = new DataView(table);
             aCreditLimit.ValueMember = "_auto_id";
             aCreditLimit.DisplayMember = "lst_name";
@@ -670,9 +670,9 @@ namespace rental.Master
             {
                 _AutoID = Convert.ToInt64(pDataRow["_auto_id"]);
             }
-            editform _ListForm = Common.ShowForm("company_" + pType.ToString() + "_" + _AutoID.ToString(),
+            editform _EditForm = Common.ShowForm("company_" + pType.ToString() + "_" + _AutoID.ToString(),
                 new editform()) as editform;
-            if (_ListForm != null)
+            if (_EditForm != null)
             {
                 CompanyEdit _Edit = new CompanyEdit();
                 // Type must be set before InitExtra, which builds the extra grid for that type.
@@ -688,15 +688,15 @@ namespace rental.Master
                         long _AutoID2 = -1;
                         if (_Edit.SaveData(ref _AutoID2))
                         {
-                            _ListForm.DialogResult = DialogResult.OK;
-                            _ListForm.Close();
+                            _EditForm.DialogResult = DialogResult.OK;
+                            _EditForm.Close();
                             GridRefresh(_Edit, new EventArgs());
                         }
                     }
                 });
                 // Ctrl+S saves, Ctrl+P prints the screen, and Escape closes only after the user
                 // confirms.
-                _ListForm.KeyDown += new KeyEventHandler((sender, e) =>
+                _EditForm.KeyDown += new KeyEventHandler((sender, e) =>
                 {
                     if (e.Control && e.KeyCode == Keys.S)
                     {
@@ -708,7 +708,7 @@ namespace rental.Master
                         DialogResult _Result2 = Common.ShowMessage("是否確定關閉？", EvlaViaCore.General.Message.MessageType.Question);
                         if (_Result2 == DialogResult.OK)
                         {
-                            _ListForm.Close();
+                            _EditForm.Close();
                             e.Handled = true;
                         }
                     }
@@ -717,21 +717,21 @@ namespace rental.Master
                         Common.PrintScreen();
                     }
                 });
-                _ListForm.ButtonPanelDockStyle = DockStyle.Bottom;
-                _ListForm.Text = string.Format("{0}資料", Common.GetCompanyCaption(pType));
-                _ListForm.AddButton("說明", "help", Keys.F1, true);
-                _ListForm.AddButton("儲存", "save", Keys.F4, false, (sender, e) =>
+                _EditForm.ButtonPanelDockStyle = DockStyle.Bottom;
+                _EditForm.Text = string.Format("{0}資料", Common.GetCompanyCaption(pType));
+                _EditForm.AddButton("說明", "help", Keys.F1, true);
+                _EditForm.AddButton("儲存", "save", Keys.F4, false, (sender, e) =>
                 {
                     _SaveAction.Invoke();
                 });
-                _ListForm.AddButton("關閉", "cancel", Keys.F12, false, (sender, e) =>
+                _EditForm.AddButton("關閉", "cancel", Keys.F12, false, (sender, e) =>
                 {
-                    _ListForm.Close();
+                    _EditForm.Close();
                 });
-                _ListForm.RefreshButton();
-                _ListForm.AddContent(_Edit, true);
-                _ListForm.FormBorderStyle = FormBorderStyle.Sizable;
-                _ListForm.Show();
+                _EditForm.RefreshButton();
+                _EditForm.AddContent(_Edit, true);
+                _EditForm.FormBorderStyle = FormBorderStyle.Sizable;
+                _EditForm.Show();
             }
             // Show() does not block, so this is always false when it returns, even after a save.
             // Callers that reload only when this is true never do; their lists reload through
@@ -745,17 +745,17 @@ namespace rental.Master
         /// </summary>
         public static void OnSaveData(object sender, ButtonClickArgs e)
         {
-            CompanyEdit _PayTypeEdit = e.ContentControl as CompanyEdit;
-            if (_PayTypeEdit != null)
+            CompanyEdit _Edit = e.ContentControl as CompanyEdit;
+            if (_Edit != null)
             {
-                if (_PayTypeEdit.IsValid())
+                if (_Edit.IsValid())
                 {
                     long _AutoID = -1;
-                    if (_PayTypeEdit.SaveData(ref _AutoID))
+                    if (_Edit.SaveData(ref _AutoID))
                     {
                         e.MainForm.DialogResult = DialogResult.OK;
                         e.MainForm.Close();
-                        GridRefresh(_PayTypeEdit, new EventArgs());
+                        GridRefresh(_Edit, new EventArgs());
                     }
                 }
             }

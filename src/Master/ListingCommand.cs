@@ -268,9 +268,9 @@ namespace rental.Master
                     _BackColor = Color.FromArgb(_Back);
                 }
             }
-            using (SolidBrush _Back2 = new SolidBrush(_BackColor))
+            using (SolidBrush _BackBrush = new SolidBrush(_BackColor))
             {
-                e.Graphics.FillRectangle(_Back2, e.Bounds);
+                e.Graphics.FillRectangle(_BackBrush, e.Bounds);
             }
             string _Text = _RowView != null ? _RowView["lst_name"].ToString() : "";
             if (ShowAmount && _RowView != null)

@@ -270,9 +270,9 @@ namespace rental.Master
 
             List<string> lCompanyNameList = new List<string>();
             List<string> lCompanyOtherNameList = new List<string>();
-            // Only comp_type 1 companies are searchable here. The sort on _auto_id is required for
+            // Only cargo companies are searchable here. The sort on _auto_id is required for
             // Find to look up by that key.
-            DataTable lCompanyCargoTable = Common.DBController.Fill(string.Format(@"select _auto_id, comp_code, comp_name, comp_othername from Company where comp_type = {0}", 1));
+            DataTable lCompanyCargoTable = Common.DBController.Fill(string.Format(@"select _auto_id, comp_code, comp_name, comp_othername from Company where comp_type = {0}", (int)CompanyType.Cargo));
             DataView lDataViewCar = new DataView(lCompanyCargoTable);
             lDataViewCar.Sort = "_auto_id";
 
@@ -591,7 +591,7 @@ namespace rental.Master
                     {
                         // 取得貨車公司名稱
                         int lIndex = lDataViewCar.Find(lCompAutoID);
-                        // A company outside comp_type 1 is not found. It still gets saved but adds
+                        // A company that is not a cargo company is not found. It still gets saved but adds
                         // no name here.
                         if (lIndex >= 0)
                         {
@@ -828,10 +828,10 @@ namespace rental.Master
             };
 
             Dictionary<string, ShippingTranEdit.AutoIDInfo> _AutoIDInfoList = new Dictionary<string, ShippingTranEdit.AutoIDInfo>();
-            AddAutoID(_AutoIDInfoList, "tranc_handover_auto_id", "HandOverMethod_name", string.Format(@"select *, lst_name as HandOverMethod_name from Listings where lst_type = {0}", 10), null
+            AddAutoID(_AutoIDInfoList, "tranc_handover_auto_id", "HandOverMethod_name", string.Format(@"select *, lst_name as HandOverMethod_name from Listings where lst_type = {0}", (int)ListingType.HandOverMethod), null
                 , " left join Listings HandOverMethod on HandOverMethod._auto_id = ShippingTran.tran_car_type_auto_id "
                 , " HandOverMethod.lst_name as HandOverMethod_name ", "HandOverMethod.lst_name");
-            AddAutoID(_AutoIDInfoList, "tranc_release_auto_id", "ReleaseStock_name", string.Format(@"select *, lst_name as ReleaseStock_name from Listings where lst_type = {0}", 13), null
+            AddAutoID(_AutoIDInfoList, "tranc_release_auto_id", "ReleaseStock_name", string.Format(@"select *, lst_name as ReleaseStock_name from Listings where lst_type = {0}", (int)ListingType.ReleaseStock), null
                 , " left join Listings ReleaseStock on ReleaseStock._auto_id = ShippingTran.tran_out_stock_status_auto_id "
                 , " ReleaseStock.lst_name as ReleaseStock_name ", "ReleaseStock.lst_name");
             AddAutoID(_AutoIDInfoList, "tranc_comp_auto_id", "comp_name", ""

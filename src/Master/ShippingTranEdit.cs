@@ -572,7 +572,7 @@ namespace rental.Master {
                     (_Grid as Control).Dock = DockStyle.Fill;
                     _GridList.Add(_Grid);
                     _Grid.AddNewRow += (sender, e) => {
-                        var _GridView = _Grid.GetDataView();
+                        var _DataView = _Grid.GetDataView();
                         var _GridPanel = _Grid.GetGroupPanel();
                         _GridPanel.BackColor = Color.FromArgb(204, 200, 192);
                         Boolean _AddNew = MappingGroupPanel.ShowForm(pCaption + " - 新增", _GridPanel, null, (_Form) => {

@@ -149,7 +149,7 @@ namespace rental.Master
             lTable.PrimaryKey = null;
             lTable.Constraints.Clear();
 
-            // Lines added in the grid start as new payables (-1 id, no invoice) of qty 1.
+            // Lines added in the grid start as new receivables (-1 id, no invoice) of qty 1.
             ShippingTranDetailsGrid.SetDefaultValue(lTable, "_auto_id", -1);
             ShippingTranDetailsGrid.SetDefaultValue(lTable, "tranp_tran_auto_id", pShippingAutoID);
             ShippingTranDetailsGrid.SetDefaultValue(lTable, "tranp_comp_auto_id", -1);
