@@ -121,29 +121,29 @@ namespace rental.Master.DB {
                                     object _Value = _SelectRow[_ColumnName];
 
                                     if (_ValueType == typeof(string)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.String, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.String, _Value);
                                     } else if (_ValueType == typeof(DateTime)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.DateTime, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.DateTime, _Value);
                                     } else if (_ValueType == typeof(System.Int16)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Int16, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Int16, _Value);
                                     } else if (_ValueType == typeof(System.Int32)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Int32, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Int32, _Value);
                                     } else if (_ValueType == typeof(System.Int64)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Int64, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Int64, _Value);
                                     } else if (_ValueType == typeof(bool)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Boolean, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Boolean, _Value);
                                     } else if (_ValueType == typeof(decimal)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Decimal, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Decimal, _Value);
                                     } else if (_ValueType == typeof(byte[])) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Binary, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Binary, _Value);
                                     } else if (_ValueType == typeof(double)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Double, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Double, _Value);
                                     } else if (_ValueType == typeof(float)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Single, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Single, _Value);
                                     } else if (_ValueType == typeof(byte)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Byte, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Byte, _Value);
                                     } else if (_ValueType == typeof(Guid)) {
-                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Guid, (object)_Value);
+                                        _Info.AddParameter(string.Format("@{0}", _Count++), DbType.Guid, _Value);
                                     }
                                 }
                                 _SqlList.Add(_Info);

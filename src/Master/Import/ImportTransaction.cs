@@ -407,15 +407,15 @@ namespace rental.Master.Import
                     }
                     long _HandOverTypeAutoID = System.Convert.ToInt64(memdb.main.GetValue(_Row, "tran_car_type_auto_id", -1));
                     long _ReleaseAutoID = System.Convert.ToInt64(memdb.main.GetValue(_Row, "tran_out_stock_status_auto_id", -1));
-                    string _Outstanding = "";
-                    string _Pobox = "";
-                    string _Email2 = pArgs.Row[FirstColumnList["運輸信箱_公司,號碼,牌頭_"]].DisplayText;
-                    string _Remark2 = _Row["tran_china_rec"].ToString();
-                    string _Outstanding2 = _Row["tran_china_owner"].ToString();
+                    string _HandOverText = "";
+                    string _ReleaseText = "";
+                    string _Pobox = pArgs.Row[FirstColumnList["運輸信箱_公司,號碼,牌頭_"]].DisplayText;
+                    string _MainContact = _Row["tran_china_rec"].ToString();
+                    string _MainOwner = _Row["tran_china_owner"].ToString();
                     string _Sign = _Row["tran_car_sign"].ToString();
-                    string _Subsign = _Row["tran_car_outstanding"].ToString();
-                    string _Download = "";
-                    int _Chard = 0;
+                    string _CarOutstanding = _Row["tran_car_outstanding"].ToString();
+                    string _SubNo = "";
+                    int _IsChecked = 0;
                     var _CommandText = @"INSERT INTO [ShippingTranCargo]
                                            ([tranc_tran_auto_id]
                                            ,[tranc_comp_auto_id]
@@ -484,15 +484,15 @@ namespace rental.Master.Import
                         _Info.AddParameter("@10", System.Data.DbType.DateTime, System.DBNull.Value);
                     _Info.AddParameter("@11", System.Data.DbType.Int64, _HandOverTypeAutoID);
                     _Info.AddParameter("@12", System.Data.DbType.Int64, _ReleaseAutoID);
-                    _Info.AddParameter("@13", System.Data.DbType.String, _Email2);
-                    _Info.AddParameter("@14", System.Data.DbType.String, _Remark2);
-                    _Info.AddParameter("@15", System.Data.DbType.String, _Outstanding2);
-                    _Info.AddParameter("@16", System.Data.DbType.String, _Outstanding);
-                    _Info.AddParameter("@17", System.Data.DbType.String, _Pobox);
+                    _Info.AddParameter("@13", System.Data.DbType.String, _Pobox);
+                    _Info.AddParameter("@14", System.Data.DbType.String, _MainContact);
+                    _Info.AddParameter("@15", System.Data.DbType.String, _MainOwner);
+                    _Info.AddParameter("@16", System.Data.DbType.String, _HandOverText);
+                    _Info.AddParameter("@17", System.Data.DbType.String, _ReleaseText);
                     _Info.AddParameter("@18", System.Data.DbType.String, _Sign);
-                    _Info.AddParameter("@19", System.Data.DbType.String, _Subsign);
-                    _Info.AddParameter("@20", System.Data.DbType.String, _Download);
-                    _Info.AddParameter("@21", System.Data.DbType.Int32, _Chard);
+                    _Info.AddParameter("@19", System.Data.DbType.String, _CarOutstanding);
+                    _Info.AddParameter("@20", System.Data.DbType.String, _SubNo);
+                    _Info.AddParameter("@21", System.Data.DbType.Int32, _IsChecked);
                     bool _RetVal = Common.DBController.Execute(_Info);
                     if (_RetVal)
                     {

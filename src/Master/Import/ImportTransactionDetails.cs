@@ -152,11 +152,11 @@ namespace rental.Master.Import {
                     _IndexList[_TranID] = 1;    //起始陣列
                 }
 
-                decimal qty = Convert.ToDecimal(GetNumber(pArgs.Row["E"].DisplayText));
+                decimal qty = GetNumber(pArgs.Row["E"].DisplayText);
                 // An unknown unit name gives -1, which is stored as is.
                 long unit = FindListing(pArgs.Row["F"].DisplayText, ListingType.UnitCount);
                 string barcode = pArgs.Row["G"].DisplayText;
-                decimal weight = Convert.ToDecimal(GetNumber(pArgs.Row["H"].DisplayText));
+                decimal weight = GetNumber(pArgs.Row["H"].DisplayText);
                 long weight_unit = FindListing(pArgs.Row["I"].DisplayText, ListingType.UnitWeight);
                 // The match ignores case, so "true" or "True" give 1. Empty or any other text
                 // gives 0.
@@ -166,7 +166,7 @@ namespace rental.Master.Import {
                 // text from column M is kept.
                 long _FactoryID = -1;
                 
-                decimal total_weight = Convert.ToDecimal(GetNumber(pArgs.Row["L"].DisplayText));
+                decimal total_weight = GetNumber(pArgs.Row["L"].DisplayText);
                 decimal amount = _WeightPrice;
 
                 string _SubNo = "";
