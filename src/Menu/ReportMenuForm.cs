@@ -54,7 +54,7 @@ namespace rental.Menu
 
 
 
-        void mi(object sender, ButtonClickArgs e)
+        void OnExit(object sender, ButtonClickArgs e)
         {
             this.Close();
         }

@@ -62,7 +62,7 @@ namespace rental.Menu
                 {
                     rental.Master.NamingEdit.OnShowListing(_Caption, _Type);
 
-                }, null, Common.CheckUserKey("setup-" + la_type.ToString().ToLower()));
+                }, null, Common.CheckUserKey("setup-" + la_type.ToLower()));
             }
 
             #endregion
@@ -271,24 +271,21 @@ namespace rental.Menu
                 _Form.ReserveBackColor = Color.FromArgb(col_reserve_b);
 
 
-                // Variable names are out of step with the keys: lastacc holds the daily account,
-                // daccount the monthly and maccount the yearly. yaccount is unused. The form
-                // assignments below follow the key, not the name.
-                long lastacc = -1, daccount = -1, maccount = -1, yaccount = -1, daccdeposit = -1, maccdeposit = -1, yaccdeposit = -1;
+                long daccount = -1, maccount = -1, yaccount = -1, daccdeposit = -1, maccdeposit = -1, yaccdeposit = -1;
 
                 // "dialyaccount" is the key as stored; the write-back uses the same spelling, so
                 // renaming it in one place would lose the saved value.
-                long.TryParse(Common.GetSetting("dialyaccount", "-1"), out lastacc);
-                long.TryParse(Common.GetSetting("monthaccount", "-1"), out daccount);
-                long.TryParse(Common.GetSetting("yearaccount", "-1"), out maccount);
+                long.TryParse(Common.GetSetting("dialyaccount", "-1"), out daccount);
+                long.TryParse(Common.GetSetting("monthaccount", "-1"), out maccount);
+                long.TryParse(Common.GetSetting("yearaccount", "-1"), out yaccount);
 
                 long.TryParse(Common.GetSetting("dialyaccountdeposit", "-1"), out daccdeposit);
                 long.TryParse(Common.GetSetting("monthaccountdeposit", "-1"), out maccdeposit);
                 long.TryParse(Common.GetSetting("yearaccountdeposit", "-1"), out yaccdeposit);
 
-                _Form.DailyAccount = lastacc;
-                _Form.MonthlyAccount = daccount;
-                _Form.YearlyAccount = maccount;
+                _Form.DailyAccount = daccount;
+                _Form.MonthlyAccount = maccount;
+                _Form.YearlyAccount = yaccount;
 
                 _Form.DailyAccountDeposit = daccdeposit;
                 _Form.MonthlyAccountDeposit = maccdeposit;
@@ -521,7 +518,7 @@ namespace rental.Menu
 
 
 
-        void mj(object sender, ButtonClickArgs e)
+        void OnExit(object sender, ButtonClickArgs e)
         {
             this.Close();
         }
