@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -131,7 +130,7 @@ namespace rental.Report
             if (_View == null) return;
 
             List<GridColumn> _Columns = new List<GridColumn>();
-            foreach (GridColumn _Column in (CollectionBase)aGridView.Columns)
+            foreach (GridColumn _Column in aGridView.Columns)
             {
                 if (_Column.Visible && _View.Table.Columns.Contains(_Column.FieldName)) _Columns.Add(_Column);
             }
