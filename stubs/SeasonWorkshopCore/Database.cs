@@ -137,13 +137,13 @@ namespace SeasonWorkshopCore.Database
 
         internal DataTable Fill(CommandInfo pInfo)
         {
-            string pSql = pInfo.CommandText;
+            string _Sql = pInfo.CommandText;
             DataTable _Table = new DataTable();
             try
             {
                 Run(_Conn =>
                 {
-                    using (DbCommand _Command = CreateCommand(_Conn, pSql, pInfo.Parameters))
+                    using (DbCommand _Command = CreateCommand(_Conn, _Sql, pInfo.Parameters))
                     using (DbDataReader _Reader = _Command.ExecuteReader())
                     {
                         // Loaded with constraints off and without the source's key (DataTable.Load would merge rows
@@ -161,7 +161,7 @@ namespace SeasonWorkshopCore.Database
             }
             catch (Exception ex)
             {
-                Console.Error.WriteLine("Fill failed: " + ex.Message + "\n  " + pSql);
+                Console.Error.WriteLine("Fill failed: " + ex.Message + "\n  " + _Sql);
                 _Table = new DataTable();
             }
             return _Table;

@@ -28,7 +28,7 @@ namespace rental.Tests
         }
 
         [Fact]
-        public void ProductSheetRowsBecomeProductsAndABadRowIsReported()
+        public void ProductSheetReplacesTheProductsAndABadCodeIsLeftBlank()
         {
             var _Controller = TestDatabase.Create();
             TestDatabase.Insert("insert into Product (pro_code, pro_name) values ('OLD', 'Old')");

@@ -418,12 +418,12 @@ namespace rental.Tests
                 _Controller.ExecuteQuery("create trigger locked before update on ShippingMapping when old.map_field = 'tran_code' begin select raise(abort, 'locked'); end");
                 Assert.False(_Editor.SaveData());
             }
-            FieldInfo _Items = typeof(MappingListSetting).GetField("aMainList", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo _MainList = typeof(MappingListSetting).GetField("aMainList", BindingFlags.NonPublic | BindingFlags.Instance);
             MappingListSetting _Groups = new MappingListSetting(), _Loaded = new MappingListSetting();
             for (int i = 0; i < 21; i++) Press(_Groups, "aAdd");
             _Groups.SaveData("mapping_group");
             _Loaded.LoadData("mapping_group");
-            Assert.Equal(((ListBox)_Items.GetValue(_Groups)).Items.Count, ((ListBox)_Items.GetValue(_Loaded)).Items.Count);
+            Assert.Equal(((ListBox)_MainList.GetValue(_Groups)).Items.Count, ((ListBox)_MainList.GetValue(_Loaded)).Items.Count);
         }
     }
 }

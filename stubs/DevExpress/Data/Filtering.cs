@@ -182,7 +182,7 @@ namespace DevExpress.Data.Filtering
     public class InOperator : CriteriaOperator
     {
         public InOperator(CriteriaOperator pLeft, IEnumerable<CriteriaOperator> pOperands) { LeftOperand = pLeft; Operands = new List<CriteriaOperator>(pOperands); }
-        public InOperator(string pProperty, IEnumerable<object> pValues) : this(new OperandProperty(pProperty), pValues.Select(v => (CriteriaOperator)new OperandValue(v))) { }
+        public InOperator(string pProperty, IEnumerable<object> pValues) : this(new OperandProperty(pProperty), pValues.Select(v => new OperandValue(v))) { }
         public CriteriaOperator LeftOperand { get; set; }
         public List<CriteriaOperator> Operands { get; private set; }
         public override string ToString() { return LeftOperand + " In (" + string.Join(", ", Operands.Select(o => o.ToString())) + ")"; }

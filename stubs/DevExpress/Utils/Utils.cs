@@ -42,10 +42,10 @@ namespace DevExpress.Utils
     public class TextOptions
     {
         internal AppearanceObject Owner;
-        HorzAlignment _H; VertAlignment _V; WordWrap _W;
-        public HorzAlignment HAlignment { get { return _H; } set { _H = value; Touch(); } }
-        public VertAlignment VAlignment { get { return _V; } set { _V = value; Touch(); } }
-        public WordWrap WordWrap { get { return _W; } set { _W = value; Touch(); } }
+        HorzAlignment _HAlignment; VertAlignment _VAlignment; WordWrap _WordWrap;
+        public HorzAlignment HAlignment { get { return _HAlignment; } set { _HAlignment = value; Touch(); } }
+        public VertAlignment VAlignment { get { return _VAlignment; } set { _VAlignment = value; Touch(); } }
+        public WordWrap WordWrap { get { return _WordWrap; } set { _WordWrap = value; Touch(); } }
         public Trimming Trimming { get; set; }
         void Touch() { if (Owner != null) { Owner.Options.UseTextOptions = true; Owner.RaiseChanged(); } }
 
@@ -90,11 +90,7 @@ namespace DevExpress.Utils
             if (Options.UseForeColor && !_ForeColor.IsEmpty) pStyle.ForeColor = _ForeColor;
             if (Options.UseBackColor && !_BackColor.IsEmpty) pStyle.BackColor = _BackColor;
             if (Options.UseTextOptions && TextOptions.HAlignment != HorzAlignment.Default)
-            {
-                int _Row = TextOptions.VAlignment == VertAlignment.Top ? 0 : TextOptions.VAlignment == VertAlignment.Bottom ? 2 : 1;
-                int _Col = TextOptions.HAlignment == HorzAlignment.Center ? 1 : TextOptions.HAlignment == HorzAlignment.Far ? 2 : 0;
-                pStyle.Alignment = (DataGridViewContentAlignment)(1 << (_Row * 4 + _Col));
-            }
+                pStyle.Alignment = (DataGridViewContentAlignment)TextOptions.ToContentAlignment();
             if (Options.UseTextOptions && TextOptions.WordWrap != WordWrap.Default)
                 pStyle.WrapMode = TextOptions.WordWrap == WordWrap.Wrap ? DataGridViewTriState.True : DataGridViewTriState.False;
         }

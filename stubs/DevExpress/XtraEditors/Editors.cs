@@ -73,10 +73,7 @@ namespace DevExpress.XtraEditors
         // Shows Properties (font, colours, read-only) on the inner controls.
         protected virtual void ApplyProperties()
         {
-            AppearanceObject _Appearance = fProperties.Appearance;
-            if (_Appearance.Options.UseFont && !Equals(Font, _Appearance.Font)) Font = _Appearance.Font;
-            if (_Appearance.Options.UseForeColor && ForeColor != _Appearance.ForeColor) ForeColor = _Appearance.ForeColor;
-            if (_Appearance.Options.UseBackColor && BackColor != _Appearance.BackColor) BackColor = _Appearance.BackColor;
+            AppearanceHelper.Apply(fProperties.Appearance, this);
         }
 
         // Shows EditValue on the inner controls.

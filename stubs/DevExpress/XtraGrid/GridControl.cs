@@ -117,17 +117,7 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views { public class ViewPlaceholder { } }
 namespace DevExpress.XtraGrid.Views.Base.ViewInfo { public class BaseViewInfo { } }
-namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
-{
-    public class GridHitInfo
-    {
-        public int RowHandle { get; set; } = DevExpress.XtraGrid.GridControl.InvalidRowHandle;
-        public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
-        public bool InRow { get { return RowHandle >= 0; } }
-        public bool InRowCell { get { return RowHandle >= 0 && Column != null; } }
-        public bool InColumn { get; set; }
-    }
-}
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { public class GridHitInfo { } }
 namespace DevExpress.XtraGrid.Views.Layout { public class LayoutView { } }
 namespace DevExpress.XtraGrid.Views.Layout.ViewInfo { public class LayoutViewInfo { } }
 namespace DevExpress.XtraGrid.Views.Card.ViewInfo { public class CardViewInfo { } }

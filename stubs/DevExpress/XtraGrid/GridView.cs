@@ -91,7 +91,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         // ----- host controls -----
         internal override Control HostControl { get { EnsureGrid(); return fHost; } }
-        internal DataGridView Display { get { EnsureGrid(); return fGrid; } }
 
         void EnsureGrid()
         {
@@ -230,7 +229,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             fColumnsDirty = true;
             fGrid.DataSource = null;
             if (fUpdateCount == 0) BuildColumns();
-            fGrid.DataSource = (object)fView ?? fList;
+            fGrid.DataSource = fView ?? fList;
             fStoredFocused = Math.Max(0, Math.Min(fStoredFocused, RowCount - 1));
             fPrevFocused = GridControl.InvalidRowHandle;
             CheckFocusedRow();
@@ -867,7 +866,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _Item = _Box.Items.Cast<PopupItem>().FirstOrDefault(i => string.Equals(i.Text, _Text, StringComparison.OrdinalIgnoreCase))
                     ?? (_Text == "" ? null : _Box.Items.Cast<PopupItem>().FirstOrDefault(i => i.Text.StartsWith(_Text, StringComparison.OrdinalIgnoreCase)));
             bool _IsLookUp = _Column.ColumnEdit is RepositoryItemLookUpEditBase;
-            object _Value = _IsLookUp ? (_Item == null ? null : _Item.Value) : (object)_Box.Text;
+            object _Value = _IsLookUp ? (_Item == null ? null : _Item.Value) : _Box.Text;
             DataGridView _Grid = fPopupGrid;
             _Box.Visible = false;
             _Grid.BeginInvoke(new Action(() => { _Grid.Controls.Remove(_Box); _Box.Dispose(); }));
@@ -970,8 +969,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal void BestFitColumn(GridColumn pColumn)
         {
-            int _Width = MeasureColumn(pColumn);
-            pColumn.Width = _Width;
+            pColumn.Width = MeasureColumn(pColumn);
         }
 
         int MeasureColumn(GridColumn pColumn)
@@ -1060,7 +1058,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     object _Value = GetRowCellValue(r, _Columns[c]);
                     bool _Plain = _Value is DateTime || _Value is bool || _Value is string || _Value == null || _Value is DBNull || _Columns[c].ColumnEdit is RepositoryItemLookUpEditBase;
-                    _Cells[c] = _Text || _Plain ? (object)GetDisplayText(_Columns[c], _Value, r) : _Value;
+                    _Cells[c] = _Text || _Plain ? GetDisplayText(_Columns[c], _Value, r) : _Value;
                     if (!_Text && _Value is DateTime) _Cells[c] = _Value;
                     if (_Value is bool && !(_Columns[c].ColumnEdit is RepositoryItemLookUpEditBase)) _Cells[c] = (bool)_Value ? "✔" : "";
                 }
