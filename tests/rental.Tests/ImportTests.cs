@@ -71,6 +71,7 @@ namespace rental.Tests
             DataRow _Cargo = _Controller.Fill("select * from ShippingTranCargo").Rows[0];
             Assert.Equal(Convert.ToInt64(_Tran["_auto_id"]), Convert.ToInt64(_Cargo["tranc_tran_auto_id"]));
             Assert.Equal(Convert.ToInt64(_Tran["tran_car_auto_id"]), Convert.ToInt64(_Cargo["tranc_comp_auto_id"]));
+            Assert.Equal("PO 88", _Cargo["tranc_pobox"]);
             Assert.Equal("TR24050013", Common.GetTranFieldCode("tran_code", "TR2405", "0000", true));
         }
 
