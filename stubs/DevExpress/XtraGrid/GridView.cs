@@ -151,16 +151,16 @@ namespace DevExpress.XtraGrid.Views.Grid
                 fGrid.BeginInvoke(new Action(() => { if (fPopup == null) ShowPopup(fGrid, _Row, _Col, null); }));
             };
             // An edit of a sorted column is held in the row's edit buffer while the grid commits and moves on, then
-            // written once the grid is idle (Mono's grid throws when the row moves under it mid-commit); the row re-sorts then.
+            // written, with what its handlers set in the row, once the grid is idle (Mono's grid throws when the row
+            // moves under it mid-commit); the row re-sorts then.
             fGrid.CellBeginEdit += (s, e) => { if (!e.Cancel && ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).SortOrder != ColumnSortOrder.None) (fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView)?.BeginEdit(); };
             fGrid.CellEndEdit += (s, e) =>
             {
                 DataRowView _RowView = e.RowIndex < fGrid.Rows.Count ? fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView : null;
-                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew) return;
-                string _Field = ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).FieldName;
-                object _Value = _RowView[_Field];
+                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew || ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).SortOrder == ColumnSortOrder.None) return;
+                object[] _Values = _RowView.Row.ItemArray;
                 _RowView.CancelEdit();
-                fPendingSortedEdit = () => { fPendingSortedEdit = null; _RowView[_Field] = _Value; };
+                fPendingSortedEdit = () => { fPendingSortedEdit = null; for (int i = 0; i < _Values.Length; i++) if (!_RowView.Row.Table.Columns[i].ReadOnly && !Equals(_RowView[i], _Values[i])) _RowView[i] = _Values[i]; };
                 fGrid.BeginInvoke(new Action(WritePendingSortedEdit));
             };
             fGrid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CanEdit(e.ColumnIndex) && IsPopupColumn(e.ColumnIndex)) ShowPopup(fGrid, e.RowIndex, e.ColumnIndex, null); };
