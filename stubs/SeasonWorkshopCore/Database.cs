@@ -150,7 +150,15 @@ namespace SeasonWorkshopCore.Database
                         // that repeat a key): joins and groupings repeat _auto_id and outer joins give nulls.
                         DataSet _Set = new DataSet { EnforceConstraints = false };
                         _Set.Tables.Add(_Table);
+                        // A computed number (a sum, a product: no declared type) is held as decimal, as a sum of decimals
+                        // is on the server, and not in the type of the first row's value, which would cut the later rows'
+                        // cents; its column is added first and put back in its place after the fill.
+                        DataColumn[] _Computed = new DataColumn[_Reader.FieldCount];
+                        for (int i = 0; i < _Reader.FieldCount; i++)
+                            if (_Reader.GetDataTypeName(i) == "" && (_Reader.GetFieldType(i) == typeof(long) || _Reader.GetFieldType(i) == typeof(double)))
+                                _Computed[i] = _Table.Columns.Add(_Reader.GetName(i), typeof(decimal));
                         new ReaderAdapter().FillFrom(_Table, _Reader);
+                        for (int i = _Computed.Length - 1; i >= 0; i--) if (_Computed[i] != null) _Computed[i].SetOrdinal(i);
                         _Table.PrimaryKey = null;
                         _Table.Constraints.Clear();
                         foreach (DataColumn _Column in _Table.Columns) { _Column.ReadOnly = false; _Column.AllowDBNull = true; _Column.AutoIncrement = false; _Column.MaxLength = -1; }

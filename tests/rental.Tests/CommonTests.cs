@@ -104,6 +104,8 @@ namespace rental.Tests
             Assert.Equal(new DateTime(2024, 2, 29), _Schedule.Rows[1]["flp_date"]);
             foreach (DataRow _Row in _Schedule.Rows)
                 Assert.True(Mortgage.InsertMortgage(5, _Mortgage.COAAutoID, -1, -1, (DateTime)_Row["flp_date"], Convert.ToDecimal(_Row["flp_amount"]), Convert.ToDecimal(_Row["flp_interest"]), Convert.ToDecimal(_Row["flp_total"])));
+            // Nothing paid yet: the paid half sums to whole zeros, the outstanding half to cents.
+            Assert.Equal(2, _Mortgage.GetMortgageSummary(5).Rows.Count);
             Assert.Equal(2, _Mortgage.UpdateMortgage(new DateTime(2024, 2, 29)));
             DataTable _Summary = _Mortgage.GetMortgageSummary(5);
             Assert.Equal(1, Convert.ToInt32(_Summary.Select("sumtype = 0")[0]["totalcount"]));

@@ -17,14 +17,18 @@ namespace rental.Tests
             TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty) values ({0}, 1, 100, 2)", _March));
             TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty) values ({0}, -1, 30, 3)", _March));
             TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty, tranp_paid) values ({0}, 1, 50, 1, 1)", _April));
+            // A second customer's sum with cents, after the first customer's whole one.
+            long _Beta = TestDatabase.Insert(string.Format("insert into ShippingTran (tran_code, tran_cus_auto_id, tran_date) values ('T3', {0}, '2024-03-15 00:00:00')", TestDatabase.Insert("insert into Company (comp_code, comp_name, comp_type) values ('CU2', 'Beta', 5)")));
+            TestDatabase.Insert(string.Format("insert into ShippingTranPayment (tranp_tran_auto_id, tranp_paysign, tranp_amount, tranp_qty) values ({0}, 1, 45.50, 1)", _Beta));
             using (ProfitLossGridReport _Report = new ProfitLossGridReport())
             {
                 _Report.InitGrid();
                 _Report.LoadData("損益", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), -1, "yyyy/MM", "ShippingTran.tran_date");
-                Assert.Single(_Report.MainDataView.Table.Rows);
+                Assert.Equal(2, _Report.MainDataView.Table.Rows.Count);
                 DataRow _Row = _Report.MainDataView.Table.Rows[0];
                 Assert.Equal("2024/03", _Row["yearmonth"]);
                 Assert.Equal(110m, Convert.ToDecimal(_Row["balance"]));
+                Assert.Equal(45.50m, Convert.ToDecimal(_Report.MainDataView.Table.Rows[1]["balance"]));
 
                 _Report.LoadData("損益", new DateTime(2024, 3, 1), new DateTime(2024, 4, 30), 1, "yyyy/MM", "ShippingTran.tran_date");
                 Assert.Single(_Report.MainDataView.Table.Rows);
