@@ -153,11 +153,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             // An edit of a sorted column is held in the row's edit buffer while the grid commits and moves on, then
             // written, with what its handlers set in the row, once the grid is idle (Mono's grid throws when the row
             // moves under it mid-commit); the row re-sorts then.
-            fGrid.CellBeginEdit += (s, e) => { if (!e.Cancel && ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).SortOrder != ColumnSortOrder.None) (fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView)?.BeginEdit(); };
+            fGrid.CellBeginEdit += (s, e) => { if (!e.Cancel && IsSortedColumn(e.ColumnIndex)) (fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView)?.BeginEdit(); };
             fGrid.CellEndEdit += (s, e) =>
             {
                 DataRowView _RowView = e.RowIndex < fGrid.Rows.Count ? fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView : null;
-                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew || ((GridColumn)fGrid.Columns[e.ColumnIndex].Tag).SortOrder == ColumnSortOrder.None) return;
+                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew || !IsSortedColumn(e.ColumnIndex)) return;
                 object[] _Values = _RowView.Row.ItemArray;
                 _RowView.CancelEdit();
                 fPendingSortedEdit = () => { fPendingSortedEdit = null; for (int i = 0; i < _Values.Length; i++) if (!_RowView.Row.Table.Columns[i].ReadOnly && !Equals(_RowView[i], _Values[i])) _RowView[i] = _Values[i]; };
@@ -745,6 +745,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ----- editing -----
+        bool IsSortedColumn(int pColumn) { return ((GridColumn)fGrid.Columns[pColumn].Tag).SortOrder != ColumnSortOrder.None; }
+
         bool CanEdit(int pColumn) { return !fGrid.ReadOnly && pColumn >= 0 && pColumn < fGrid.Columns.Count && !fGrid.Columns[pColumn].ReadOnly; }
 
         bool IsPopupColumn(int pColumn)
