@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using rental.Master;
 using Xunit;
@@ -78,6 +79,9 @@ namespace rental.Tests
                 _Grid.InitExtra(CompanyType.Cargo);
                 _Grid.LoadData(_A);
                 _Grid.LoadData(_B);
+                // Only the value column takes typing; the caption cannot take focus.
+                DataGridView _Rows = ((DevExpress.XtraGrid.GridControl)_Grid.Controls.Find("aMainGrid", true)[0]).Controls[0].Controls.OfType<DataGridView>().First();
+                Assert.Equal(new[] { "value" }, _Rows.Columns.Cast<DataGridViewColumn>().Where(c => !c.ReadOnly).Select(c => c.DataPropertyName));
                 Assert.True(_Grid.SaveData());
                 Assert.True(_Grid.SaveData());
             }

@@ -35,14 +35,14 @@ namespace rental.Tests
             _Controller.ExecuteQuery(string.Format("update ShippingTran set tran_cus_auto_id = {0}, tran_attachment = 'T1_1/bill.pdf' where _auto_id = {1}", _Customer, _ID));
             DataTable _Table = _Controller.Fill("select * from ShippingTran where _auto_id = " + _ID);
             Assert.Equal("TANK-1", _Table.Rows[0]["tran_tank_no"]);
-            TestDatabase.Insert(string.Format("insert into ShippingTranDetails (trand_tran_auto_id, trand_qty, trand_weight, trand_total_weight) values ({0}, 10, 2.5, 25)", _ID));
+            TestDatabase.Insert(string.Format("insert into ShippingTranDetails (trand_tran_auto_id, trand_qty, trand_weight, trand_total_weight, trand_amount) values ({0}, 10, 2.5, 25, 3)", _ID));
             using (ShippingTranEdit _Edit = new ShippingTranEdit())
             using (Form _Host = new Form())
             {
                 _Edit.InitMapping();
                 _Edit.LoadData(_Table.Rows[0]);
                 _Edit.GetMainPanel().SetValue("tran_tank_no", "TANK-2");
-                // The saved goods line's 件數 typed over in its grid: 總凈重 follows.
+                // The saved goods line's 件數 typed over in its grid: 總凈重 and 貨值總額 follow.
                 _Host.Controls.Add(_Edit);
                 _Host.Show();
                 DataGridView _Goods = _Edit.GetProductGridView().GridControl.Controls[0].Controls.OfType<DataGridView>().First();
@@ -50,6 +50,7 @@ namespace rental.Tests
                 _Goods.BeginEdit(true);
                 _Goods.EditingControl.Text = "12";
                 _Goods.EndEdit();
+                Assert.Equal(36m, ((DataRowView)_Goods.Rows[0].DataBoundItem)["total_amount"]);
                 // The customer's x button and the attachment's clear button.
                 Press(_Edit.GetMainPanel().MappingList["tran_cus_auto_id"], "aButtonDelete");
                 MappingEdit _Attachment = _Edit.GetMainPanel().MappingList["tran_attachment"];

@@ -152,12 +152,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             };
             // An edit of a sorted column is held in the row's edit buffer while the grid commits and moves on, then
             // written, with what its handlers set in the row, once the grid is idle (Mono's grid throws when the row
-            // moves under it mid-commit); the row re-sorts then.
+            // moves under it mid-commit); the row re-sorts then. An edit of another column ends the row's edit at once,
+            // so its expression columns and the footer follow it.
             fGrid.CellBeginEdit += (s, e) => { if (!e.Cancel && IsSortedColumn(e.ColumnIndex)) (fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView)?.BeginEdit(); };
             fGrid.CellEndEdit += (s, e) =>
             {
                 DataRowView _RowView = e.RowIndex < fGrid.Rows.Count ? fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView : null;
-                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew || !IsSortedColumn(e.ColumnIndex)) return;
+                if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew) return;
+                if (!IsSortedColumn(e.ColumnIndex)) { _RowView.EndEdit(); fFooter.Invalidate(); return; }
                 object[] _Values = _RowView.Row.ItemArray;
                 _RowView.CancelEdit();
                 fPendingSortedEdit = () => { fPendingSortedEdit = null; for (int i = 0; i < _Values.Length; i++) if (!_RowView.Row.Table.Columns[i].ReadOnly && !Equals(_RowView[i], _Values[i])) _RowView[i] = _Values[i]; };
@@ -367,7 +369,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     _GridColumn.HeaderText = _Column.Caption;
                     _GridColumn.Width = Math.Max(_Column.Width, 5);
                     _GridColumn.MinimumWidth = Math.Max(2, Math.Min(_Column.MinWidth, _GridColumn.Width));
-                    _GridColumn.ReadOnly = !_Column.OptionsColumn.AllowEdit || _Column.OptionsColumn.ReadOnly || (_Table != null && !_Table.Columns.Contains(_Column.FieldName));
+                    _GridColumn.ReadOnly = !_Column.OptionsColumn.AllowEdit || !_Column.OptionsColumn.AllowFocus || _Column.OptionsColumn.ReadOnly || (_Table != null && !_Table.Columns.Contains(_Column.FieldName));
                     bool _Sortable = OptionsCustomization.AllowSort && _Column.OptionsColumn.AllowSort != DefaultBoolean.False;
                     _GridColumn.SortMode = _Sortable ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
                     _GridColumn.Resizable = _Column.OptionsColumn.FixedWidth || !_Column.OptionsColumn.AllowSize ? DataGridViewTriState.False : DataGridViewTriState.True;
