@@ -153,13 +153,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             // An edit of a sorted column is held in the row's edit buffer while the grid commits and moves on, then
             // written, with what its handlers set in the row, once the grid is idle (Mono's grid throws when the row
             // moves under it mid-commit); the row re-sorts then. An edit of another column ends the row's edit at once,
-            // so its expression columns and the footer follow it.
+            // so its expression columns, and the footer that its value change repaints, follow it.
             fGrid.CellBeginEdit += (s, e) => { if (!e.Cancel && IsSortedColumn(e.ColumnIndex)) (fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView)?.BeginEdit(); };
             fGrid.CellEndEdit += (s, e) =>
             {
                 DataRowView _RowView = e.RowIndex < fGrid.Rows.Count ? fGrid.Rows[e.RowIndex].DataBoundItem as DataRowView : null;
                 if (_RowView == null || !_RowView.IsEdit || _RowView.IsNew) return;
-                if (!IsSortedColumn(e.ColumnIndex)) { _RowView.EndEdit(); fFooter.Invalidate(); return; }
+                if (!IsSortedColumn(e.ColumnIndex)) { _RowView.EndEdit(); return; }
                 object[] _Values = _RowView.Row.ItemArray;
                 _RowView.CancelEdit();
                 fPendingSortedEdit = () => { fPendingSortedEdit = null; for (int i = 0; i < _Values.Length; i++) if (!_RowView.Row.Table.Columns[i].ReadOnly && !Equals(_RowView[i], _Values[i])) _RowView[i] = _Values[i]; };
